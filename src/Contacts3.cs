@@ -1121,10 +1121,10 @@ namespace UCClientUI
             int iRow = 0;
             // A key press is sent to the grid's window so the grid itself moves the current row
             // and keeps its scrolling and selection rules.
-            Win32.SendMessage(Common.ConvertToInt32(GridHandle), Constants.WM_KEYDOWN, Convert.ToUInt16(kUpDown), iRow);
+            Win32.SendMessage(Common.ConvertToInt32(GridHandle), 0x100/* WM_KEYDOWN */, Convert.ToUInt16(kUpDown), iRow);
             // For WM_KEYUP the lParam has bit 30 (key was down) and bit 31 (key is being released)
             // set, as Windows expects for a key release.
-            Win32.SendMessage(Common.ConvertToInt32(GridHandle), Constants.WM_KEYUP, Convert.ToUInt16(kUpDown), iRow + unchecked((int)0xC0000000));
+            Win32.SendMessage(Common.ConvertToInt32(GridHandle), 0x101/* WM_KEYUP */, Convert.ToUInt16(kUpDown), iRow + unchecked((int)0xC0000000));
         }
 
         // --- Show the add button row ---

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using UCClientUI.Properties;
-using UCBase;
 using UCClient;
 
 
@@ -153,7 +152,7 @@ namespace UCClientUI
 							// The image is written to the grid cell first and then copied into the
 							// picture box, so both show the same image. The highlighted version is
 							// used because the cursor is still over the arrow.
-							this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Resources.TreeClosedHi;
+							this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Properties.Resources.TreeClosedHi;
 							this.pictureBoxGroupArrow.Image = (Image)this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value;
 
                             dbData.set_Value("Open", null, "N");
@@ -161,7 +160,7 @@ namespace UCClientUI
 						}
 						else if(dbData.get_Value("Open", null).ToString() == "N")
 						{
-							this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Resources.TreeOpenHi;
+							this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Properties.Resources.TreeOpenHi;
 							this.pictureBoxGroupArrow.Image = (Image)this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value;
                             
                             dbData.set_Value("Open", null, "Y");
@@ -194,12 +193,12 @@ namespace UCClientUI
 
                     if (packet.get_Value("Open", null).ToString() == "Y")
                     {
-                        this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Resources.TreeOpenHi;
+                        this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Properties.Resources.TreeOpenHi;
                         this.pictureBoxGroupArrow.Image = (Image)this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value;
                     }
                     else if (packet.get_Value("Open", null).ToString() == "N")
                     {
-                        this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Resources.TreeClosedHi;
+                        this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Properties.Resources.TreeClosedHi;
                         this.pictureBoxGroupArrow.Image = (Image)this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value;
                     }
                 }
@@ -232,12 +231,12 @@ namespace UCClientUI
 					if(packet.get_Value("Open",null).ToString() == "Y")
 					{
 						// Leaving restores the plain images that match the current open state.
-						this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Resources.TreeOpen;
+						this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Properties.Resources.TreeOpen;
 						this.pictureBoxGroupArrow.Image = (Image)this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value;
 					}
 					else if(packet.get_Value("Open", null).ToString() == "N")
 					{
-						this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Resources.TreeClosed;
+						this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value = Properties.Resources.TreeClosed;
 						this.pictureBoxGroupArrow.Image = (Image)this.UCGridRef.Rows[this._RowIndex].Cells[this.ArrowCellIndex].Value;
 					}
 				}

@@ -2,7 +2,6 @@ namespace UCClientUI
 {
 	using System;
 	using System.Windows.Forms;
-	using UCBase;
 	using UCClient;
 	using Microsoft.VisualBasic;
 

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 
 using My = UCClientUI.My;
 using Microsoft.VisualBasic;
-using Common = UCClient.Common;
 
 namespace UCClientUI
 {

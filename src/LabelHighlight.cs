@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace UCClientUI
+namespace UCClientUI.Controls
 {
     /// <summary>
     /// Label that renders the text before a '|' in bold and the rest in the normal font

@@ -142,7 +142,7 @@ namespace UCClientUI
 		            Column.Width = Column.Width * 2;
 		    }
 
-		    UCClientUi.GetColumnWidths(grdDevice, Device: "Message");
+		    UCClientUi.GetColumnWidths(grdDevice, sType: "Message");
 		}
 
 		void Redraw(dbPacket Packet)
@@ -878,7 +878,7 @@ namespace UCClientUI
 
 	    private void grdDevice_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
-            UCClientUi.SetColumnWidths(grdDevice, Device: "Message");
+            UCClientUi.SetColumnWidths(grdDevice, sType: "Message");
         }
         #region Grid Fade In / Out
         private void EnterGridItem(int RowIndex, int ColumnIndex)

@@ -13,7 +13,7 @@ namespace UCClientUI
   /// </summary>
   [ComSourceInterfaces(typeof (_IContactEvents))]
   [ComVisible(true)]
-  public class MyIMContact : Contact, IContact, _IContactEvents_Event
+  public class MyIMContact : Microsoft.Office.Uc.Contact, IContact, _IContactEvents_Event
   {
     public delegate void OnContactInformationChangedEventHandler(Contact _eventSource, ContactInformationChangedEventData _eventData);
 

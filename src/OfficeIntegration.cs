@@ -3,7 +3,6 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using UCClient;
-using Common = UCClient.Common;
 using Microsoft.VisualBasic;
 using My = UCClientUI.My;
 

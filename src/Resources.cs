@@ -1,6 +1,5 @@
 namespace UCClientUI
 {
-	using UCBase;
 	using System.Drawing;
 	using Microsoft.VisualBasic;
 

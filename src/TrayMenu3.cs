@@ -731,7 +731,7 @@ namespace UCClientUI
 
         public delegate void Delegate_RaiseAction(string sCommand, UCClient.dbPacket xValues);
 
-        public void RaiseAction(string sCommand, UCClient.dbPacket xValues)
+        public void RaiseAction(string sCommand, UCClient.dbPacket xValues = null)
         {
             // The call-control commands run on a thread-pool thread, so device calls do not block
             // the UI. Everything else runs on the parent form's UI thread. The command name is the

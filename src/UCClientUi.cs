@@ -1642,7 +1642,7 @@ namespace UCClientUI
 			SetAvailability(sAvailability);
 		}
 
-		public static Bitmap PeerPicture(string sType, string sState, string sAvailability, string sDirection, string sForward, string sDnd, string sOpenUser)
+		public static Bitmap PeerPicture(string sType, string sState, string sAvailability, string sDirection, string sForward = "", string sDnd = "", string sOpenUser = "")
 		{
 			string key = null;
 			Bitmap bitmap = null;
@@ -2184,7 +2184,7 @@ namespace UCClientUI
 				case "ACCOUNTUPDATE":
 					try
 					{
-						modLync.SetLyncState(gDevice.State, Convert.ToString(gDevice.GetProperty("DndState")));
+						modLync.SetLyncState(gDevice.State, Convert.ToString(gDevice.GetProperty("DndState")), null, null);
 					}
 					catch(Exception ex3)
 					{
@@ -2538,7 +2538,7 @@ namespace UCClientUI
 			UCClientUI.My.Settings.Save();
 		}
 
-		public static void RaiseAction(string sCommand, dbPacket xValues)
+		public static void RaiseAction(string sCommand, dbPacket xValues = null)
 		{
 			if (gTrayMenu3 != null)
 			{

@@ -139,34 +139,34 @@ namespace UCClientUI
                 switch (sAvailability)
                 {
                     case "AVAILABLE":
-                        aBitmap = Resources.Availability_Available32;
+                        aBitmap = Properties.Resources.Availability_Available32;
                         break;
                     case "AWAY":
-                        aBitmap = Resources.Availability_Away32;
+                        aBitmap = Properties.Resources.Availability_Away32;
                         break;
                     case "BREAK":
-                        aBitmap = Resources.Availability_Break32;
+                        aBitmap = Properties.Resources.Availability_Break32;
                         break;
                     case "BUSY":
-                        aBitmap = Resources.Availability_Busy32;
+                        aBitmap = Properties.Resources.Availability_Busy32;
                         break;
                     case "HOLIDAY":
-                        aBitmap = Resources.Availability_Holiday32;
+                        aBitmap = Properties.Resources.Availability_Holiday32;
                         break;
                     case "IDLE":
-                        aBitmap = Resources.Availability_Idle32;
+                        aBitmap = Properties.Resources.Availability_Idle32;
                         break;
                     case "NOTWORKTIME":
-                        aBitmap = Resources.Availability_NotWorktime32;
+                        aBitmap = Properties.Resources.Availability_NotWorktime32;
                         break;
                     case "TRAVELING":
-                        aBitmap = Resources.Availability_Traveling32;
+                        aBitmap = Properties.Resources.Availability_Traveling32;
                         break;
                     case "UNAVAILABLE":
-                        aBitmap = Resources.Availability_Unavailable32;
+                        aBitmap = Properties.Resources.Availability_Unavailable32;
                         break;
                     case "WEBINAR":
-                        aBitmap = Resources.Availability_Webinar32;
+                        aBitmap = Properties.Resources.Availability_Webinar32;
                         break;
                 }
             }

@@ -204,7 +204,7 @@ namespace UCClientUI
             // "FIRSTNAME".
             m_Name = Strings.UCase(Strings.Replace(Strings.Replace(sLabel, " ", "", 1, -1), "&", "", 1, -1));
             // The colon is added only for a non-empty label.
-            LabelText = UCClientUi.QT(sLabel, bIgnoreAcc: true) + ((Strings.Len(sLabel) > 0) ? ":" : "");
+            LabelText = UCClientUi.QT(sLabel, bAccelerator: true) + ((Strings.Len(sLabel) > 0) ? ":" : "");
             // m_Type is set before the switch because the resize and border handlers read it.
             m_Type = sType;
             switch (sType)

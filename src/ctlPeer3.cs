@@ -91,16 +91,16 @@ namespace UCClientUI
             switch (Convert.ToString(xRow.get_Value("DirectionState", null)).ToUpper())
             {
                 case "I":
-                    picDirection.Image = Resources.CallHistory_DirectionIn;
+                    picDirection.Image = Properties.Resources.CallHistory_DirectionIn;
                     break;
                 case "O":
-                    picDirection.Image = Resources.CallHistory_DirectionOut;
+                    picDirection.Image = Properties.Resources.CallHistory_DirectionOut;
                     break;
                 case "N":
-                    picDirection.Image = Resources.CallHistory_DirectionInt;
+                    picDirection.Image = Properties.Resources.CallHistory_DirectionInt;
                     break;
                 default:
-                    picDirection.Image = Common.resBlank;
+                    picDirection.Image = Resources.resBlank;
                     break;
             }
             var ss = "";
@@ -138,17 +138,17 @@ namespace UCClientUI
             // text.
             if ((s_1.Length > 0) & s_1.ToUpper() != "OFF")
             {
-                picForward.Image = Resources.ForwardAll16;
+                picForward.Image = Properties.Resources.ForwardAll16;
                 lblForward.Text = UCClientUi.Translate(Convert.ToString(xRow.get_Value("ForwardState", "OFF")), false);
             }
             else if (Common.IsTrue(Convert.ToString(xRow.get_Value("DndState", "OFF"))))
             {
-                picForward.Image = Resources.Dnd16;
+                picForward.Image = Properties.Resources.Dnd16;
                 lblForward.Text = UCClientUi.Translate("DND", false);
             }
             else
             {
-                picForward.Image = Resources.ForwardNone16;
+                picForward.Image = Properties.Resources.ForwardNone16;
                 lblForward.Text = "";
             }
             string sUntil = "";
@@ -291,7 +291,7 @@ namespace UCClientUI
             // pbAvailability
             //
             pbAvailability.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            pbAvailability.Image = Resources.Availability_Available32;
+            pbAvailability.Image = Properties.Resources.Availability_Available32;
             pbAvailability.Location = new Point(358, 7);
             pbAvailability.Name = "pbAvailability";
             pbAvailability.Size = new Size(32, 32);
@@ -304,7 +304,7 @@ namespace UCClientUI
             picVM.AutoEllipsis = true;
             picVM.BackColor = Color.Transparent;
             picVM.Font = new Font("Segoe UI", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            picVM.Image = Resources.SessionStatus_VoiceMail;
+            picVM.Image = Properties.Resources.SessionStatus_VoiceMail;
             picVM.Location = new Point(374, 49);
             picVM.Name = "picVM";
             picVM.Size = new Size(16, 16);

@@ -447,7 +447,7 @@ public partial class frmConfig3 : Form
 				break;
 			}
 		}
-		Bitmap aboutLogo = libBranding.GetBrandingImage("AboutLogo");
+		Bitmap aboutLogo = (Bitmap)libBranding.GetBrandingImage("AboutLogo");
 		if (aboutLogo != null)
 		{
 			this.AboutLogo_NORTL.Image = aboutLogo;

@@ -80,7 +80,7 @@ namespace UCClientUI
                     IncludeList = "";
                 }
                 AddinsPacketTemp = new UCClient.dbPacket();
-                string[] files = My.Computer.FileSystem.GetFiles(My.Application.Info.DirectoryPath, Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, new string[] { "addin*.dll", "devOutlook.dll" });
+                string[] files = My.Computer.FileSystem.GetFiles(My.Application.Info.DirectoryPath, Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, new string[] { "addin*.dll", "devOutlook.dll" }).ToArray();
                 foreach (string file in files)
                 {
                     // Files whose path contains "ADDINS4." are skipped before loading; the compare

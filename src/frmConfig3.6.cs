@@ -277,7 +277,7 @@ namespace UCClientUI
                 case "BTNCLEARHISTORY":
                     // A very early date is passed so every cached contact is older than it and all
                     // are cleared.
-                    UCClientUi.ContactCacheClear(Conversion.CDate("01/01/01"));
+                    UCClientUi.ContactCacheClear(Conversions.ToDate("01/01/01"));
                     var dirs = "Img32,Img48,Img80,Img128".Split(Conversions.ToChar(","));
                     foreach (var dir in dirs)
                     {

@@ -6,12 +6,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using UC.All.Providers.Calendar;
 using UCClient;
 using UCClient.Interfaces;
 using UCClientUI.Controls;
-using UCClientUI.Controller;
-using UCClientUI.Controller.ViewMessage;
 using LabelHighlight = UCClientUI.Controls.LabelHighlight;
 
 namespace UCClientUI

@@ -423,7 +423,7 @@ namespace UCClientUI
             // ----- HIDE IF OUTSIDE WINDOW -----
             if (m_Visible == true) {
                 if (m_Focus == false) {
-                    hWnd = UCClientUI.Win32.WindowFromPoint(Cursor.Position);
+                    hWnd = (int)UCClientUI.Win32.WindowFromPoint(Cursor.Position);
                     // Unless the bar was placed with focus, it hides as soon as the cursor is over
                     // anything other than the target window, the form, or the dial and hangup
                     // buttons.

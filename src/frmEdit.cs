@@ -442,7 +442,7 @@ namespace UCClientUI
 			return xConfig;
 		}
 
-		public dbPacket ShowPVPageDialog(dbPacket xConfig)
+		public dbPacket ShowPVPageDialog(dbPacket xConfig = null)
 		{
 			UCClientUi.Translate(this);
 			this.Text = UCClientUi.QT("Edit page");

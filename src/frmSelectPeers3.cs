@@ -272,7 +272,7 @@ namespace UCClientUI
             cmbType.SelectedIndex = 0;
         }
 
-        public dbResult AttemptSelect(string Caption, string sPeerType, dbFilter Filter, bool bAllowMultiple, bool ChatUser)
+        public dbResult AttemptSelect(string Caption, string sPeerType, dbFilter Filter, bool bAllowMultiple, bool ChatUser = false)
         {
             Text = Caption;
 

@@ -282,11 +282,11 @@ namespace UCClientUI
             this.DND = Common.IsTrue(Convert.ToString(m_Settings.get_Value("DndState", null)));
             if (DND == true)
             {
-                pbDND.Image = Resources.SessionStatus_DND_On;
+                pbDND.Image = Properties.Resources.SessionStatus_DND_On;
             }
             else
             {
-                pbDND.Image = Resources.SessionStatus_DND_Off;
+                pbDND.Image = Properties.Resources.SessionStatus_DND_Off;
             }
         }
 
@@ -510,12 +510,12 @@ namespace UCClientUI
             if (DND == true)
             {
                 this.m_Device.Feature("DND", "ON");
-                pbDND.Image = Resources.SessionStatus_DND_On;
+                pbDND.Image = Properties.Resources.SessionStatus_DND_On;
             }
             else
             {
                 this.m_Device.Feature("DND", "OFF");
-                pbDND.Image = Resources.SessionStatus_DND_Off;
+                pbDND.Image = Properties.Resources.SessionStatus_DND_Off;
             }
 
             if (CloseOnFeature == true)

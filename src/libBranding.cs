@@ -22,7 +22,7 @@ namespace UCClientUI
 				FileName = My.Application.Info.DirectoryPath + "\\Resource.lib";
 				if (System.IO.File.Exists(FileName))
 				{
-					Branding = (IBranding)UCClient.Common.CreateNetObjectFrom(FileName, "BrandingLib.Branding");
+					Branding = (IBranding)UCClientUI.Common.CreateNetObjectFrom(FileName, "BrandingLib.Branding");
 				}
 				else
 				{
@@ -31,20 +31,20 @@ namespace UCClientUI
 					FileName = FileSystem.Dir(My.Application.Info.DirectoryPath + "\\Branding*.dll", FileAttribute.Normal);
 					if (Strings.Len(FileName) > 0)
 					{
-						Branding = (IBranding)UCClient.Common.CreateNetObjectFrom(My.Application.Info.DirectoryPath + "\\" + FileName, "BrandingLib.Branding");
+						Branding = (IBranding)UCClientUI.Common.CreateNetObjectFrom(My.Application.Info.DirectoryPath + "\\" + FileName, "BrandingLib.Branding");
 					}
 				}
 				FileName = My.Application.Info.DirectoryPath + "\\Resource2.lib";
 				if (System.IO.File.Exists(FileName))
 				{
-					Branding2 = (IBranding)UCClient.Common.CreateNetObjectFrom(FileName, "BrandingLib.Branding");
+					Branding2 = (IBranding)UCClientUI.Common.CreateNetObjectFrom(FileName, "BrandingLib.Branding");
 				}
 				else
 				{
 					FileName = My.Application.Info.DirectoryPath + "\\Resource2.dll";
 					if (System.IO.File.Exists(FileName))
 					{
-						Branding2 = (IBranding)UCClient.Common.CreateNetObjectFrom(FileName, "BrandingLib.Branding");
+						Branding2 = (IBranding)UCClientUI.Common.CreateNetObjectFrom(FileName, "BrandingLib.Branding");
 					}
 				}
 			}
@@ -56,7 +56,7 @@ namespace UCClientUI
 			// An empty or null name returns the blank image without consulting any add-on.
 			if (Strings.Len(sName) == 0)
 			{
-				return Resources.Blank1;
+				return Properties.Resources.Blank1;
 			}
 			// The second add-on is asked first for images, so it overrides the first; the first is
 			// consulted only when the second returns null.
@@ -79,10 +79,10 @@ namespace UCClientUI
 			// Neither add-on supplied the image, so it falls back to the built-in resources,
 			// looked up with spaces removed from the name. A name with no matching resource yields
 			// null.
-			oImage = Resources.ResourceManager.GetObject(Strings.Replace(sName, " ", ""));
+			oImage = Properties.Resources.ResourceManager.GetObject(Strings.Replace(sName, " ", ""));
             return (System.Drawing.Bitmap)oImage;
         }
-        public static int GetBrandingInteger(string sName, int iDefault)
+        public static int GetBrandingInteger(string sName, int iDefault = 0)
         {
 			if (!(Branding == null))
 			{
@@ -108,7 +108,7 @@ namespace UCClientUI
 			}
 			return cDefault;
         }
-        public static string GetBrandingText(string sName, string sDefault)
+        public static string GetBrandingText(string sName, string sDefault = "")
         {
 			if (!(Branding == null))
 			{

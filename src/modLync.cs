@@ -104,7 +104,7 @@ namespace UCClientUI
         /// Same handler-rebinding pattern as m_LyncClient, applied to the signed-in user's own
         /// contact.
         /// </summary>
-        private static Contact m_LyncContact
+        private static Microsoft.Lync.Model.Contact m_LyncContact
         {
             get
             {
@@ -128,7 +128,7 @@ namespace UCClientUI
             }
         }
 
-        private static Contact withEventsField_m_LyncContact = null;
+        private static Microsoft.Lync.Model.Contact withEventsField_m_LyncContact = null;
 
         /// <summary>
         /// Keeps bLyncInactive in step with the user's availability so SetLyncStateAsync knows

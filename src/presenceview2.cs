@@ -1097,7 +1097,7 @@ namespace UCClientUI
             if (xBmp2 == null)
                 xBmp2 = (Bitmap)UCClientUi.EntityPicture(sType, sState, 32);
             if (xBmp == null)
-                xBmp = Resources.resBlank;
+                xBmp = (Bitmap)Resources.resBlank;
             // With no 32 px picture, the 16 px one is used for the large list too.
             if (xBmp2 == null)
                 xBmp2 = xBmp;
