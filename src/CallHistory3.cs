@@ -163,11 +163,12 @@ namespace UCClientUI.CallHistory
                 ShowMessage(UCClientUi.QT("No calls to display"));
                 return;
             }
-            ShowMessage(res.ErrorText);
+            ShowMessage(res.ErrorText + "");
         }
 
         /// <summary>
-        /// One placeholder row; a null Tag makes the row buttons ignore it.
+        /// One placeholder row; a null Tag makes the row buttons ignore it. The text goes in column
+        /// 4, which HistoryEditCell needs as a string.
         /// </summary>
         private void ShowMessage(string sText)
         {

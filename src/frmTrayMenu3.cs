@@ -175,6 +175,8 @@ namespace UCClientUI
                         break;
                 }
             }
+            // The menu takes the height its items need; the recent calls get the rest.
+            tsMenu.Height = tsMenu.GetPreferredSize(new Size(tsMenu.Width, 0)).Height;
         }
 
         private void Menu_Click(object sender, EventArgs e)

@@ -93,9 +93,12 @@ namespace UCClient
 					p.Append(new dbPacket("PeerType", "Name=User,ShortName=USER"));
 					return p;
 				case "LOCATION":
-					dbPacket l = new dbPacket("Location", "Country\\Code=44,Country\\CountryCode=GB,Country\\LanguageCode=en,Country\\InternationalAccess=00,Country\\StdAccess=0");
-					l.set_Value("DisplayName", null, StandInServer.Run(() => StandInServer.V(Me, "Location\\DisplayName")));
-					return l;
+					return StandInServer.Run(() =>
+					{
+						dbPacket l = StandInServer.Out(StandInServer.Rows("SITE").First()).Clone("Location");
+						l.set_Value("DisplayName", null, StandInServer.V(Me, "Location\\DisplayName"));
+						return l;
+					});
 				case "LOCKEDSTATES": case "SIPLOG": return "";
 			}
 			object o;
@@ -318,7 +321,7 @@ namespace UCClient
 		{
 			if (sId == "*" || string.IsNullOrEmpty(sId))
 				sId = GetConnectionId(sCommand == "ANSWER" ? "RINGING" : "CONNECTED,CONFERENCED,RINGBACK,DIALING,BUSY,RINGING,HELD,*");
-			if (sHeldId == "*" || (sHeldId == "" && sCommand != "ANSWER" && sCommand.Length > 0 && "COMPLETE,CANCEL,CONFERENCE".Contains(sCommand)))
+			if (sHeldId == "*" || (sHeldId == "" && new[] { "COMPLETE", "CANCEL", "CONFERENCE" }.Contains(sCommand)))
 				sHeldId = GetConnectionId("HELDXFER");
 			return Done(StandInServer.Run(() => !StandInServer.IsLeg(sId, Dev) ? "NODATA" : StandInServer.Command(sCommand, sId, sArg, sHeldId)));
 		}
@@ -395,7 +398,7 @@ namespace UCClient
 
 		private static dbResult ThreadResult(XmlElement t) { return new dbResult("SUCCESS", new dbPacket("Packet", "ThreadChatId=" + StandInServer.V(t, "Id"))); }
 
-		public dbResult CreateThread3(string sSubject, string sBody) { return Chat(u => ThreadResult(StandInServer.NewThread(u, "MG", sSubject, sBody))); }
+		public dbResult CreateThread3(string sSubject, string sBody) { return Chat(u => ThreadResult(StandInServer.NewThread(u, "MG", sSubject))); }
 
 		/// <summary>The two-party thread with the user named by the destination (login, extension or id).</summary>
 		public dbResult CreateUserThread3(string sDestination, ref string sUserId)

@@ -59,31 +59,26 @@ namespace UCClient
 			if (!string.Equals(sTable, m_Table, StringComparison.OrdinalIgnoreCase))
 				return;
 			string sId = xRow.Id;
+			bool bKeep = sKind != "REMOVE" && StandInServer.Matches(xRow, m_Filter);
 			Entity xOld;
 			lock (m_Packet)
 			{
 				xOld = this[sId];
-				if (sKind != "REMOVE" && StandInServer.Matches(xRow, m_Filter))
-				{
-					if (xOld != null)
-						xOld.Load(xRow);
-					else
-						m_Packet.Append(xRow);
-				}
-				else if (xOld != null)
-					xOld.RemoveFromParent();
-				else
+				if (!bKeep && xOld == null)
 					return;
-			}
-			if (sKind != "REMOVE" && StandInServer.Matches(xRow, m_Filter))
-			{
-				if (xOld != null)
-					Updated?.Invoke(sId, xOld, sChanges);
+				if (!bKeep)
+					xOld.RemoveFromParent();
+				else if (xOld != null)
+					xOld.Load(xRow);
 				else
-					Added?.Invoke(sId, this[sId]);
+					m_Packet.Append(xRow);
 			}
-			else
+			if (!bKeep)
 				Removed?.Invoke(sId);
+			else if (xOld != null)
+				Updated?.Invoke(sId, xOld, sChanges);
+			else
+				Added?.Invoke(sId, this[sId]);
 		}
 	}
 

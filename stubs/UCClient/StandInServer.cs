@@ -540,8 +540,11 @@ namespace UCClient
 		{
 			l.Call.Legs.Remove(l);
 			m_Legs.Remove(l);
-			foreach (Leg y in m_Legs.Where(y => y.HeldId == l.Id))
+			foreach (Leg y in m_Legs.Where(y => y.HeldId == l.Id).ToList())
+			{
 				y.HeldId = "";
+				if (y.Call != l.Call) Publish(y.Call);
+			}
 			if (l.Dev == null) return;
 			XmlElement u = UserOf(l.Dev);
 			bool bMissed = l.Answered == DateTime.MinValue && l.Dir == "I";
@@ -625,10 +628,10 @@ namespace UCClient
 					if (h == null || l.HeldId != h.Id) return "WRONGSTATE";
 					if (sCommand.ToUpperInvariant() == "CANCEL") { Drop(l); h.State = "CONNECTED"; Publish(h.Call); return ""; }
 					Call hc = h.Call;
+					l.HeldId = "";
 					Detach(h);
 					if (sCommand.ToUpperInvariant() == "COMPLETE") Detach(l);
 					Join(hc, l.Call);
-					l.HeldId = "";
 					bool bRinging = hc.Legs.Any(x => x.State == "RINGING");
 					foreach (Leg x in hc.Legs.Where(x => x.State != "RINGING" && x.State != "HELD"))
 						x.State = bRinging ? "RINGBACK" : hc.Legs.Count > 2 ? "CONFERENCED" : "CONNECTED";
@@ -718,7 +721,7 @@ namespace UCClient
 			return v;
 		}
 
-		internal static XmlElement NewThread(XmlElement u, string sClass, string sSubject, string sBody)
+		internal static XmlElement NewThread(XmlElement u, string sClass, string sSubject)
 		{
 			dbPacket t = new dbPacket("Thread", "ClassType=" + sClass + ",CreatedBy=" + V(u, "Id"));
 			t.set_Value("Body", null, sSubject);
@@ -755,7 +758,7 @@ namespace UCClient
 		{
 			XmlElement t = ThreadsOf(u).FirstOrDefault(x => V(x, "ClassType") == "MB" && Member(x, o) != null);
 			if (t == null)
-				AddMember(t = NewThread(u, "MB", "", ""), o, false);
+				AddMember(t = NewThread(u, "MB", ""), o, false);
 			return t;
 		}
 

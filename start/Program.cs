@@ -1,0 +1,325 @@
+// The start: a short host program. It plays the part of the maker's host programs, which load
+// UCClientUI.dll and build their windows from its public views: it creates the tray, initialises the
+// library against the settings, places the views in one main window and routes their actions.
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using UCClient;
+using UCClient.Interfaces;
+using UCClientUI;
+
+namespace Phone
+{
+	public static class Program
+	{
+		public const string ProductName = "UC Client";
+		public static MainForm gMain;
+		public static dbPacket gConfig;
+
+		[STAThread]
+		private static void Main()
+		{
+			Application.EnableVisualStyles();
+			Start();
+			Application.Run(gMain);
+		}
+
+		/// <summary>
+		/// The host's part of the start-up: settings, tray, library, tray menu, main window.
+		/// </summary>
+		public static MainForm Start()
+		{
+			gConfig = LoadSettings();
+			gMain = new MainForm();
+			UCClientUi.gInvokeForm = gMain;
+			TrayMenu3 tray = new TrayMenu3();
+			gMain.Controls.Add(tray);
+			tray.DoAction += gMain.DoAction;
+			UCClientUi.Initialize(ProductName, "", gConfig, false);
+			UCClientUi.gTrayMenu3.Initialize(ProductName, TrayMenu(), UCClientUi.gDevice);
+			UCClientUi.gDevice.DeviceEvent += gMain.Device_DeviceEvent;
+			return gMain;
+		}
+
+		/// <summary>
+		/// The machine and user settings files the library itself writes to
+		/// (%ProgramData% and %AppData%, folder of the product), each falling back to the
+		/// Settings.xml shipped beside the program.
+		/// </summary>
+		public static string SettingsFile(bool bMachine)
+		{
+			return Path.Combine(Environment.GetFolderPath(bMachine ? Environment.SpecialFolder.CommonApplicationData : Environment.SpecialFolder.ApplicationData), ProductName.Replace(" ", ""), "Settings.xml");
+		}
+
+		private static dbPacket LoadSettings()
+		{
+			dbPacket xShipped = UCDatabase.StringToPacket(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Settings.xml")));
+			dbPacket xConfig = new dbPacket("Settings");
+			foreach (string sPart in new[] { "Machine", "User" })
+			{
+				string sFile = SettingsFile(sPart == "Machine");
+				dbPacket xPart = File.Exists(sFile) ? UCDatabase.StringToPacket(File.ReadAllText(sFile)) : xShipped.get_SubPacket(sPart, false);
+				xConfig.set_SubPacket(sPart, true, xPart.Count > 0 ? xPart : xShipped.get_SubPacket(sPart, false));
+			}
+			return xConfig;
+		}
+
+		private static void SaveSettings(dbPacket xConfig)
+		{
+			foreach (string sPart in new[] { "Machine", "User" })
+			{
+				string sFile = SettingsFile(sPart == "Machine");
+				Directory.CreateDirectory(Path.GetDirectoryName(sFile));
+				File.WriteAllText(sFile, xConfig.get_SubPacket(sPart, true).OuterXml);
+			}
+		}
+
+		/// <summary>
+		/// The items of the tray pop-up: Text, Action (a TrayMenu3 command) and Picture.
+		/// </summary>
+		private static dbPacket TrayMenu()
+		{
+			dbPacket xMenu = new dbPacket("Menu");
+			AddItem(xMenu, "Show Phone window", "ShowPhonewindow", "TrayMenu_Phone");
+			AddItem(xMenu, "Show Presence", "ShowPresence", "TrayMenu_Presence");
+			AddItem(xMenu, "", "", "");
+			AddItem(xMenu, "Configuration", "Configure", "TrayMenu_Settings");
+			AddItem(xMenu, "Help", "Help", "TrayMenu_Help");
+			AddItem(xMenu, "Exit", "Quit", "TrayMenu_Exit");
+			return xMenu;
+		}
+
+		private static void AddItem(dbPacket xMenu, string sText, string sAction, string sPicture)
+		{
+			dbPacket xItem = new dbPacket("Item");
+			xItem.set_Value("Text", null, sText);
+			xItem.set_Value("Action", null, sAction);
+			xItem.set_Value("Picture", null, sPicture);
+			xItem.set_Value("Url", null, UCClientUI.Help.GetTrayHelpUrl(2002));
+			xMenu.Append(xItem);
+		}
+
+		/// <summary>
+		/// Opens the configuration dialog; the saved settings are written to the settings files and
+		/// handed back to the library.
+		/// </summary>
+		public static void Configure()
+		{
+			UCClientUi.Configure(ProductName, gConfig.Clone(), result =>
+			{
+				if (result == null || !result.Success)
+					return;
+				gConfig = result.Packet;
+				SaveSettings(gConfig);
+				UCClientUi.Reinitialize(gConfig);
+			});
+		}
+	}
+
+	/// <summary>
+	/// The main window: the public views of the library, each initialised the way it asks once the
+	/// device is ready.
+	/// </summary>
+	public class MainForm : Form
+	{
+		public TabControl Tabs = new TabControl();
+		public SessionStatus3 SessionStatus = new SessionStatus3();
+		public DialDevice DialDevice = new DialDevice();
+		public CallPage CallPage = new CallPage();
+		public CallList CallList = new CallList();
+		public PresenceList3 PresenceList = new PresenceList3();
+		public Contacts3 Contacts = new Contacts3();
+		public MessageHistory3 MessageHistory = new MessageHistory3();
+		public ctlCalendar Calendar = new ctlCalendar();
+		public KeyboardEntry KeyboardEntry;
+		public PresenceView2 PresenceView;
+		public ctlRecent Recent;
+		public CallPanel CallPanel;
+		public CallDual CallDual;
+		public ConfigurationList ConfigurationList;
+		private bool m_Ready;
+
+		public MainForm()
+		{
+			Text = Program.ProductName;
+			Size = new System.Drawing.Size(900, 650);
+			Tabs.Dock = DockStyle.Fill;
+			Controls.Add(Tabs);
+			Panel pnlPhone = AddTab("Phone", CallPage);
+			SessionStatus.Dock = DockStyle.Top;
+			DialDevice.Dock = DockStyle.Top;
+			pnlPhone.Controls.Add(DialDevice);
+			pnlPhone.Controls.Add(SessionStatus);
+			AddTab("Calls", CallList);
+			AddTab("Presence", PresenceList);
+			AddTab("Contacts", Contacts);
+			AddTab("Messages", MessageHistory);
+			AddTab("Calendar", Calendar);
+			PresenceList.DoAction += DoAction;
+			MessageHistory.DoAction += DoAction;
+		}
+
+		/// <summary>
+		/// A tab holding the view (docked to fill) in a panel that other views can share.
+		/// </summary>
+		private Panel AddTab(string sText, Control oView)
+		{
+			TabPage oPage = new TabPage(UCClientUi.Translate(sText));
+			Panel pnl = new Panel { Dock = DockStyle.Fill };
+			oView.Dock = DockStyle.Fill;
+			pnl.Controls.Add(oView);
+			oPage.Controls.Add(pnl);
+			Tabs.TabPages.Add(oPage);
+			return pnl;
+		}
+
+		public void Device_DeviceEvent(dbPacket Packet)
+		{
+			if (Strings.UCase(Convert.ToString(Packet.get_Value("Event", null))) != "READY")
+				return;
+			if (InvokeRequired)
+				BeginInvoke(new Action(InitializeViews));
+			else
+				InitializeViews();
+		}
+
+		/// <summary>
+		/// Once per run, when the device is ready: every view gets the device it asks for.
+		/// </summary>
+		public void InitializeViews()
+		{
+			if (m_Ready)
+				return;
+			m_Ready = true;
+			IDeviceTelephony oDevice = (IDeviceTelephony)UCClientUi.gDevice;
+			SessionStatus.Initialize(oDevice);
+			DialDevice.Initialize(oDevice);
+			CallPage.Initialize(oDevice);
+			CallList.Initialize(oDevice);
+			PresenceList.Initialize(oDevice, "");
+			Contacts.Initialize(UCClientUi.gDevice, new dbFilter());
+			MessageHistory.Initialize(UCClientUi.gDevice);
+			Calendar.Initialize((IDeviceCalendar)UCClientUi.gDevice, Program.gConfig);
+			if (Common_IsTrue(Program.gConfig.get_Value("Operator", "0")) || Strings.InStr(Environment.CommandLine, "-operator", CompareMethod.Text) > 0)
+				AddOperatorViews();
+			if (UCClientUi.gSession.HasPolicy("Administrator"))
+				AddAdministratorViews();
+		}
+
+		private static bool Common_IsTrue(object oValue)
+		{
+			string s = Strings.UCase(Convert.ToString(oValue));
+			return s == "1" || s == "TRUE" || s == "YES" || s == "ON";
+		}
+
+		/// <summary>
+		/// The operator's views: keyboard entry with its presence tiles, recent calls, call panel
+		/// and the dual call view.
+		/// </summary>
+		public void AddOperatorViews()
+		{
+			IDeviceTelephony oDevice = (IDeviceTelephony)UCClientUi.gDevice;
+			PresenceView = new PresenceView2();
+			KeyboardEntry = new KeyboardEntry();
+			Recent = new ctlRecent();
+			CallPanel = new CallPanel();
+			CallDual = new CallDual();
+			Panel pnl = AddTab("Operator", PresenceView);
+			KeyboardEntry.Dock = DockStyle.Top;
+			CallDual.Dock = DockStyle.Bottom;
+			CallPanel.Dock = DockStyle.Right;
+			Recent.Dock = DockStyle.Left;
+			pnl.Controls.AddRange(new Control[] { KeyboardEntry, CallDual, CallPanel, Recent });
+			PresenceView.Initialize(UCClientUi.gDevice, "DEVICE", new dbFilter(), "");
+			KeyboardEntry.Initialize(oDevice, PresenceView);
+			Recent.Initialize(UCClientUi.gDevice);
+			CallPanel.Initialize(oDevice, new dbFilter());
+			CallDual.Initialize(oDevice, true);
+			KeyboardEntry.DoAction += DoAction;
+			PresenceView.DoAction += DoAction;
+		}
+
+		/// <summary>
+		/// The administrator's view: the server's lists (users, devices, calls, sessions).
+		/// </summary>
+		public void AddAdministratorViews()
+		{
+			ConfigurationList = new ConfigurationList();
+			AddTab("Administration", ConfigurationList);
+			ConfigurationList.Initialize("USER", new dbPacket());
+		}
+
+		/// <summary>
+		/// The actions the views and the tray hand to their host.
+		/// </summary>
+		public void DoAction(string sAction, dbPacket xValues)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new Action<string, dbPacket>(DoAction), sAction, xValues);
+				return;
+			}
+			if (xValues == null)
+				xValues = new dbPacket();
+			string sName = Strings.UCase(Strings.Left(sAction, Strings.InStr(sAction + "(", "(") - 1));
+			switch (sName)
+			{
+				case "CHAT":
+				case "NEWMESSAGE":
+				case "MESSAGE":
+					ShowChat(Convert.ToString(xValues.get_Value("Id", null)),
+						Convert.ToString(xValues.get_Value("Destination", UCClientUi.GetParam(sAction, "Destination"))),
+						Convert.ToString(xValues.get_Value("DestinationName", null)));
+					break;
+				case "SHOWCONTACT":
+					Contact oContact = new Contact();
+					ShowView(oContact, UCClientUi.Translate("Contact"));
+					oContact.Initialize(UCClientUi.gDevice, "CONTACT");
+					oContact.ShowContact(xValues);
+					break;
+				case "CONFIGURE":
+					Program.Configure();
+					break;
+				case "DOUBLECLICK":
+				case "SHOWPHONEWINDOW":
+				case "SHOWPRESENCE":
+					Show();
+					WindowState = FormWindowState.Normal;
+					Tabs.SelectedIndex = sName == "SHOWPRESENCE" ? 2 : 0;
+					Activate();
+					break;
+				case "OTHERHISTORY":
+					frmPresenceItem frmItem = new frmPresenceItem();
+					frmItem.Class = Strings.UCase(xValues.get_Attribute("Type", "DEVICE"));
+					frmItem.Id = Convert.ToString(xValues.get_Value("Id", null));
+					frmItem.Show();
+					break;
+				case "QUIT":
+					UCClientUi.Quit();
+					Application.Exit();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// A chat on a thread, or a new one with a destination, in its own window.
+		/// </summary>
+		public Chat3 ShowChat(string sThreadId, string sDestination, string sDestinationName)
+		{
+			Chat3 oChat = new Chat3();
+			ShowView(oChat, UCClientUi.Translate("Chat"));
+			oChat.Initialize((IDeviceTelephony)UCClientUi.gDevice, sThreadId, sDestination, sDestinationName);
+			return oChat;
+		}
+
+		private static Form ShowView(Control oView, string sCaption)
+		{
+			Form frm = new Form { Text = sCaption, Size = new System.Drawing.Size(520, 560) };
+			oView.Dock = DockStyle.Fill;
+			frm.Controls.Add(oView);
+			frm.Show();
+			return frm;
+		}
+	}
+}
