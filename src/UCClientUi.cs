@@ -2559,7 +2559,7 @@ namespace UCClientUI
 				}
 				else
 				{
-					if (Strings.InStr(sModule, "\\", CompareMethod.Binary) == 0)
+					if (Strings.InStr(sModule, "\\", CompareMethod.Binary) == 0 && !Path.IsPathRooted(sModule))
 					{
 						text = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 						text = Strings.Replace(text, "file:\\", "", 1, -1, CompareMethod.Text) + "\\";

@@ -252,7 +252,7 @@ namespace UCClientUI
 
         public void FileCheck(object state)
         {  
-            string xDir =  Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string xDir =  Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             dbPacket xFiles = new dbPacket();
             dbPacket xDetail = null;
 

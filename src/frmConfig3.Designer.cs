@@ -1698,11 +1698,13 @@ namespace UCClientUI
             Panel2.Size = new Size(620, 135);
             Panel2.TabIndex = 1;
             // setUserMode1
+            setUserMode1.Checked = true;
             setUserMode1.AutoSize = true;
             setUserMode1.Location = new Point(0, 0);
             setUserMode1.Name = "setUserMode1";
             setUserMode1.Size = new Size(160, 19);
             setUserMode1.TabIndex = 0;
+            setUserMode1.TabStop = true;
             setUserMode1.Text = "&Windows login";
             setUserMode1.UseVisualStyleBackColor = true;
             // setUserMode2
@@ -1803,11 +1805,13 @@ namespace UCClientUI
             setDeviceMode2.Text = "For this &user only";
             setDeviceMode2.UseVisualStyleBackColor = true;
             // setDeviceMode1
+            setDeviceMode1.Checked = true;
             setDeviceMode1.AutoSize = true;
             setDeviceMode1.Location = new Point(0, 26);
             setDeviceMode1.Name = "setDeviceMode1";
             setDeviceMode1.Size = new Size(250, 19);
             setDeviceMode1.TabIndex = 1;
+            setDeviceMode1.TabStop = true;
             setDeviceMode1.Text = "For all users of this &computer";
             setDeviceMode1.UseVisualStyleBackColor = true;
             // Label72
@@ -2787,25 +2791,25 @@ namespace UCClientUI
             pnlOfficePresence.Dock = DockStyle.Top;
             pnlOfficePresence.Location = new Point(0, 0);
             pnlOfficePresence.Name = "pnlOfficePresence";
-            pnlOfficePresence.Size = new Size(680, 75);
+            pnlOfficePresence.Size = new Size(680, 85);
             pnlOfficePresence.TabIndex = 0;
             // Label122
             Label122.AutoSize = true;
             Label122.Font = new Font("Segoe UI", 9.75F, FontStyle.Bold);
-            Label122.Location = new Point(10, 8);
+            Label122.Location = new Point(40, 8);
             Label122.Name = "Label122";
             Label122.Size = new Size(60, 17);
             Label122.TabIndex = 0;
             Label122.Text = "Office";
             // Label124
             Label124.BackColor = Color.Silver;
-            Label124.Location = new Point(10, 28);
+            Label124.Location = new Point(10, 32);
             Label124.Name = "Label124";
             Label124.Size = new Size(630, 1);
             Label124.TabIndex = 1;
             // setOfficePresence
             setOfficePresence.AutoSize = true;
-            setOfficePresence.Location = new Point(40, 36);
+            setOfficePresence.Location = new Point(40, 40);
             setOfficePresence.Name = "setOfficePresence";
             setOfficePresence.Size = new Size(350, 19);
             setOfficePresence.TabIndex = 2;
@@ -2814,7 +2818,7 @@ namespace UCClientUI
             // Label123
             Label123.AutoSize = true;
             Label123.ForeColor = Color.Gray;
-            Label123.Location = new Point(58, 56);
+            Label123.Location = new Point(58, 62);
             Label123.Name = "Label123";
             Label123.Size = new Size(400, 15);
             Label123.TabIndex = 3;
@@ -2905,7 +2909,7 @@ namespace UCClientUI
             // setLockedState
             setLockedState.DropDownStyle = ComboBoxStyle.DropDownList;
             setLockedState.FormattingEnabled = true;
-            setLockedState.Location = new Point(330, 41);
+            setLockedState.Location = new Point(360, 41);
             setLockedState.Name = "setLockedState";
             setLockedState.Size = new Size(200, 23);
             setLockedState.TabIndex = 4;
@@ -2949,7 +2953,7 @@ namespace UCClientUI
             // setInactivityTime
             setInactivityTime.DropDownStyle = ComboBoxStyle.DropDownList;
             setInactivityTime.FormattingEnabled = true;
-            setInactivityTime.Location = new Point(330, 41);
+            setInactivityTime.Location = new Point(360, 41);
             setInactivityTime.Name = "setInactivityTime";
             setInactivityTime.Size = new Size(200, 23);
             setInactivityTime.TabIndex = 4;
@@ -3003,7 +3007,7 @@ namespace UCClientUI
             // setMeetingState
             setMeetingState.DropDownStyle = ComboBoxStyle.DropDownList;
             setMeetingState.FormattingEnabled = true;
-            setMeetingState.Location = new Point(330, 41);
+            setMeetingState.Location = new Point(360, 41);
             setMeetingState.Name = "setMeetingState";
             setMeetingState.Size = new Size(200, 23);
             setMeetingState.TabIndex = 5;
@@ -3162,6 +3166,7 @@ namespace UCClientUI
             Label104.TabIndex = 2;
             Label104.Text = "USB status light:";
             // lBusyLight
+            lBusyLight.AutoSize = true;
             lBusyLight.Location = new Point(150, 34);
             lBusyLight.Name = "lBusyLight";
             lBusyLight.Size = new Size(200, 15);
@@ -3687,6 +3692,7 @@ namespace UCClientUI
             pnlCRMInfo.TabIndex = 3;
             pnlCRMInfo.Visible = false;
             // labelCRMInfoApp
+            labelCRMInfoApp.AutoSize = true;
             labelCRMInfoApp.Font = new Font("Segoe UI", 9.75F, FontStyle.Bold);
             labelCRMInfoApp.Location = new Point(20, 5);
             labelCRMInfoApp.Name = "labelCRMInfoApp";
@@ -3712,6 +3718,7 @@ namespace UCClientUI
             label46.TabIndex = 3;
             label46.Text = "Type:";
             // labelCRMInfoClass
+            labelCRMInfoClass.AutoSize = true;
             labelCRMInfoClass.Location = new Point(140, 35);
             labelCRMInfoClass.Name = "labelCRMInfoClass";
             labelCRMInfoClass.Size = new Size(100, 15);
@@ -3724,6 +3731,7 @@ namespace UCClientUI
             labelCRMInfoMfg1.TabIndex = 5;
             labelCRMInfoMfg1.Text = "Manufacturer:";
             // labelCRMInfoMfg
+            labelCRMInfoMfg.AutoSize = true;
             labelCRMInfoMfg.Location = new Point(140, 57);
             labelCRMInfoMfg.Name = "labelCRMInfoMfg";
             labelCRMInfoMfg.Size = new Size(100, 15);
@@ -3736,6 +3744,7 @@ namespace UCClientUI
             labelCRMInfoMarket1.TabIndex = 7;
             labelCRMInfoMarket1.Text = "Market:";
             // labelCRMInfoMarket
+            labelCRMInfoMarket.AutoSize = true;
             labelCRMInfoMarket.Location = new Point(140, 79);
             labelCRMInfoMarket.Name = "labelCRMInfoMarket";
             labelCRMInfoMarket.Size = new Size(100, 15);
@@ -4047,32 +4056,38 @@ namespace UCClientUI
             Panel5.Size = new Size(650, 150);
             Panel5.TabIndex = 0;
             // lProduct
+            lProduct.AutoSize = true;
             lProduct.Font = new Font("Segoe UI", 18F, FontStyle.Bold);
             lProduct.Location = new Point(10, 10);
             lProduct.Name = "lProduct";
             lProduct.Size = new Size(100, 32);
             lProduct.TabIndex = 0;
             // lVersion
+            lVersion.AutoSize = true;
             lVersion.Location = new Point(12, 47);
             lVersion.Name = "lVersion";
             lVersion.Size = new Size(100, 15);
             lVersion.TabIndex = 1;
             // lSubversion
+            lSubversion.AutoSize = true;
             lSubversion.Location = new Point(12, 67);
             lSubversion.Name = "lSubversion";
             lSubversion.Size = new Size(100, 15);
             lSubversion.TabIndex = 2;
             // lCopyright
+            lCopyright.AutoSize = true;
             lCopyright.Location = new Point(12, 87);
             lCopyright.Name = "lCopyright";
             lCopyright.Size = new Size(100, 15);
             lCopyright.TabIndex = 3;
             // verUrl
+            verUrl.AutoSize = true;
             verUrl.Location = new Point(12, 107);
             verUrl.Name = "verUrl";
             verUrl.Size = new Size(100, 15);
             verUrl.TabIndex = 4;
             // lUpdate
+            lUpdate.AutoSize = true;
             lUpdate.Location = new Point(12, 127);
             lUpdate.Name = "lUpdate";
             lUpdate.Size = new Size(100, 15);
