@@ -128,7 +128,7 @@ public class ABMultiLineCell : DataGridViewTextBoxCell
 						renderingBitmap.Dispose();
 						renderingBitmap = new Bitmap(adjustedEditingControlBounds.Width, adjustedEditingControlBounds.Height);
 					}
-					paintingABMultiLineUserControl.DrawToBitmap(renderingBitmap, srcRect);
+					MonoWinForms.DrawToBitmap(paintingABMultiLineUserControl, renderingBitmap, srcRect);
 					graphics.DrawImage(renderingBitmap, new Rectangle(adjustedEditingControlBounds.Location, adjustedEditingControlBounds.Size), srcRect, GraphicsUnit.Pixel);
 				}
 			}
@@ -140,7 +140,7 @@ public class ABMultiLineCell : DataGridViewTextBoxCell
 
 	public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
 	{
-		Rectangle adjustedEditingControlBounds = PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+		Rectangle adjustedEditingControlBounds = MonoWinForms.PositionEditingPanel(this, BorderWidths, cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
 		adjustedEditingControlBounds = GetAdjustedEditingControlBounds(adjustedEditingControlBounds, cellStyle);
 		DataGridView.EditingControl.Location = new Point(adjustedEditingControlBounds.X, adjustedEditingControlBounds.Y);
 		DataGridView.EditingControl.Size = new Size(adjustedEditingControlBounds.Width, adjustedEditingControlBounds.Height);

@@ -1262,7 +1262,7 @@ namespace UCClientUI
                 Rectangle imageBounds = new Rectangle(0, 0, e.RowBounds.Width, e.RowBounds.Height);
                 // Group rows are drawn from the shared GroupUserControlEdit over the whole row
                 // after the normal paint, hiding the cell content underneath.
-                paintingGroupUserControl.DrawToBitmap(renderingBitmapGroup, imageBounds);
+                MonoWinForms.DrawToBitmap(paintingGroupUserControl, renderingBitmapGroup, imageBounds);
                 e.Graphics.FillRectangle(Brushes.White, e.RowBounds);
                 e.Graphics.DrawImage(renderingBitmapGroup,
                     new Rectangle(e.RowBounds.Location, e.RowBounds.Size),

@@ -200,7 +200,7 @@ namespace UCClientUI
                                 renderingBitmapMoreResults = new Bitmap(cellRect.Width, cellRect.Height);
                             }
 
-                            paintingMoreResultsUserControl.DrawToBitmap(renderingBitmapMoreResults, srcRect);
+                            MonoWinForms.DrawToBitmap(paintingMoreResultsUserControl, renderingBitmapMoreResults, srcRect);
                             graphics.DrawImage(renderingBitmapMoreResults, new Rectangle(cellRect.Location, cellRect.Size), srcRect, GraphicsUnit.Pixel);
                         }
                     }
@@ -259,7 +259,7 @@ namespace UCClientUI
                                 renderingBitmapHistory = new Bitmap(cellRect.Width, cellRect.Height);
                             }
 
-                            paintingHistoryUserControl.DrawToBitmap(renderingBitmapHistory, srcRect);
+                            MonoWinForms.DrawToBitmap(paintingHistoryUserControl, renderingBitmapHistory, srcRect);
                             graphics.DrawImage(renderingBitmapHistory, new Rectangle(cellRect.Location, cellRect.Size), srcRect, GraphicsUnit.Pixel);
                         }
                     }
@@ -291,7 +291,7 @@ namespace UCClientUI
                             renderingBitmapGroup = new Bitmap(cellRect.Width, cellRect.Height);
                         }
 
-                        paintingGroupUserControl.DrawToBitmap(renderingBitmapGroup, srcRect);
+                        MonoWinForms.DrawToBitmap(paintingGroupUserControl, renderingBitmapGroup, srcRect);
                         graphics.DrawImage(renderingBitmapGroup, new Rectangle(cellRect.Location, cellRect.Size), srcRect, GraphicsUnit.Pixel);
                     }
                 }
@@ -329,7 +329,7 @@ namespace UCClientUI
             Rectangle editingControlBounds;
 	
           // Let the DataGridViewCell compute the default location                                             
-            editingControlBounds = PositionEditingPanel(cellBounds, 
+            editingControlBounds = MonoWinForms.PositionEditingPanel(this, BorderWidths, cellBounds, 
 												            cellClip, 
 												            cellStyle, 
 												            singleVerticalBorderAdded,

@@ -175,7 +175,7 @@ namespace UCClientUI
                                 renderingBitmapMoreResults = new Bitmap(renderRect.Width, renderRect.Height);
                             }
 
-                            MsgHistoryEditCell.paintingMoreResultsUserControl.DrawToBitmap(MsgHistoryEditCell.renderingBitmapMoreResults, drawingBounds);
+                            MonoWinForms.DrawToBitmap(MsgHistoryEditCell.paintingMoreResultsUserControl, MsgHistoryEditCell.renderingBitmapMoreResults, drawingBounds);
 
                             //draw cached bitmap to graphics
                             graphics.DrawImage(MsgHistoryEditCell.renderingBitmapMoreResults,
@@ -237,7 +237,7 @@ namespace UCClientUI
                             // The child controls are put in order before capture so DrawToBitmap
                             // layers them as intended.
                             MsgHistoryEditCell.paintingHistoryUserControl.OrderControlsForPainting();
-                            MsgHistoryEditCell.paintingHistoryUserControl.DrawToBitmap(MsgHistoryEditCell.renderingBitmapHistory, drawingBounds);
+                            MonoWinForms.DrawToBitmap(MsgHistoryEditCell.paintingHistoryUserControl, MsgHistoryEditCell.renderingBitmapHistory, drawingBounds);
 							
 							//draw cached bitmap to graphics
 							graphics.DrawImage(MsgHistoryEditCell.renderingBitmapHistory, 
@@ -273,7 +273,7 @@ namespace UCClientUI
                             renderingBitmapGroup = new Bitmap(renderRect.Width, renderRect.Height);
 						}
 
-                        MsgHistoryEditCell.paintingGroupUserControl.DrawToBitmap(MsgHistoryEditCell.renderingBitmapGroup, drawingBounds);
+                        MonoWinForms.DrawToBitmap(MsgHistoryEditCell.paintingGroupUserControl, MsgHistoryEditCell.renderingBitmapGroup, drawingBounds);
 
 						//draw cached bitmap to graphics
 						graphics.DrawImage(MsgHistoryEditCell.renderingBitmapGroup, 
@@ -304,7 +304,7 @@ namespace UCClientUI
         {
             // PositionEditingPanel places the grid's editing panel, and the editing control is
             // then fitted to the returned bounds.
-            Rectangle editingPanelBounds = this.PositionEditingPanel(cellBounds, cellClip, cellStyle,
+            Rectangle editingPanelBounds = MonoWinForms.PositionEditingPanel(this, BorderWidths, cellBounds, cellClip, cellStyle,
                                                                singleVerticalBorderAdded, singleHorizontalBorderAdded,
                                                                isFirstDisplayedColumn, isFirstDisplayedRow);
 

@@ -225,7 +225,7 @@ namespace UCClientUI
                                 renderingBitmapMoreResults = new Bitmap(rectCell.Width, rectCell.Height);
                             }
 
-                            paintingMoreResultsUserControl.DrawToBitmap(renderingBitmapMoreResults, drawingRec);
+                            MonoWinForms.DrawToBitmap(paintingMoreResultsUserControl, renderingBitmapMoreResults, drawingRec);
                             graphics.DrawImage(renderingBitmapMoreResults, new Rectangle(rectCell.Location, rectCell.Size), drawingRec, GraphicsUnit.Pixel);
                         }
                     }
@@ -261,7 +261,7 @@ namespace UCClientUI
                                         renderingBitmapPresenceChild = new Bitmap(rectCell.Width, rectCell.Height);
                                     }
 
-                                    paintingPresenceChildUserControl.DrawToBitmap(renderingBitmapPresenceChild, presChildDrawingRec);
+                                    MonoWinForms.DrawToBitmap(paintingPresenceChildUserControl, renderingBitmapPresenceChild, presChildDrawingRec);
                                     graphics.DrawImage(renderingBitmapPresenceChild, new Rectangle(rectCell.Location, rectCell.Size), presChildDrawingRec, GraphicsUnit.Pixel);
                                 }
                                 break;
@@ -460,7 +460,7 @@ namespace UCClientUI
                                     }
 
 
-                                    paintingPresenceUserControl.DrawToBitmap(renderingBitmapPresence, presDrawingRec);
+                                    MonoWinForms.DrawToBitmap(paintingPresenceUserControl, renderingBitmapPresence, presDrawingRec);
                                     graphics.DrawImage(renderingBitmapPresence, new Rectangle(rectCell.Location, rectCell.Size), presDrawingRec, GraphicsUnit.Pixel);
                                 }
                                 break;
@@ -489,7 +489,7 @@ namespace UCClientUI
                             renderingBitmapGroup = new Bitmap(rectCell.Width, rectCell.Height);
                         }
 
-                        paintingGroupUserControl.DrawToBitmap(renderingBitmapGroup, drawingRec);
+                        MonoWinForms.DrawToBitmap(paintingGroupUserControl, renderingBitmapGroup, drawingRec);
                         graphics.DrawImage(renderingBitmapGroup, new Rectangle(rectCell.Location, rectCell.Size), drawingRec, GraphicsUnit.Pixel);
                     }
 
@@ -513,7 +513,7 @@ namespace UCClientUI
         /// </summary>
         public override void PositionEditingControl(bool setLocation, bool setSize, Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded, bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
         {
-            Rectangle p = this.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
+            Rectangle p = MonoWinForms.PositionEditingPanel(this, BorderWidths, cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded, isFirstDisplayedColumn, isFirstDisplayedRow);
             p = this.GetAdjustedEditingControlBounds(p, cellStyle);
             DataGridView.EditingControl.Location = new Point(p.X, p.Y);
             DataGridView.EditingControl.Size = new Size(p.Width, p.Height);

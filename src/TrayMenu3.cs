@@ -1111,11 +1111,11 @@ namespace UCClientUI
         {
             if (Strings.Len(TrayIcon.Tag) > 0)
             {
-                // A tag starting "DIAL(" dials everything after those five characters. For other
+                // A tag "DIAL(<number>)" dials the number between the brackets. For other
                 // tags, underscores become "(" before the tag is raised as an action.
                 if (Strings.UCase(Strings.Left(Conversions.ToString(TrayIcon.Tag), 5)) == "DIAL(")
                 {
-                    ((UCClient.Interfaces.IDeviceTelephony)UCClientUi.gDevice).MakeCall(Strings.Mid(Conversions.ToString(TrayIcon.Tag), 6), "");
+                    ((UCClient.Interfaces.IDeviceTelephony)UCClientUi.gDevice).MakeCall(Strings.Mid(Conversions.ToString(TrayIcon.Tag), 6, Strings.Len(TrayIcon.Tag) - 6), "");
                 }
                 else
                 {

@@ -249,6 +249,7 @@ namespace UCClientUI
 				Win32.UnregisterHotKey(gfrmDial.Handle, 121);
 				Win32.UnregisterHotKey(gfrmDial.Handle, 122);
 				Win32.UnregisterHotKey(gfrmDial.Handle, 123);
+				Win32.UnregisterHotKey(gfrmDial.Handle, 124);
 				gfrmDial.Close();
 				gfrmDial = null;
 			}

@@ -200,6 +200,7 @@ namespace UCClientUI
             RegisterHotkey(hkDial, System.Convert.ToString(xConfig.get_Value("Dial", null)));
             RegisterHotkey(hkAnswer, System.Convert.ToString(xConfig.get_Value("Answer", null)));
             RegisterHotkey(hkHangup, System.Convert.ToString(xConfig.get_Value("Hangup", null)));
+            RegisterHotkey(hkHold, System.Convert.ToString(xConfig.get_Value("Hold", null)));
             // Hotkey dialing is on only when a Dial key is configured.
             UCClientUI.modDialing.HotKeyDialing = Strings.Len(System.Convert.ToString(xConfig.get_Value("Dial", null))) > 0;
         }

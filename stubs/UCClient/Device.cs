@@ -52,11 +52,13 @@ namespace UCClient
 		}
 
 		/// <summary>A failure is returned and also reported through PendingEvent, as the server's answer.</summary>
-		private dbResult Done(string sError, dbPacket xPacket = null)
+		private dbResult Done(string sError, dbPacket xPacket = null, string sCommand = "")
 		{
 			if (sError.Length == 0)
 				return new dbResult("SUCCESS", xPacket ?? new dbPacket("Packet"));
 			dbResult r = new dbResult("FAILURE", sError, sError == "WRONGSTATE" ? "The call is not in a state that allows this" : null);
+			if (sCommand.Length > 0)
+				r.Packet.set_Attribute("Command", null, sCommand);
 			PendingEvent?.Invoke(r);
 			return r;
 		}
@@ -353,7 +355,8 @@ namespace UCClient
 			return Done(StandInServer.Run(() => Dev == null ? "NOTREADY" : StandInServer.Pickup(Dev, sDestination ?? "")));
 		}
 
-		/// <summary>DND (ON/OFF), Forward (destination or OFF), MakeCall (destination), AccountCode (on the current call).</summary>
+		/// <summary>DND (ON/OFF), Forward (destination or OFF), MakeCall (destination), AccountCode (on the current call),
+		/// RecordSuspend/RecordResume (connection id; a failure names its Command).</summary>
 		public dbResult Feature(string sFeature, string sValue)
 		{
 			switch ((sFeature ?? "").ToUpperInvariant())
@@ -368,6 +371,9 @@ namespace UCClient
 					if (sId.Length == 0) return Done("WRONGSTATE");
 					SetConnectionValue(sId, "Call\\AccountCode", sValue);
 					return Done("");
+				case "RECORDSUSPEND":
+				case "RECORDRESUME":
+					return Done(StandInServer.Run(() => !StandInServer.IsLeg(sValue, Dev) ? "NODATA" : StandInServer.Record(sValue, sFeature.ToUpperInvariant() == "RECORDSUSPEND")), null, sFeature);
 			}
 			return Done("NOTAVAILABLE");
 		}

@@ -451,6 +451,18 @@ namespace UCClient
 		private static Leg Other(Leg l) { return l.Call.Legs.FirstOrDefault(x => x != l); }
 		internal static bool IsLeg(string sId, XmlElement xDevice) { Leg l = Find(sId); return l != null && l.Dev == xDevice; }
 
+		/// <summary>Suspends or resumes the recording of the leg's call, shown in its connection's
+		/// RecordSuspended. Only calls with an outside party are recorded. Returns a failure code or "".</summary>
+		internal static string Record(string sId, bool bSuspend)
+		{
+			Leg l = Find(sId);
+			XmlElement x = Row("CONNECTION", sId);
+			if (l == null || x == null) return "NODATA";
+			if (l.Call.Legs.All(y => y.Dev != null)) return "NOTAVAILABLE";
+			Put(x, "RecordSuspended", bSuspend ? "1" : "0");
+			return "";
+		}
+
 		private static dbPacket Contact(Leg l)
 		{
 			dbPacket x = new dbPacket("Contact", "Tel=" + l.Party + ",DisplayTel=" + l.Party);

@@ -87,6 +87,7 @@ static struct {
     int (*NextEvent)(void *, XEvent *);
     int (*GetWindowProperty)(void *, XID, XID, long, long, int, XID, XID *, int *,
                              unsigned long *, unsigned long *, unsigned char **);
+    int (*SetInputFocus)(void *, XID, int, unsigned long);
     int (*FixesQueryExtension)(void *, int *, int *);
     int (*FixesQueryVersion)(void *, int *, int *);
     void (*FixesSelectSelectionInput)(void *, XID, XID, unsigned long);
@@ -133,6 +134,7 @@ static int x_open_locked(void)
     X.Pending = sym(lib, "XPending");
     X.NextEvent = sym(lib, "XNextEvent");
     X.GetWindowProperty = sym(lib, "XGetWindowProperty");
+    X.SetInputFocus = sym(lib, "XSetInputFocus");
     if (!X.OpenDisplay || !X.GetWindowProperty || !getenv("DISPLAY"))
         return 0;
     x_dpy = X.OpenDisplay(NULL);
@@ -400,6 +402,10 @@ EXPORT int GetForegroundWindow(void)
     return (int)unbox_ptr(invoke(F.get_active, NULL, NULL));
 }
 
+/* The foreground window also takes the keyboard focus, as on Windows. With no window manager on
+ * the display, Mono's activation request goes unanswered and GetForegroundWindow (Mono's
+ * GetActive) falls back to the X input focus, so the focus is set here too (reverting to the
+ * pointer root, the display's start state, when the window goes). */
 EXPORT int SetForegroundWindow(intptr_t hWnd)
 {
     intptr_t h = swf_handle(hwnd_of(hWnd));
@@ -407,6 +413,13 @@ EXPORT int SetForegroundWindow(intptr_t hWnd)
         return 0;
     void *args[] = { &h };
     invoke(F.activate, NULL, args);
+    pthread_mutex_lock(&g_lock);
+    if (x_open() && X.SetInputFocus) {
+        x_guard();
+        X.SetInputFocus(x_dpy, (XID)hwnd_of(hWnd), 1 /* RevertToPointerRoot */, 0 /* CurrentTime */);
+        x_unguard();
+    }
+    pthread_mutex_unlock(&g_lock);
     return 1;
 }
 
