@@ -323,7 +323,7 @@ namespace UCClientUI.CallHistory
             {
                 if (oGrid.Rows[e.RowIndex].Displayed && UserControlCommon.RowFullyDisplayed(oGrid, e.RowIndex))
                 {
-                    oGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected = true;
+                    MonoWinForms.Select(oGrid.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                     oGrid.BeginEdit(true);
                 }
             }
@@ -336,6 +336,8 @@ namespace UCClientUI.CallHistory
         {
             DataGridView oGrid = (DataGridView)sender;
             if (e.ColumnIndex < 0 || e.RowIndex < 0)
+                return;
+            if (!MonoWinForms.LeftCell(oGrid, e))
                 return;
             oGrid.EndEdit();
             oGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected = false;

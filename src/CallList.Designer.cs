@@ -1049,7 +1049,7 @@ namespace UCClientUI
                         var tsButton = m_tsContacts[nContacts];
                         tsButton.Text = Conversions.ToString(xApp.get_Value("Text"));
                         tsButton.Image = (Image)Resources.GetPicture("CustomEvent16");
-                        tsButton.Tag = "Custom(" + xApp.Name + ")";
+                        tsButton.Tag = "Custom(" + xApp.Name + ",ConnectionId=" + xCall.Id + ")";
                         tsButton.Visible = true;
                         nContacts = nContacts + 1;
                     }

@@ -700,7 +700,7 @@ namespace UCClientUI
                         Button o = calActions[nAction];
                         o.Text = Conversions.ToString(xApp.get_Value("Text", null));
                         o.Image = (Bitmap)Resources.GetPicture("CustomEvent16");
-                        o.Tag = "Custom(" + xApp.Name + ")";
+                        o.Tag = "Custom(" + xApp.Name + ",ConnectionId=" + m_CurrConnId + ")";
                         o.Visible = true;
                         nAction++;
                         if (nAction > Information.UBound(calActions, 1))

@@ -770,8 +770,6 @@ namespace UCClientUI
 
         private void Chat_Disposed(object sender, EventArgs e)
         {
-            base.Dispose();
-
             // remove this item from the active chats:
             lock (UCClientUi.m_ActiveThreads)
                 UCClientUi.m_ActiveThreads = Strings.Replace(UCClientUi.m_ActiveThreads, "," + Strings.Right(m_ThreadId, 36) + ",", ",", 1, -1, CompareMethod.Text);
@@ -1600,7 +1598,7 @@ namespace UCClientUI
 
                     if (selected == true)
                     {
-                        grdChatParticipants.Rows[RowIndex].Cells[ColumnIndex].Selected = true;
+                        MonoWinForms.Select(grdChatParticipants.Rows[RowIndex].Cells[ColumnIndex]);
                         try
                         {
                             grdChatParticipants.BeginEdit(true);
@@ -1623,6 +1621,7 @@ namespace UCClientUI
 
         private void grdChatParticipants_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
         {
+            if (!MonoWinForms.LeftCell(grdChatParticipants, e)) return;
             // Header cells, with index -1, are ignored.
             if (e.ColumnIndex > -1 && e.RowIndex > -1)
             {

@@ -248,8 +248,9 @@ namespace UCClientUI
         private void tsButton_Click(object sender, EventArgs e)
         {
             // Drops the two-character "ts" prefix from the item name, e.g. "tsRemove" gives
-            // "Remove", which is then matched upper-cased below.
-            string xButton = Strings.Mid(((ToolStripItem)sender).Name, 3);
+            // "Remove", which is then matched upper-cased below. A task item names its task in its
+            // Tag (e.g. "Reset").
+            string xButton = Convert.ToString(((ToolStripItem)sender).Tag ?? Strings.Mid(((ToolStripItem)sender).Name, 3));
             var xFilter = new dbFilter();
             foreach (DataGridViewRow xRow in Grid.SelectedRows)
             {
@@ -335,6 +336,7 @@ namespace UCClientUI
 
         private void tsTask_Click(object sender, EventArgs e)
         {
+            tsButton_Click(sender, e);
         }
 
         private void tsSearch_Enter(object sender, EventArgs e)

@@ -1462,6 +1462,7 @@ namespace UCClientUI
 
         private void Grid_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
         {
+            if (!MonoWinForms.LeftCell(grdResults, e)) return;
             var xRow = default(UCClient.dbPacket);
 
             // Its a column header
@@ -1549,7 +1550,7 @@ namespace UCClientUI
 
                     if (canUseCellEdit)
                     {
-                        grdResults.Rows[RowIndex].Cells[ColumnIndex].Selected = true;
+                        MonoWinForms.Select(grdResults.Rows[RowIndex].Cells[ColumnIndex]);
                         // EditMode is EditProgrammatically, so hovering over the phone, email or
                         // town cell is the only way those cells open for editing here.
                         grdResults.BeginEdit(true);

@@ -899,7 +899,7 @@ namespace UCClientUI
 
                     if (IsFadeIn == true)
                     {
-                        grdDevice.Rows[RowIndex].Cells[ColumnIndex].Selected = true;
+                        MonoWinForms.Select(grdDevice.Rows[RowIndex].Cells[ColumnIndex]);
                         grdDevice.BeginEdit(true);
                     }
                 }
@@ -915,6 +915,7 @@ namespace UCClientUI
 
         private void grdDevice_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
         {
+            if (!MonoWinForms.LeftCell(grdDevice, e)) return;
             if (e.ColumnIndex > -1 && e.RowIndex > -1)
             {
                 grdDevice.EndEdit();

@@ -1,16 +1,71 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace UCClientUI
 {
     /// <summary>
-    /// Two WinForms members the custom grid cells use that Mono's WinForms lacks. On .NET each call
-    /// goes straight to the framework's own member.
+    /// The WinForms behaviour the custom grid cells and their hover editing rely on, where Mono's
+    /// WinForms lacks it or differs from .NET's. On .NET each member leaves it to the framework.
     /// </summary>
     internal static class MonoWinForms
     {
         private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>Mono's XplatUI.SetVisible(handle, visible, activate), used by DrawToBitmap.</summary>
+        private static readonly MethodInfo HideWindow = IsMono ? typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SetVisible", BindingFlags.NonPublic | BindingFlags.Static) : null;
+
+        /// <summary>
+        /// Whether a cell derived from DataGridViewTextBoxCell may hand InitializeEditingControl on
+        /// to it when its EditType is not a text box. Mono's puts a text box of its own in the grid
+        /// in place of the cell's editing control (disposing that one); the DataGridViewCell one
+        /// under it only checks that the grid has an editing control, so on Mono the call is left out.
+        /// </summary>
+        public static readonly bool TextBoxCellKeepsEditingControl = !IsMono;
+
+        /// <summary>
+        /// Whether the value parsed from the cell's editing control may replace the cell's value.
+        /// .NET's grid commits an edit only when it made the current cell dirty; Mono's EndEdit
+        /// commits every edit, which would put the editing control's empty text in place of the
+        /// value (a group's arrow picture, a contact picture, a sort key), so there a clean edit
+        /// keeps the value.
+        /// </summary>
+        public static bool CommitsEdit(DataGridViewCell cell)
+        {
+            return !IsMono || !cell.IsInEditMode || cell.DataGridView.IsCurrentCellDirty;
+        }
+
+        /// <summary>
+        /// DataGridViewCell.Selected = true. In a grid without MultiSelect .NET also makes the cell
+        /// the grid's current cell, the one BeginEdit then edits; Mono's only marks it selected, so
+        /// there the cell is made current as well.
+        /// </summary>
+        public static void Select(DataGridViewCell cell)
+        {
+            cell.Selected = true;
+            if (IsMono && !cell.DataGridView.MultiSelect)
+            {
+                cell.DataGridView.CurrentCell = cell;
+            }
+        }
+
+        /// <summary>
+        /// Whether a CellMouseLeave means the pointer has left the cell. .NET's grid raises it only
+        /// when the pointer is over another cell or off the grid; Mono's raises it as well when the
+        /// pointer moves onto the editing control shown over that same cell, which is no leave.
+        /// </summary>
+        public static bool LeftCell(DataGridView grid, DataGridViewCellEventArgs e)
+        {
+            if (!IsMono)
+            {
+                return true;
+            }
+
+            Point point = grid.PointToClient(Control.MousePosition);
+            DataGridView.HitTestInfo hit = grid.HitTest(point.X, point.Y);
+            return hit.RowIndex != e.RowIndex || hit.ColumnIndex != e.ColumnIndex;
+        }
 
         /// <summary>
         /// DataGridViewCell.PositionEditingPanel: the bounds of the editing control in its parent.
@@ -35,11 +90,28 @@ namespace UCClientUI
         }
 
         /// <summary>
-        /// Control.DrawToBitmap. Mono's draws the control alone, without its child controls, so there
-        /// the visible children are drawn over it, each at its place, the back of the z-order first.
+        /// Control.DrawToBitmap. Mono's draws the control alone, without its child controls, and
+        /// does not create the control's handle first as .NET's does (a LinkLabel without one draws
+        /// no text), so there the handle is created and the visible children are drawn over the
+        /// control, each at its place, the back of the z-order first. .NET parks the window of a
+        /// control without a parent in a hidden window, so it gets no paint messages; Mono's counts
+        /// it as shown and paints it from the message loop, when the row it was last set to may be
+        /// gone from its grid (and a control may have a handle before it is first drawn), so there
+        /// that window is hidden at each drawing by the call Control.Visible makes
+        /// (XplatUI.SetVisible; a no-op once hidden), the control itself staying Visible.
         /// </summary>
         public static void DrawToBitmap(Control control, Bitmap bitmap, Rectangle targetBounds)
         {
+            if (IsMono && !control.IsHandleCreated)
+            {
+                control.CreateControl();
+            }
+
+            if (IsMono && control.Parent == null)
+            {
+                HideWindow.Invoke(null, new object[] { control.Handle, false, false });
+            }
+
             control.DrawToBitmap(bitmap, targetBounds);
             if (!IsMono)
             {

@@ -384,7 +384,12 @@ namespace UCClientUI
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue,
 													  DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			if (MonoWinForms.TextBoxCellKeepsEditingControl) base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+		}
+
+		public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+		{
+			return MonoWinForms.CommitsEdit(this) ? base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter) : Value;
 		}
     }
 

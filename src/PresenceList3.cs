@@ -1610,7 +1610,7 @@ namespace UCClientUI
 
 					if (bCanFullyDisplayRow)
 					{
-						Grid.Rows[RowIndex].Cells[ColumnIndex].Selected = true;
+						MonoWinForms.Select(Grid.Rows[RowIndex].Cells[ColumnIndex]);
 						Grid.BeginEdit(true);
 					}
 				}
@@ -1628,6 +1628,7 @@ namespace UCClientUI
 
 		private void Grid_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
 		{
+			if (!MonoWinForms.LeftCell(Grid, e)) return;
 			UCClient.dbPacket xPacket = null;
 			bool bDone = false;
 			if (e.RowIndex < 0)
@@ -1724,7 +1725,7 @@ namespace UCClientUI
 
 			// A group column name that does not exist in the grid (for example a stale saved
 			// value) falls back to no grouping.
-			if (Grid.Columns[m_Group] == null)
+			if (!Grid.Columns.Cast<DataGridViewColumn>().Any(c => string.Equals(c.Name, m_Group, StringComparison.OrdinalIgnoreCase)))
             {
                 m_Group = "";
             }
@@ -2364,7 +2365,7 @@ namespace UCClientUI
                 {
                     SaveCustom();
 
-                    foreach (DataGridViewRow row in Grid.Rows)
+                    foreach (DataGridViewRow row in Grid.Rows.Cast<DataGridViewRow>().ToList())
                     {
                         var xPeer = row.Tag as UCClient.Peer;
                         if (xPeer != null)
@@ -2428,7 +2429,7 @@ namespace UCClientUI
 		{
 			UCClient.Peer Peer = null;
 
-			foreach (DataGridViewRow Row in Grid.Rows)
+			foreach (DataGridViewRow Row in Grid.Rows.Cast<DataGridViewRow>().ToList())
 			{
 				Peer = Row.Tag as UCClient.Peer;
                 if (Peer != null)

@@ -771,7 +771,7 @@ namespace UCClientUI
 				}
 				else
 				{
-					result = Login(sApplication, sUser, sPassword);
+					result = gSession.Login(sApplication, sUser, sPassword);
 					if (result.Success)
 					{
 						return result;
@@ -1520,7 +1520,7 @@ namespace UCClientUI
 						registryKey2.SetValue("URL Protocol", "");
 						registryKey2.Close();
 					}
-					registryKey2 = registryKey.CreateSubKey("CallTo\\Shell\\Open\\Command");
+					registryKey2 = registryKey.CreateSubKey("skype\\Shell\\Open\\Command");
 					if (registryKey2 != null)
 					{
 						registryKey2.SetValue("", UCClientUI.My.Application.Info.DirectoryPath + "\\PhoneHelper.exe DialUI(%1)");
@@ -1616,7 +1616,7 @@ namespace UCClientUI
 				case "NOTW":
 					sAvailability = "NOTWORKTIME";
 					break;
-				case "TRAVE":
+				case "TRAV":
 					sAvailability = "TRAVELING";
 					break;
 				case "WEBI":
@@ -1971,6 +1971,10 @@ namespace UCClientUI
 			{
 				return;
 			}
+			if (gContactCache == null)
+			{
+				return;
+			}
 			lock (gContactCache)
 			{
 				OleDbCommand oleDbCommand = new OleDbCommand("update [Cache] set [Added]=@Added, [DisplayName]=@DisplayName, [Settings]=@Settings where [Telephone] = @Telephone", gContactCache);
@@ -2163,7 +2167,7 @@ namespace UCClientUI
 		{
 			try
 			{
-				string sRoot = Path.GetFullPath(sBase).TrimEnd('\\') + "\\";
+				string sRoot = Path.GetFullPath(sBase.TrimEnd('\\') + "\\");
 				string sFull = Path.GetFullPath(sPath);
 				return sFull.StartsWith(sRoot, StringComparison.OrdinalIgnoreCase);
 			}

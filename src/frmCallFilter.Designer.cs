@@ -106,6 +106,13 @@ namespace UCClientUI
             DateTime dt;
             string sDesc = "";
 
+            // -- Day
+            if (this.cmbDay.SelectedIndex > 0)
+            {
+                sDesc = sDesc + ", " + this.cmbDay.Text;
+            }
+            filter.set_Value("Day", null, ((UCClient.dbPacket)this.cmbDay.SelectedItem).Id);
+
             // -- Direction
             if (this.cmbDirection.SelectedIndex == -1)
                 this.cmbDirection.SelectedIndex = 0;

@@ -20,6 +20,14 @@ namespace UCClientUI
             Process.Start(My.Application.Info.DirectoryPath + "\\Notice.txt");
         }
 
+        private void lblHelp_Click(object sender, EventArgs e)
+        {
+            if (HelpCrmId.Length > 0)
+                Help.ShowCrmHelp(HelpCrmId);
+            else
+                Help.ShowHelp(HelpId);
+        }
+
         public virtual void ItemClick(string sPage, ctlItem3 itm)
         {
             if (CurrentSelectedItem != null)
@@ -1231,6 +1239,7 @@ namespace UCClientUI
             lblHelp.Size = new Size(40, 15);
             lblHelp.TabIndex = 2;
             lblHelp.Text = "Help";
+            lblHelp.Click += lblHelp_Click;
             // btnDelete
             btnDelete.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
             btnDelete.Location = new Point(364, 597);

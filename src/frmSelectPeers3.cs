@@ -422,7 +422,7 @@ namespace UCClientUI
 
                     if (SetCellFocus)
                     {
-                        grdPeerResults.Rows[RowIndex].Cells[ColumnIndex].Selected = true;
+                        MonoWinForms.Select(grdPeerResults.Rows[RowIndex].Cells[ColumnIndex]);
                         try
                         {
                             // BeginEdit can throw for cells that cannot enter edit mode, and that

@@ -39,6 +39,8 @@ namespace Phone
 			UCClientUi.Initialize(ProductName, "", gConfig, false);
 			UCClientUi.gTrayMenu3.Initialize(ProductName, TrayMenu(), UCClientUi.gDevice);
 			UCClientUi.gDevice.DeviceEvent += gMain.Device_DeviceEvent;
+			// The web update check (branding VersionUrl); it shows its dialog on the UI thread.
+			System.Threading.ThreadPool.QueueUserWorkItem(o => UCClientUi.CheckVersionUpdate());
 			return gMain;
 		}
 
@@ -156,8 +158,14 @@ namespace Phone
 			AddTab("Contacts", Contacts);
 			AddTab("Messages", MessageHistory);
 			AddTab("Calendar", Calendar);
+			// The calendar hands its back colour to its text box, which takes no transparent one
+			// (the control's own default): the host gives it an opaque colour.
+			Calendar.BackColor = System.Drawing.Color.White;
 			PresenceList.DoAction += DoAction;
 			MessageHistory.DoAction += DoAction;
+			// The contacts view clears its grid when it first loads (its tab is first shown), so
+			// its search is made then (or at once if it has loaded).
+			Contacts.Load += (s, e) => { if (m_Ready) Contacts.Initialize(UCClientUi.gDevice, new dbFilter()); };
 		}
 
 		/// <summary>
@@ -176,6 +184,9 @@ namespace Phone
 
 		public void Device_DeviceEvent(dbPacket Packet)
 		{
+			// An address book asks its host to show a contact card.
+			if (Strings.UCase(Convert.ToString(Packet.get_Value("Event", null))) == "SHOWCONTACT")
+				DoAction("ShowContact", Packet);
 			if (Strings.UCase(Convert.ToString(Packet.get_Value("Event", null))) != "READY")
 				return;
 			if (InvokeRequired)
@@ -197,8 +208,9 @@ namespace Phone
 			DialDevice.Initialize(oDevice);
 			CallPage.Initialize(oDevice);
 			CallList.Initialize(oDevice);
-			PresenceList.Initialize(oDevice, "");
-			Contacts.Initialize(UCClientUi.gDevice, new dbFilter());
+			PresenceList.Initialize(oDevice, "LAST");
+			if (Contacts.Created)
+				Contacts.Initialize(UCClientUi.gDevice, new dbFilter());
 			MessageHistory.Initialize(UCClientUi.gDevice);
 			Calendar.Initialize((IDeviceCalendar)UCClientUi.gDevice, Program.gConfig);
 			if (Common_IsTrue(Program.gConfig.get_Value("Operator", "0")) || Strings.InStr(Environment.CommandLine, "-operator", CompareMethod.Text) > 0)
@@ -231,13 +243,19 @@ namespace Phone
 			CallPanel.Dock = DockStyle.Right;
 			Recent.Dock = DockStyle.Left;
 			pnl.Controls.AddRange(new Control[] { KeyboardEntry, CallDual, CallPanel, Recent });
-			PresenceView.Initialize(UCClientUi.gDevice, "DEVICE", new dbFilter(), "");
+			PresenceView.ShowUsers = true;
+			PresenceView.ShowActions = true;
+			PresenceView.Initialize(UCClientUi.gDevice, "DEVICE", new dbFilter(), "Operator");
 			KeyboardEntry.Initialize(oDevice, PresenceView);
 			Recent.Initialize(UCClientUi.gDevice);
 			CallPanel.Initialize(oDevice, new dbFilter());
 			CallDual.Initialize(oDevice, true);
 			KeyboardEntry.DoAction += DoAction;
 			PresenceView.DoAction += DoAction;
+			// The keys typed in the window go to the keyboard entry while its tab is shown (its
+			// keyboard hook catches only the number pad, and only on Windows).
+			KeyPreview = true;
+			KeyPress += (s, e) => { if (Tabs.SelectedTab.Contains(KeyboardEntry)) KeyboardEntry.ProcessKeyPress(s, e); };
 		}
 
 		/// <summary>
@@ -247,7 +265,7 @@ namespace Phone
 		{
 			ConfigurationList = new ConfigurationList();
 			AddTab("Administration", ConfigurationList);
-			ConfigurationList.Initialize("USER", new dbPacket());
+			ConfigurationList.Initialize("USER", new dbFilter());
 		}
 
 		/// <summary>
@@ -309,7 +327,11 @@ namespace Phone
 		{
 			Chat3 oChat = new Chat3();
 			ShowView(oChat, UCClientUi.Translate("Chat"));
-			oChat.Initialize((IDeviceTelephony)UCClientUi.gDevice, sThreadId, sDestination, sDestinationName);
+			// A thread opens through its id; the four-argument form starts a new chat (a destination, or a group).
+			if (Strings.Len(sThreadId) > 0)
+				oChat.Initialize((IDeviceTelephony)UCClientUi.gDevice, sThreadId);
+			else
+				oChat.Initialize((IDeviceTelephony)UCClientUi.gDevice, sThreadId, sDestination, sDestinationName);
 			return oChat;
 		}
 

@@ -111,7 +111,7 @@ namespace UCClient
 		{
 			string s = (sName ?? "").ToUpperInvariant();
 			if (m_Presence.Contains(s))
-				StandInServer.Run(() => { if (Me != null) StandInServer.SetPresence(Me, sName, s == "AVAILABILITY" ? Convert.ToString(oValue).ToUpperInvariant() : Convert.ToString(oValue)); });
+				StandInServer.Run(() => { if (Me != null) StandInServer.SetPresence(Me, sName, s == "AVAILABILITY" ? Convert.ToString(oValue).ToUpperInvariant() : oValue is DateTime ? StandInServer.Time((DateTime)oValue) : Convert.ToString(oValue)); });
 			else if (s == "DIALDEVICEID")
 			{
 				m_DialDeviceId = Convert.ToString(oValue);
@@ -212,17 +212,27 @@ namespace UCClient
 
 		public dbResult SearchCache(string sDeviceId, string sType, dbPacket xFilter) { return Search(sType, xFilter); }
 
-		/// <summary>CreateContact and CreateAppointment add a row from the data; ShowContact returns the contact.</summary>
+		/// <summary>CreateContact and CreateAppointment add a row from the data. ShowContact asks the host
+		/// to show the address-book entry: the SHOWCONTACT device event carries the contact card
+		/// (FromAB, with the entry as Data\#1: the row as searched, or the caller's row of it).</summary>
 		public dbResult DoAction(string sAction, string sId, dbPacket xData = null)
 		{
 			xData = xData ?? new dbPacket();
-			return StandInServer.Run(() =>
+			dbResult xResult = StandInServer.Run(() =>
 			{
 				switch ((sAction ?? "").ToUpperInvariant())
 				{
 					case "SHOWCONTACT":
 						XmlElement c = StandInServer.Rows("CONTACT").Concat(StandInServer.Rows("COMPANY")).FirstOrDefault(r => StandInServer.V(r, "Id") == sId);
-						return c == null ? new dbResult("FAILURE", "NODATA") : new dbResult("SUCCESS", StandInServer.Out(c));
+						if (c == null) return new dbResult("FAILURE", "NODATA");
+						dbPacket xEntry = xData.Id == sId ? xData.Clone() : StandInServer.Out(c);
+						xEntry.set_Value("DeviceId", null, Id);
+						xEntry.set_Value("DeviceName", null, StandInServer.V(StandInServer.Rows("ADDRESSBOOK").FirstOrDefault(), "Name"));
+						if (!xEntry.HasValue("Dial1"))
+							xEntry.set_Value("Dial1", null, xEntry.get_SubPacket("Telephone").SubPackets.Select(t => t.InnerText).FirstOrDefault(t => t.Length > 0));
+						dbPacket xCard = new dbPacket("Contact", "FromAB=1");
+						xCard.get_SubPacket("Data", true).Append(xEntry);
+						return new dbResult("SUCCESS", xCard);
 					case "CREATECONTACT":
 						dbPacket k = new dbPacket("Contact", "ClassType=CK,AddressBookId=" + StandInServer.V(StandInServer.Rows("ADDRESSBOOK").FirstOrDefault(), "Id"));
 						k.set_Value("DisplayName", null, xData.get_Value("DisplayName", xData.get_Value("Name", xData.get_Value("Tel"))));
@@ -238,6 +248,9 @@ namespace UCClient
 				}
 				return new dbResult("FAILURE", "NOTAVAILABLE");
 			});
+			if (xResult.Success && (sAction ?? "").ToUpperInvariant() == "SHOWCONTACT")
+				Raise(xResult.Packet.Clone(), "SHOWCONTACT");
+			return xResult;
 		}
 
 		// ---- calendar and tasks ----
@@ -271,7 +284,21 @@ namespace UCClient
 		private IEnumerable<XmlElement> Mine(string sTable) { string s = StandInServer.V(Me, "Id"); return StandInServer.Rows(sTable).Where(r => StandInServer.V(r, "UserId") == s); }
 		private static DateTime Start(XmlElement r, string sField) { return StandInServer.ParseTime(StandInServer.V(r, sField)); }
 
-		public void BeginVideo(string sConnectionId) { Done("NOTAVAILABLE"); }
+		/// <summary>What the softphone was last asked to do through Feature("Softphone"), e.g. SHOW, for other parties to see.</summary>
+		public string Softphone { get; private set; } = "";
+
+		/// <summary>The connection whose video BeginVideo last started, for other parties to see.</summary>
+		public string VideoConnectionId { get; private set; } = "";
+
+		/// <summary>Starts video on one of the device's connections ("" or "*": the current call).</summary>
+		public void BeginVideo(string sConnectionId)
+		{
+			string sId = string.IsNullOrEmpty(sConnectionId) || sConnectionId == "*" ? GetConnectionId("CONNECTED,CONFERENCED") : sConnectionId;
+			string sError = StandInServer.Run(() => StandInServer.IsLeg(sId, Dev) ? "" : "NODATA");
+			if (sError.Length == 0)
+				VideoConnectionId = sId;
+			Done(sError);
+		}
 
 		// ---- telephony ----
 
@@ -331,8 +358,17 @@ namespace UCClient
 		public dbResult MakeCall(string sDestination, string sOptions = "")
 		{
 			if (!m_Loaded || string.IsNullOrEmpty((sDestination ?? "").Trim())) return Done(m_Loaded ? "NODATA" : "NOTREADY");
-			string sId = StandInServer.Run(() => StandInServer.Place(StandInServer.V(Dev, "ShortName"), sDestination));
+			string sFrom = DialFrom();
+			string sId = StandInServer.Run(() => StandInServer.Place(sFrom.Length > 0 ? sFrom : StandInServer.V(Dev, "ShortName"), sDestination));
 			return Done("", new dbPacket("Packet", "ConnectionId=" + sId));
+		}
+
+		/// <summary>The telephone that dials: the number (Device) of the entry of the Devices
+		/// configuration whose Id is the DialDeviceId; "" for the desk extension.</summary>
+		private string DialFrom()
+		{
+			dbPacket x = m_DialDeviceId.Length == 0 ? null : m_Config.SubPackets.FirstOrDefault(c => string.Equals(Convert.ToString(c.get_Value("Id")), m_DialDeviceId, StringComparison.OrdinalIgnoreCase));
+			return x == null ? "" : Convert.ToString(x.get_Value("Device"));
 		}
 
 		public dbResult Answer(string sConnectionId) { return Leg("ANSWER", sConnectionId); }
@@ -356,7 +392,7 @@ namespace UCClient
 		}
 
 		/// <summary>DND (ON/OFF), Forward (destination or OFF), MakeCall (destination), AccountCode (on the current call),
-		/// RecordSuspend/RecordResume (connection id; a failure names its Command).</summary>
+		/// RecordSuspend/RecordResume (connection id; a failure names its Command), Softphone (e.g. SHOW).</summary>
 		public dbResult Feature(string sFeature, string sValue)
 		{
 			switch ((sFeature ?? "").ToUpperInvariant())
@@ -371,6 +407,10 @@ namespace UCClient
 					if (sId.Length == 0) return Done("WRONGSTATE");
 					SetConnectionValue(sId, "Call\\AccountCode", sValue);
 					return Done("");
+				case "SOFTPHONE":
+					if (!m_Loaded) return Done("NOTREADY");
+					Softphone = (sValue ?? "").ToUpperInvariant();
+					return Done("");
 				case "RECORDSUSPEND":
 				case "RECORDRESUME":
 					return Done(StandInServer.Run(() => !StandInServer.IsLeg(sValue, Dev) ? "NODATA" : StandInServer.Record(sValue, sFeature.ToUpperInvariant() == "RECORDSUSPEND")), null, sFeature);
@@ -380,7 +420,8 @@ namespace UCClient
 
 		// ---- peers: the directory's extensions and users ----
 
-		/// <summary>PeerType DEVICE/EXTENSION or USER (else both), narrowed by the other filter values.</summary>
+		/// <summary>PeerType DEVICE/EXTENSION or USER (else both), narrowed by the other filter values.
+		/// A peer's Id is "device:table:row id" (as the chat invite and the peer picker read it).</summary>
 		public dbPacket GetPeers(dbPacket xFilter)
 		{
 			string sType = xFilter == null ? "" : Convert.ToString(xFilter.get_Value("PeerType")).ToUpperInvariant();
@@ -390,7 +431,10 @@ namespace UCClient
 				foreach (string t in new[] { "DEVICE", "USER" })
 					if (sType.Length == 0 || sType == t || (t == "DEVICE" && sType == "EXTENSION") || !new[] { "DEVICE", "EXTENSION", "USER" }.Contains(sType))
 						foreach (dbPacket r in StandInServer.Rows(t).Select(StandInServer.Out).Where(r => StandInServer.Matches(r, xFilter)))
+						{
+							r.set_Value("Id", null, Id + ":" + t + ":" + r.Id);
 							x.Append(r);
+						}
 			});
 			return x;
 		}

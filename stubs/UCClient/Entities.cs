@@ -128,7 +128,8 @@ namespace UCClient
 		}
 	}
 
-	/// <summary>An extension (DEVICE) or user (USER) of the directory, by id or short name.</summary>
+	/// <summary>An extension (DEVICE) or user (USER) of the directory, by id (also as a peer id,
+	/// "device:table:id") or short name.</summary>
 	public class Peer : dbPacket, IWatcher
 	{
 		public event PeerUpdatedEventHandler Updated;
@@ -141,6 +142,7 @@ namespace UCClient
 
 		public Peer(IDevicePeers xDevice, string sId, bool bMonitor) : base("Peer")
 		{
+			sId = (sId ?? "").Substring((sId ?? "").LastIndexOf(':') + 1);
 			StandInServer.Run(() =>
 			{
 				foreach (string sTable in new[] { "DEVICE", "USER" })

@@ -60,13 +60,17 @@ namespace UCClient
 						n.Snap = Out(n.Row);
 				aWatchers = m_Watchers.ToArray();
 			}
-			// Every client hears every change; a client's failing handler is rethrown after that.
+			// Every client hears every change; a client's failing handler is rethrown after that, except
+			// to a request from the program's thread-pool work (a timer, a queued command): a server does
+			// not fail a request that it carried out, so there the failure is written to the error output.
 			Exception xFirst = null;
 			foreach (Note n in lNotes)
 				foreach (IWatcher w in n.Act != null ? new IWatcher[1] : aWatchers)
 					try { if (n.Act != null) n.Act(); else w.Notify(n.Table, n.Snap.Clone(), n.Kind, n.Changes); }
 					catch (Exception x) { xFirst = xFirst ?? x; }
-			if (xFirst != null)
+			if (xFirst != null && System.Threading.Thread.CurrentThread.IsThreadPoolThread)
+				Console.Error.WriteLine("A client's event handler failed: " + xFirst);
+			else if (xFirst != null)
 				throw new InvalidOperationException("A client's event handler failed: " + xFirst.Message, xFirst);
 			return result;
 		}
@@ -188,7 +192,10 @@ namespace UCClient
 		}
 
 		// ---- queries: a filter child names a field (dots as path separators); repeated names and
-		// "Condition.Or" children are alternatives; Operator="LIKE" or % means "contains" ----
+		// "Condition.Or" children are alternatives; Operator="LIKE" or % means "contains";
+		// Operator="GE"/"LE" compares numbers, of the field its Expression names or of
+		// "DatePart(hh, field)" (the hour, UTC); "Day" is the day of the week of Start (UTC: 0
+		// Sunday to 6 Saturday, 7 weekdays, 8 weekends) ----
 
 		internal static bool Matches(dbPacket xRow, dbPacket xFilter)
 		{
@@ -211,13 +218,34 @@ namespace UCClient
 			string sWant = xCond.InnerText, sName = xCond.Name.ToUpperInvariant();
 			bool bLike = xCond.get_Attribute("Operator").ToUpperInvariant() == "LIKE" || sWant.Contains("%");
 			sWant = sWant.Replace("%", "");
+			string sOp = xCond.get_Attribute("Operator").ToUpperInvariant();
+			if (sOp == "GE" || sOp == "LE")
+			{
+				Match m = Regex.Match(xCond.get_Attribute("Expression"), @"^DatePart\(\s*hh\s*,\s*([\w.]+)\s*\)$", RegexOptions.IgnoreCase);
+				string sField = m.Success ? m.Groups[1].Value : xCond.get_Attribute("Expression").Length > 0 ? xCond.get_Attribute("Expression") : xCond.Name;
+				double dHave, dWant;
+				if (m.Success) dHave = ParseTime(Field(xRow, sField)).Hour;
+				else if (!double.TryParse(Field(xRow, sField), NumberStyles.Float, CultureInfo.InvariantCulture, out dHave)) return false;
+				return double.TryParse(sWant, NumberStyles.Float, CultureInfo.InvariantCulture, out dWant) && (sOp == "GE" ? dHave >= dWant : dHave <= dWant);
+			}
+			if (sName == "DAY")
+			{
+				int iDay = (int)ParseTime(Field(xRow, "Start")).DayOfWeek;
+				return sWant == "7" ? iDay >= 1 && iDay <= 5 : sWant == "8" ? iDay == 0 || iDay == 6 : sWant == iDay.ToString(CultureInfo.InvariantCulture);
+			}
 			if (sName == "WHO" || sName == "SEARCH" || sName == "TEXT")
 				return xRow.InnerText.IndexOf(sWant, StringComparison.OrdinalIgnoreCase) >= 0 || (Digits(sWant).Length > 2 && Tels(xRow).Any(t => t.Contains(Digits(sWant))));
 			if (sName == "TELEPHONE" || sName == "TEL")
 				return Tels(xRow).Any(t => t.Length > 0 && (t.EndsWith(Digits(sWant)) || Digits(sWant).EndsWith(t)));
-			string sPath = xCond.Name.Replace('.', '\\');
-			string sHave = xRow.HasSubPacket(sPath) ? Convert.ToString(xRow.get_Value(sPath)) : Convert.ToString(xRow.get_Value(sPath.Substring(sPath.LastIndexOf('\\') + 1)));
+			string sHave = Field(xRow, xCond.Name);
 			return bLike ? sHave.IndexOf(sWant, StringComparison.OrdinalIgnoreCase) >= 0 : string.Equals(sHave, sWant, StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>The value at the dotted path, else of its last part at the top of the row.</summary>
+		private static string Field(dbPacket xRow, string sName)
+		{
+			string sPath = sName.Replace('.', '\\');
+			return xRow.HasSubPacket(sPath) ? Convert.ToString(xRow.get_Value(sPath)) : Convert.ToString(xRow.get_Value(sPath.Substring(sPath.LastIndexOf('\\') + 1)));
 		}
 
 		private static IEnumerable<string> Tels(dbPacket xRow)
@@ -396,8 +424,34 @@ namespace UCClient
 
 		internal static void SetPresence(XmlElement u, string sField, string sValue)
 		{
+			string sOld = V(u, sField);
 			Put(u, sField, sValue);
+			if (sField.ToUpperInvariant() == "AVAILABILITY" && !string.Equals(sOld, sValue, StringComparison.OrdinalIgnoreCase))
+			{
+				AvailabilityActions(u, sOld + "Exit");
+				AvailabilityActions(u, sValue + "Enter");
+			}
 			Sync(DeskOf(u));
+		}
+
+		/// <summary>Runs the user's actions (AVAILABILITYEVENTS, as the configuration saves them) for
+		/// leaving or entering an availability, on the desk extension: Forward (Destination, blank
+		/// cancels), Dnd (State), Absence (Text). Other actions and devices have nothing to act on here.</summary>
+		private static void AvailabilityActions(XmlElement u, string sEvent)
+		{
+			XmlElement x = Rows("AVAILABILITYEVENTS").FirstOrDefault(r => V(r, "EntityId") == V(u, "Id")), d = DeskOf(u);
+			if (x == null || d == null) return;
+			foreach (dbPacket a in new dbPacket(x).get_SubPacket(sEvent).SubPackets)
+			{
+				string sDevice = Convert.ToString(a.get_Value("Device")).ToUpperInvariant();
+				if (sDevice.Length > 0 && sDevice != "DESKPHONE") continue;
+				switch (Convert.ToString(a.get_Value("Action")).ToUpperInvariant())
+				{
+					case "FORWARD": SetFeature(d, "FORWARD", Convert.ToString(a.get_Value("Destination"))); break;
+					case "DND": SetFeature(d, "DND", Convert.ToString(a.get_Value("State"))); break;
+					case "ABSENCE": Put(u, "AbsenceText", Convert.ToString(a.get_Value("Text"))); break;
+				}
+			}
 		}
 
 		internal static void StoreFile(string sName, byte[] aData) { m_Files[sName] = aData; }
@@ -541,7 +595,7 @@ namespace UCClient
 		private static void DeviceState(XmlElement d)
 		{
 			List<Leg> l = m_Legs.Where(x => x.Dev == d).ToList();
-			Put(d, "State", l.Count == 0 ? "ONHOOK" : l.All(x => x.State == "RINGING") ? "RINGING" : "OFFHOOK");
+			Put(d, "State", l.Count == 0 ? "ONHOOK" : l.All(x => x.State == "RINGING") ? "RINGING" : l.All(x => x.State == "HELD") ? "HELD" : "OFFHOOK");
 			Leg a = l.FirstOrDefault(x => x.State == "CONNECTED") ?? l.FirstOrDefault();
 			Put(d, "DirectionState", a == null ? "" : a.Call.Legs.Any(x => x.Dev == null) ? a.Dir : "N");
 			Sync(d);

@@ -45,13 +45,16 @@ namespace UCClient
 			get { return m_ErrorCode; }
 		}
 
-		/// <summary>The text given, else the display text of the error code.</summary>
+		/// <summary>The text given, else the description (the packet's Description, as a caller may set
+		/// it, or the result's own), else the display text of the error code.</summary>
 		public string ErrorText
 		{
 			get
 			{
 				if (!string.IsNullOrEmpty(m_ErrorText))
 					return m_ErrorText;
+				if (m_Packet.HasValue("Description") || m_Description.Length > 0)
+					return m_Packet.HasValue("Description") ? Convert.ToString(m_Packet.get_Value("Description")) : m_Description;
 				return m_ErrorCode.Length > 0 ? UCDatabase.GetText("ErrorText", m_ErrorCode) : "";
 			}
 		}

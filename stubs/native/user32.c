@@ -3,8 +3,8 @@
  * on Linux, where Mono maps [DllImport("user32.dll")] / ("user32") to libuser32.so in the
  * program's folder. It exports exactly the entries src/ calls: those of src/Win32.cs and the
  * DllImports in Chat3.cs, ctlCallPreview3.cs, ctlMessagePreview.Designer.cs, ctlMessage3TM.cs,
- * ctlMessage4.cs, ctlTextBoxFocusBorder.cs and frmSessionStatusPopout.cs. Each answers as Windows
- * does on a desktop with nothing else on it:
+ * ctlMessage4.cs, ctlTextBoxFocusBorder.cs, frmSessionStatusPopout.cs and modDialing.cs. Each
+ * answers as Windows does on a desktop with nothing else on it:
  *  - the desktop is the X display the program runs on (Xvfb); a window handle is an X window id,
  *    as Mono's Control.Handle is, and the root window is the desktop window;
  *  - calls on the program's own windows reach Mono's Windows Forms (ShowWindow, SendMessage,
@@ -211,7 +211,7 @@ static struct {
 } M;
 
 static struct {
-    void *get_handle_from_window, *send_message, *set_topmost, *get_active, *activate;
+    void *get_handle_from_window, *send_message, *set_topmost, *get_active, *activate, *get_focus;
     void *from_handle, *get_visible, *set_visible, *get_text, *vscroll;
     void *text_box_base;
 } F;
@@ -262,6 +262,7 @@ static int swf_ready_locked(void)
     F.get_handle_from_window = M.get_method(hwnd, "GetHandleFromWindow", 1);
     F.set_topmost = M.get_method(xplat, "SetTopmost", 2);
     F.get_active = M.get_method(xplat, "GetActive", 0);
+    F.get_focus = M.get_method(xplat, "GetFocus", 0);
     F.activate = M.get_method(xplat, "Activate", 1);
     F.from_handle = M.get_method(control, "FromHandle", 1);
     F.get_visible = M.get_method(control, "get_Visible", 0);
@@ -269,7 +270,7 @@ static int swf_ready_locked(void)
     F.get_text = M.get_method(control, "get_Text", 0);
     F.vscroll = field_from_name(F.text_box_base, "vscroll");
     void *send = M.get_method(xplat, "SendMessage", 4);
-    if (!F.get_handle_from_window || !F.set_topmost || !F.get_active || !F.activate ||
+    if (!F.get_handle_from_window || !F.set_topmost || !F.get_active || !F.activate || !F.get_focus ||
         !F.from_handle || !F.get_visible || !F.set_visible || !F.get_text || !send)
         return 0;
     F.send_message = send;
@@ -420,6 +421,30 @@ EXPORT int SetForegroundWindow(intptr_t hWnd)
         x_unguard();
     }
     pthread_mutex_unlock(&g_lock);
+    return 1;
+}
+
+typedef struct {
+    int cbSize, flags;
+    intptr_t hwndActive, hwndFocus, hwndCapture, hwndMenuOwner, hwndMoveSize, hwndCaret;
+    RECT rcCaret;
+} GUITHREADINFO;
+
+/* modDialing. The GUI state of the foreground thread (idThread 0; the program's windows all
+ * belong to its first thread): its active window and the control with the keyboard focus. Fails
+ * while no window of the program is in the foreground. */
+EXPORT int GetGUIThreadInfo(int idThread, GUITHREADINFO *gui)
+{
+    if (!gui || gui->cbSize != (int)sizeof(GUITHREADINFO)) {
+        errno = 87; /* ERROR_INVALID_PARAMETER */
+        return 0;
+    }
+    intptr_t active = GetForegroundWindow();
+    if (!active)
+        return 0;
+    memset((char *)gui + 2 * sizeof(int), 0, sizeof(GUITHREADINFO) - 2 * sizeof(int));
+    gui->hwndActive = active;
+    gui->hwndFocus = unbox_ptr(invoke(F.get_focus, NULL, NULL));
     return 1;
 }
 
