@@ -21,7 +21,8 @@ namespace UCClientUI.Tests
 			string sHome = Path.Combine(Path.GetTempPath(), "ucclientui-tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(sHome);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sHome);
-			File.Delete(Program.SettingsFile(true));
+			if (File.Exists(Program.SettingsFile(true)))
+				File.Delete(Program.SettingsFile(true));
 			Main = Program.Start();
 			Main.Show();
 			Assert.True(Pump(() => UCClientUi.gSession.Connected && Main.CallList.Controls.Count > 0 && IsReady(), 30000), "the program did not sign in to the stand-in server");
