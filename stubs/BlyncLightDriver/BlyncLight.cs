@@ -1,52 +1,11 @@
 // Stand-in for BlyncLightDriver.dll, the driver of a USB presence lamp that src/modBusyLight.cs
-// loads from the program's folder (class BlyncLightDriver.BlyncLight, an IBusyLight). No lamp is
-// plugged in here: the stand-in connects to a lamp that is nothing but its state, and keeps the
-// colour or pulse it was last set to. A test reads that state from the public members or, since
-// the program loads the driver on its own (Assembly.LoadFile), from the process-wide
-// AppDomain.CurrentDomain.GetData("BlyncLightDriver.BlyncLight"): "Off", a colour name such as
-// "Red", or "Pulse " and the pulse's colour names, e.g. "Pulse Yellow,Black".
-using System;
-using System.Drawing;
-using System.Linq;
-using UCClient.Interfaces;
-
+// loads from the program's folder (class BlyncLightDriver.BlyncLight, an IBusyLight). It is the
+// same lamp stand-in as BusyLightDriver.BusyLight (see there): a lamp that is nothing but its
+// state, kept in the public members and in
+// AppDomain.CurrentDomain.GetData("BlyncLightDriver.BlyncLight").
 namespace BlyncLightDriver
 {
-    public class BlyncLight : IBusyLight
+    public class BlyncLight : BusyLightDriver.BusyLight
     {
-        public bool Connected { get; private set; }
-        // The colour shown, or the colours pulsed in turn; empty while the lamp is off.
-        public Color[] Colors { get; private set; } = new Color[0];
-        public bool Pulsing { get; private set; }
-
-        public bool Connect()
-        {
-            Connected = true;
-            Show(new Color[0], false);
-            return true;
-        }
-
-        public void SetColor(Color color)
-        {
-            Show(new[] { color }, false);
-        }
-
-        public void Pulse(params Color[] colors)
-        {
-            Show((Color[])colors.Clone(), true);
-        }
-
-        public void LampOff()
-        {
-            Show(new Color[0], false);
-        }
-
-        private void Show(Color[] colors, bool pulsing)
-        {
-            Colors = colors;
-            Pulsing = pulsing;
-            string state = colors.Length == 0 ? "Off" : string.Join(",", colors.Select(c => c.Name));
-            AppDomain.CurrentDomain.SetData(GetType().FullName, pulsing ? "Pulse " + state : state);
-        }
     }
 }
