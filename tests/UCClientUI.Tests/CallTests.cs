@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using UCClient;
 using UCClientUI;
 using Xunit;
+using static UCClientUI.Tests.StartFixture;
 
 namespace UCClientUI.Tests
 {
@@ -47,19 +48,9 @@ namespace UCClientUI.Tests
 			Pump(() => Dev.ConnectionsCount == 0 && UCClientUi.gTrayMenu3.PreviewWindow.ItemCount() == 0, 2000);
 		}
 
-		private static void Click(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-		}
-
 		private static T Find<T>(Control oRoot, string sName) where T : Control
 		{
 			return (T)oRoot.Controls.Find(sName, true).First();
-		}
-
-		private static object Call(object o, string sMethod, params object[] aArgs)
-		{
-			return o.GetType().GetMethod(sMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, aArgs);
 		}
 
 		/// <summary>The shown action button of the call page with the text.</summary>

@@ -9,6 +9,7 @@ using UCClient;
 using UCClient.Interfaces;
 using UCClientUI;
 using Xunit;
+using static UCClientUI.Tests.StartFixture;
 
 namespace UCClientUI.Tests
 {
@@ -32,33 +33,6 @@ namespace UCClientUI.Tests
 		private static bool Pump(Func<bool> fDone, int iMilliseconds = 5000)
 		{
 			return StartFixture.Pump(fDone, iMilliseconds);
-		}
-
-		private static object Field(object o, string sName)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, sName);
-		}
-
-		private static object Call(object o, string sMethod, params object[] aArgs)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(x => x.Name == sMethod && x.GetParameters().Length == aArgs.Length);
-				if (m != null)
-					return m.Invoke(o, aArgs);
-			}
-			throw new MissingMethodException(o.GetType().Name, sMethod);
-		}
-
-		private static void Click(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
 		}
 
 		private static IEnumerable<Control> All(Control c)

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using UCClient;
 using UCClientUI;
 using Xunit;
+using static UCClientUI.Tests.StartFixture;
 
 namespace UCClientUI.Tests
 {
@@ -22,25 +23,6 @@ namespace UCClientUI.Tests
 		public GridTests(StartFixture oStart)
 		{
 			m_Start = oStart;
-		}
-
-		private static object Field(object o, string sName)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, sName);
-		}
-
-		private static void Raise(Control c, string sOnEvent, EventArgs e)
-		{
-			MethodInfo m = null;
-			for (Type t = c.GetType(); m == null && t != null; t = t.BaseType)
-				m = t.GetMethod(sOnEvent, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { e.GetType() }, null);
-			m.Invoke(c, new object[] { e });
 		}
 
 		private static int Row(DataGridView g, string sId)

@@ -7,6 +7,7 @@ using UCClient;
 using UCClient.Interfaces;
 using UCClientUI;
 using Xunit;
+using static UCClientUI.Tests.StartFixture;
 
 namespace UCClientUI.Tests
 {
@@ -36,26 +37,6 @@ namespace UCClientUI.Tests
 			foreach (string s in Parties)
 				while (StandInServer.Hangup(s)) { }
 			Pump(() => Convert.ToString(UCClientUi.gDevice.GetProperty("State")) == "ONHOOK", 2000);
-		}
-
-		private static object Field(object o, string sName)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, sName);
-		}
-
-		/// <summary>Raises a control's event the way Windows Forms does (OnClick, OnLeave, OnDragDrop...).</summary>
-		private static void Raise(Control c, string sOnEvent, EventArgs e)
-		{
-			MethodInfo m = null;
-			for (Type t = c.GetType(); m == null && t != null; t = t.BaseType)
-				m = t.GetMethod(sOnEvent, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { e.GetType() }, null);
-			m.Invoke(c, new object[] { e });
 		}
 
 		/// <summary>Runs the action on the dialog of the type once it is shown (the caller then opens it modally).</summary>

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Phone;
 using UCClient;
@@ -31,6 +33,51 @@ namespace UCClientUI.Tests
 		private bool IsReady()
 		{
 			return (bool)typeof(MainForm).GetField("m_Ready", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Main);
+		}
+
+		/// <summary>
+		/// A field of the object or of one of its base classes, public or not.
+		/// </summary>
+		public static object Field(object o, string sName)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (f != null)
+					return f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, sName);
+		}
+
+		/// <summary>
+		/// Calls a method of the object or of one of its base classes, public or not, by name and
+		/// number of arguments (an event handler, say).
+		/// </summary>
+		public static object Call(object o, string sMethod, params object[] aArgs)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(x => x.Name == sMethod && x.GetParameters().Length == aArgs.Length);
+				if (m != null)
+					return m.Invoke(o, aArgs);
+			}
+			throw new MissingMethodException(o.GetType().Name, sMethod);
+		}
+
+		/// <summary>
+		/// Raises a control's event the way Windows Forms does (OnClick, OnLeave, OnDragDrop...).
+		/// </summary>
+		public static void Raise(Control c, string sOnEvent, EventArgs e)
+		{
+			MethodInfo m = null;
+			for (Type t = c.GetType(); m == null && t != null; t = t.BaseType)
+				m = t.GetMethod(sOnEvent, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { e.GetType() }, null);
+			m.Invoke(c, new object[] { e });
+		}
+
+		public static void Click(Control c)
+		{
+			Raise(c, "OnClick", EventArgs.Empty);
 		}
 
 		/// <summary>
