@@ -242,6 +242,8 @@ namespace Phone
 			CallDual.Dock = DockStyle.Bottom;
 			CallPanel.Dock = DockStyle.Right;
 			Recent.Dock = DockStyle.Left;
+			Recent.Width = 240;
+			CallPanel.Width = 260;
 			pnl.Controls.AddRange(new Control[] { KeyboardEntry, CallDual, CallPanel, Recent });
 			PresenceView.ShowUsers = true;
 			PresenceView.ShowActions = true;
