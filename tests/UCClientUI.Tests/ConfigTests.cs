@@ -79,7 +79,7 @@ namespace UCClientUI.Tests
 		}
 
 		/// <summary>Clicks the page's item in the navigation bar.</summary>
-		private static void ShowPage(frmConfig3 frm, string sPage)
+		internal static void ShowPage(frmConfig3 frm, string sPage)
 		{
 			Click(Items(frm).First(i => Convert.ToString(i.Tag) == sPage), 5, 5);
 		}
@@ -102,7 +102,7 @@ namespace UCClientUI.Tests
 		/// tick the top dialog is handed to fAct with a function that is true once per step name, so
 		/// each step is done once. Message boxes are read and confirmed here.
 		/// </summary>
-		private static List<string> WithDialogs(Action oAction, Action<Form, Func<string, bool>> fAct)
+		internal static List<string> WithDialogs(Action oAction, Action<Form, Func<string, bool>> fAct)
 		{
 			var lMessages = new List<string>();
 			var hDone = new HashSet<string>();
@@ -137,7 +137,7 @@ namespace UCClientUI.Tests
 			return lMessages;
 		}
 
-		private static void Later(Control c, Action a)
+		internal static void Later(Control c, Action a)
 		{
 			c.BeginInvoke(a);
 		}

@@ -28,6 +28,8 @@ namespace UCClientUI.Tests
 
 		public void Dispose()
 		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmConfig3 || f is frmDialDetect).ToList())
+				f.Dispose();
 			if (m_Window.IsHandleCreated)
 				Win32.UnregisterHotKey(m_Window.Handle, 999);
 			m_Window.Dispose();
@@ -152,6 +154,56 @@ namespace UCClientUI.Tests
 					Assert.EndsWith("PhoneHelper.exe " + s.Split('=')[1] + "(%1)", Convert.ToString(k.OpenSubKey("Shell\\Open\\Command").GetValue("")));
 				}
 			}
+		}
+
+		[Fact]
+		public void TheDialingWizardsTextBoxRuleIsShownAndSaved()
+		{
+			TextBox txtBox = new TextBox { Location = new System.Drawing.Point(20, 30), Width = 200 };
+			m_Window.Controls.Add(txtBox);
+			m_Window.Location = new System.Drawing.Point(700, 500);
+			m_Window.Show();
+			dbResult xResult = null;
+			UCClientUi.Configure(Program.ProductName, Program.gConfig.Clone(), r => xResult = r);
+			frmConfig3 frm = Application.OpenForms.OfType<frmConfig3>().Single();
+			ConfigTests.ShowPage(frm, "Dialing options");
+			frm.setDialApp.Checked = false;
+			int iRows = frm.grdDialing.Rows.Count;
+			ConfigTests.WithDialogs(() => frm.setDialAppAdd.PerformClick(), (f, once) =>
+			{
+				frmDialDetect frmD = f as frmDialDetect;
+				if (frmD == null)
+					return;
+				if (frmD.m_Page == "INIT" && once("windows"))
+				{
+					frmD.iniRadio4.Checked = true;
+					ConfigTests.Later(frmD, () => frmD.btnNext.PerformClick());
+				}
+				else if (frmD.m_Page == "STANDARD" && once("drag"))
+				{
+					// The target icon is dragged onto the text box and dropped there.
+					Control pic = frmD.Controls.Find("setDialAppDrag", true)[0];
+					Cursor.Position = txtBox.PointToScreen(new System.Drawing.Point(10, 5));
+					Win32.SendMessage((int)pic.Handle, WM_LBUTTONDOWN, 1, 0);
+					Win32.SendMessage((int)pic.Handle, 0x200, 1, 0);
+					Win32.SendMessage((int)pic.Handle, 0x202, 0, 0);
+					ConfigTests.Later(frmD, () => frmD.btnNext.PerformClick());
+				}
+			});
+			Assert.True(frm.setDialApp.Checked);
+			Assert.Equal(iRows + 1, frm.grdDialing.Rows.Count);
+			// Mono's windows carry no window class, so Form and Textbox are "" here.
+			string[] aRule = { "Windows", Common.FileEnd(Win32.GetApplication(m_Window.Handle)), Win32.GetClassName(m_Window.Handle), Win32.GetClassName(txtBox.Handle) };
+			Assert.NotEqual("", aRule[1]);
+			Assert.Equal(aRule, frm.grdDialing.Rows[iRows].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => Convert.ToString(c.Value)).ToArray());
+			frm.btnSave.PerformClick();
+			UCClientUi.gSession.dbDelete("AvailabilityEvents", new dbFilter("EntityId=" + UCClientUi.gSession.User.Id));
+
+			Assert.Equal("1", Convert.ToString(xResult.Packet.get_Value("User\\Dialing\\ApplicationOn")));
+			dbPacket xRule = xResult.Packet.get_SubPacket("User\\Dialing\\ApplicationTextboxes\\Textbox" + (iRows + 1), false);
+			// A program name without a "." is not kept.
+			aRule[1] = aRule[1].Contains(".") ? aRule[1] : "";
+			Assert.Equal(aRule.Concat(new[] { "0" }), new[] { "Type", "Application", "Form", "Textbox", "Exclude" }.Select(s => Convert.ToString(xRule.get_Value(s))));
 		}
 
 		private static dbPacket Recording(string sType, string sApplication, string sForm, string sTitle)
