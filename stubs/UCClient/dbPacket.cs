@@ -17,7 +17,11 @@ namespace UCClient
 		protected bool m_Valid = true;
 		private string m_ToStringName = "";
 
-		public dbPacket() : this("Packet") { }
+		/// <summary>An empty packet that means "nothing": not valid until something is written to it.</summary>
+		public dbPacket() : this("Packet")
+		{
+			m_Valid = false;
+		}
 
 		public dbPacket(string sName)
 		{
@@ -218,9 +222,10 @@ namespace UCClient
 			set { m_Element.InnerText = Convert.ToBase64String(value ?? new byte[0]); }
 		}
 
+		/// <summary>False for a miss or an empty packet until something is written to it.</summary>
 		public bool Valid()
 		{
-			return m_Valid;
+			return m_Valid || m_Element.HasChildNodes || m_Element.HasAttributes;
 		}
 
 		public int Count

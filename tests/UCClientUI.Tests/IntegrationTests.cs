@@ -165,6 +165,8 @@ namespace UCClientUI.Tests
 				Assert.Equal("Bob Baker", oInfo[ContactInformationType.ucPresenceDisplayName]);
 				Assert.Equal(ContactCalendarState.ucCalendarStateBusy, oInfo[ContactInformationType.ucPresenceCurrentCalendarState]);
 				Assert.Equal("In a customer meeting", oInfo[ContactInformationType.ucPresenceOutOfficeNote]);
+				// An address no user has reads offline.
+				Assert.Equal(ContactAvailability.ucAvailabilityOffline, Presence(oContacts, "nobody@example.com", ContactInformationType.ucPresenceAvailability));
 
 				// A change at the stand-in reaches the next look-up.
 				StandInServer.SetDnd("202", true);
