@@ -2207,6 +2207,18 @@ namespace UCClientUI
 					{
 						modDialing.RecordingChange();
 					}
+					// The call events: Ringing once when the connection starts ringing, Connected once
+					// when it is answered (kept on the connection as _LocalStart, for the durations).
+					if (Strings.UCase(((object)Packet.get_Value("State", null)).ToString()) == "RINGING" && !Packet.HasValue("_LocalRinging"))
+					{
+						((UCClient.Device)gDevice).SetConnectionValue(Packet.Id, "_LocalRinging", "1");
+						DoCallEvent("Ringing", Packet);
+					}
+					if (Strings.UCase(((object)Packet.get_Value("State", null)).ToString()) == "CONNECTED" && !Packet.HasValue("_LocalStart"))
+					{
+						((UCClient.Device)gDevice).SetConnectionValue(Packet.Id, "_LocalStart", DateAndTime.Now);
+						DoCallEvent("Connected", Packet);
+					}
 					break;
 				case "CONNECTIONREMOVE":
 					try
@@ -2219,6 +2231,15 @@ namespace UCClientUI
 					if (Strings.Len(modDialing.gMuteRecConnId) > 0 && Packet.Id == modDialing.gMuteRecConnId)
 					{
 						modDialing.RecordingChange();
+					}
+					// An answered connection ends Completed, one that rang unanswered Missed.
+					if (Packet.HasValue("_LocalStart"))
+					{
+						DoCallEvent("Completed", Packet);
+					}
+					else if (Packet.HasValue("_LocalRinging"))
+					{
+						DoCallEvent("Missed", Packet);
 					}
 					break;
 				case "MESSAGEUPDATE":
@@ -2271,6 +2292,21 @@ namespace UCClientUI
 						}
 						break;
 					}
+			}
+		}
+
+		/// <summary>Runs each call event entry of the settings whose Id is the event and whose Direction
+		/// (I, O) and External (0, 1) filters, where set, match the connection.</summary>
+		private static void DoCallEvent(string sEvent, dbPacket xConnection)
+		{
+			foreach (dbPacket xApp in Common.xCombinedSettings.get_SubPacket("User\\Events\\Applications", false).SubPackets)
+			{
+				string sDirection = Convert.ToString(xApp.get_Value("Direction", null));
+				string sExternal = Convert.ToString(xApp.get_Value("External", null));
+				if (Strings.UCase(Convert.ToString(xApp.get_Value("Id", null))) == Strings.UCase(sEvent) && (Strings.Len(sDirection) == 0 || sDirection == Strings.Left(Convert.ToString(xConnection.get_Value("Direction", null)), 1)) && (Strings.Len(sExternal) == 0 || sExternal == Convert.ToString(xConnection.get_Value("Call\\External", null))))
+				{
+					DoAppAction(QT("Call") + ": " + QT(sEvent), xApp, xConnection);
+				}
 			}
 		}
 

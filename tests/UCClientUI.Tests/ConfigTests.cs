@@ -222,6 +222,46 @@ namespace UCClientUI.Tests
 			Assert.Equal("01632960502,Andrew Fuller,I", File.ReadAllText(m_Output).Trim());
 		}
 
+		[Fact]
+		public void CallEventsRunTheirProgramAndTheIdlePageOffersMakeCall()
+		{
+			frmConfig3 frm = OpenConfig();
+			ShowPage(frm, "Call events");
+			// Event (Ringing, Connected, Completed, Missed, custom button), direction (All, In, Out), text.
+			foreach (string[] s in new[] { "0,0,Ringing", "1,0,Connected", "2,0,Completed", "3,0,Missed", "0,2,Out", "4,0,Log call" }.Select(x => x.Split(',')))
+				WithDialogs(() => frm.setEventAdd.PerformClick(), (f, once) =>
+				{
+					frmEvent frmE = f as frmEvent;
+					if (frmE == null || !once("fill"))
+						return;
+					frmE.cmbEvent.SelectedIndex = int.Parse(s[0]);
+					frmE.cmbDirection.SelectedIndex = int.Parse(s[1]);
+					frmE.txtText.Text = s[2];
+					frmE.txtExe.Text = "/bin/sh";
+					frmE.txtParams.Text = "-c \"echo " + s[2] + ",%Call\\CallerContact\\Tel% >> " + m_Output + "\"";
+					Later(frmE, () => frmE.OK.PerformClick());
+				});
+			frm.btnSave.PerformClick();
+			Assert.True(StartFixture.Pump(() => Common.xCombinedSettings.get_SubPacket("User\\Events\\Applications").Count == 6, 15000), "the events were not applied");
+
+			var lWant = new List<string>();
+			foreach (var x in new (Action Act, string Line)[] { (() => StandInServer.PlaceCall("202", "201"), "Ringing,202"), (() => StandInServer.Answer("201"), "Connected,202"),
+				(() => StandInServer.Hangup("202"), "Completed,202"), (() => StandInServer.PlaceCall("203", "201"), "Ringing,203"), (() => StandInServer.Hangup("203"), "Missed,203") })
+			{
+				x.Act();
+				lWant.Add(x.Line);
+				Assert.True(StartFixture.Pump(() => File.Exists(m_Output) && File.ReadAllLines(m_Output).Length >= lWant.Count), "no line for " + x.Line);
+			}
+			StartFixture.Pump(() => false, 500);
+			Assert.Equal(lWant, File.ReadAllLines(m_Output));
+
+			// The idle call page offers Make call and Pickup, not the custom button.
+			string[] aIdle = null;
+			Assert.True(StartFixture.Pump(() => (aIdle = Buttons(Program.gMain.CallPage).Where(b => b.Visible).Select(b => b.Text).ToArray()).Contains("Make call")), "no Make call on the idle call page");
+			Assert.Contains("Pickup", aIdle);
+			Assert.DoesNotContain("Log call", aIdle);
+		}
+
 		private static IEnumerable<Button> Buttons(Control c)
 		{
 			foreach (Control k in c.Controls)
