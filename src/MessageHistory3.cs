@@ -39,6 +39,7 @@ namespace UCClientUI
             tsSearch.Leave += tsSearch_Leave;
             tsSearch.KeyPress += tsSearch_KeyPress;
             tsNew.Click += tsNew_Click;
+            tsDelete.Click += tsDelete_Click;
             tsMessages.Click += ViewToolStripMenuItem_Click;
             tsThreads.Click += ViewToolStripMenuItem_Click;
             tsShowFirst.Click += ViewToolStripMenuItem_Click;
@@ -85,6 +86,7 @@ namespace UCClientUI
 		internal ToolStripLabel tsLabel;
 		internal ToolStripTextBox tsSearch;
 		internal ToolStripButton tsNew;
+		internal ToolStripButton tsDelete;
 		public ToolStripDropDownButton tsView;
 		internal ToolStripMenuItem tsMessages;
 		internal ToolStripMenuItem tsThreads;
@@ -675,9 +677,9 @@ namespace UCClientUI
             }
             else
             {
-                // The search box fills the remaining toolbar width after the New button and about
-                // 80 px of space for the other items.
-                tsSearch.Width = Width - tsNew.Width - 80;
+                // The search box fills the remaining toolbar width after the New and Delete buttons
+                // and about 80 px of space for the other items.
+                tsSearch.Width = Width - tsNew.Width - tsDelete.Width - 80;
             }
         }
         private void tsSearchButton_Click(object sender, EventArgs e)
@@ -829,6 +831,7 @@ namespace UCClientUI
                 // Moves the shared buttons onto whichever strip is visible, so in single-toolbar
                 // mode they appear on the navigation bar.
                 tsNew.Owner = oToolbar;
+                tsDelete.Owner = oToolbar;
                 tsSearch.Owner = oToolbar;
                 tsBlank.Owner = oToolbar;
 
@@ -1024,6 +1027,7 @@ namespace UCClientUI
             this.Toolbar = new ToolStrip();
             this.tsLabel = new ToolStripLabel();
             this.tsNew = new ToolStripButton();
+            this.tsDelete = new ToolStripButton();
             this.tsSearch = new ToolStripTextBox();
             this.tsBlank = new ToolStripLabel();
             this.tsView = new ToolStripDropDownButton();
@@ -1211,7 +1215,7 @@ namespace UCClientUI
             this.Toolbar.AutoSize = false;
             this.Toolbar.BackColor = Color.White;
             this.Toolbar.GripStyle = ToolStripGripStyle.Hidden;
-            this.Toolbar.Items.AddRange(new ToolStripItem[] { this.tsLabel, this.tsNew, this.tsSearch, this.tsBlank, this.tsView });
+            this.Toolbar.Items.AddRange(new ToolStripItem[] { this.tsLabel, this.tsNew, this.tsDelete, this.tsSearch, this.tsBlank, this.tsView });
             this.Toolbar.Location = new Point(0, 0);
             this.Toolbar.Name = "Toolbar";
             this.Toolbar.Size = new Size(607, 31);
@@ -1235,6 +1239,18 @@ namespace UCClientUI
             this.tsNew.Text = "New group chat";
             this.tsNew.TextAlign = ContentAlignment.MiddleLeft;
             this.tsNew.ToolTipText = "New message";
+            // 
+            // tsDelete
+            // 
+            this.tsDelete.BackColor = Color.White;
+            this.tsDelete.Image = Properties.Resources.Configuration_Remove;
+            this.tsDelete.ImageAlign = ContentAlignment.MiddleLeft;
+            this.tsDelete.ImageTransparentColor = Color.Magenta;
+            this.tsDelete.Name = "tsDelete";
+            this.tsDelete.Size = new Size(60, 28);
+            this.tsDelete.Text = "Delete";
+            this.tsDelete.TextAlign = ContentAlignment.MiddleLeft;
+            this.tsDelete.ToolTipText = "Delete the selected conversation";
             // 
             // tsSearch
             // 

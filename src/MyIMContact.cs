@@ -264,12 +264,12 @@ namespace UCClientUI
 
                     case ContactInformationType.ucPresenceFirstName:              // Represents the contact's first name.
                         {
-                            return "rrrrForename";
+                            return m_Data.get_Value("Forename", null);
                         }
 
                     case ContactInformationType.ucPresenceLastName:               // Represents the contact's last name.
                         {
-                            return "ssssSurname";
+                            return m_Data.get_Value("Surname", null);
                         }
 
                     case ContactInformationType.ucPresenceInstantMessageAddresses:    // Represents the instant messaging addresses for the contact.

@@ -36,10 +36,14 @@ namespace UCClientUI
                         // the outer check skips all later calls.
                         bBlyncLight = oBlyncLight.Connect();
                     }
+                    else
+                        bBlyncLight = false;
                     if (oBusyLight is object)
                     {
                         bBusyLight = oBusyLight.Connect();
                     }
+                    else
+                        bBusyLight = false;
                     if (!bBusyLight && !bBlyncLight)
                     {
                         return;

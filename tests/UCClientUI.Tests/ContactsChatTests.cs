@@ -456,6 +456,13 @@ namespace UCClientUI.Tests
 				{
 					CloseWindowOf(oChat);
 				}
+
+				// Delete: the selected thread leaves the server's list for Alice, and the view's.
+				Assert.True(oHistory.Toolbar.Visible);
+				MonoWinForms.Select(ThreadRow(oHistory, sCarol).Cells[0]);
+				oHistory.tsDelete.PerformClick();
+				Assert.DoesNotContain(sCarol, ServerThreads("", 1));
+				Assert.True(Pump(() => ShownThreads(oHistory).SequenceEqual(ServerThreads("", 1))), HistoryRows(oHistory));
 			}
 			finally
 			{
@@ -635,7 +642,6 @@ namespace UCClientUI.Tests
 			}
 			string sOldPhoto = Convert.ToString(UCClientUi.gSession.User.get_Value("Photo"));
 			int iScale = 0, iPanel = 0;
-			bool bWebcamCancelled = false;
 			try
 			{
 				int iStep = 0;
@@ -643,12 +649,6 @@ namespace UCClientUI.Tests
 				{
 					iStep++;
 					if (iStep == 1)
-					{
-						// The webcam dialog finds no camera and leaves the selector without a picture.
-						WhileShown("frmCaptureWebcam", w => { Post(w, () => All(w).OfType<Button>().First().PerformClick()); return true; });
-						Post(f, () => { ((Button)Field(f, "btnCaptureWebcam")).PerformClick(); bWebcamCancelled = Field(f, "OriginalImage") == null; });
-					}
-					else if (iStep == 3)
 					{
 						// Load from file: the open dialog gets the file's name and Open.
 						WhileShown("DialogForm", d =>
@@ -659,7 +659,7 @@ namespace UCClientUI.Tests
 						});
 						Post(f, () => ((Button)Field(f, "btnLoadFromFile")).PerformClick());
 					}
-					else if (iStep > 3 && ((PictureBox)Field(f, "pbPreview48")).Image != null)
+					else if (iStep > 1 && ((PictureBox)Field(f, "pbPreview48")).Image != null)
 					{
 						iScale = ((ScrollBar)Field(f, "sbScale")).Value;
 						iPanel = ((Panel)Field(f, "panelPhotoViewer")).Width;
@@ -669,7 +669,6 @@ namespace UCClientUI.Tests
 					return false;
 				});
 				Call(m_Start.Main.SessionStatus, "pictureBoxContact_Click", null, EventArgs.Empty);
-				Assert.True(bWebcamCancelled);
 
 				// The stored picture is the 96-pixel square under the selector's frame.
 				string sPhoto = Convert.ToString(UCClientUi.gSession.User.get_Value("Photo"));

@@ -160,9 +160,11 @@ namespace UCClientUI.Tests
 				IContact oBob = (IContact)oContacts.GetContactByUri(sBob);
 				IContactInformationDictionary oInfo = (IContactInformationDictionary)oBob.BatchGetContactInformation(new[] {
 					ContactInformationType.ucPresenceAvailability, ContactInformationType.ucPresenceDisplayName,
-					ContactInformationType.ucPresenceCurrentCalendarState, ContactInformationType.ucPresenceOutOfficeNote, ContactInformationType.ucPresenceOffice });
+					ContactInformationType.ucPresenceCurrentCalendarState, ContactInformationType.ucPresenceOutOfficeNote, ContactInformationType.ucPresenceOffice,
+					ContactInformationType.ucPresenceFirstName, ContactInformationType.ucPresenceLastName });
 				Assert.Equal(ContactAvailability.ucAvailabilityFree, oInfo[ContactInformationType.ucPresenceAvailability]);
 				Assert.Equal("Bob Baker", oInfo[ContactInformationType.ucPresenceDisplayName]);
+				Assert.Equal("Bob/Baker", oInfo[ContactInformationType.ucPresenceFirstName] + "/" + oInfo[ContactInformationType.ucPresenceLastName]);
 				Assert.Equal(ContactCalendarState.ucCalendarStateBusy, oInfo[ContactInformationType.ucPresenceCurrentCalendarState]);
 				Assert.Equal("In a customer meeting", oInfo[ContactInformationType.ucPresenceOutOfficeNote]);
 
