@@ -937,6 +937,14 @@ namespace UCClientUI
                         break;
                     }
 
+                // The caller's name or number: the host shows the caller's card.
+                case "CONTACT":
+                    {
+                        if (m_CurrContact != null)
+                            UCClientUi.gTrayMenu3.RaiseAction("ShowContact", m_CurrContact);
+                        break;
+                    }
+
                 case "MAKECALL":
                     {
                         if (Strings.Len(sSplit) == 0)

@@ -1042,8 +1042,10 @@ namespace UCClientUI
                         pbConsult.Visible = false;
                     }
 
-                    // CallHistory
-                    pbCallHistory.Visible = ((!UserControlCommon.Basic) & (Microsoft.VisualBasic.Strings.Len(xRow.get_Value(@"Federation\Domain", null)) == 0));
+                    // CallHistory (kept for the policy checks below: the button's Visible reads false
+                    // while the rollover panel holding it is hidden)
+                    bool bHistory = ((!UserControlCommon.Basic) & (Microsoft.VisualBasic.Strings.Len(xRow.get_Value(@"Federation\Domain", null)) == 0));
+                    pbCallHistory.Visible = bHistory;
                     bool isUser = false;
                     dbPacket dataUser = (dbPacket)UCGridRef.Rows[_RowIndex].Tag;
                     if (dataUser != null)
@@ -1063,7 +1065,7 @@ namespace UCClientUI
                     // Policy checks
                     if (UCClientUi.gSession != null)
                     {
-                        pbCallHistory.Visible = pbCallHistory.Visible && UCClientUi.gSession.HasPolicy("OtherHistory") && (UserControlCommon.ExtendedSupport && UCClientUi.gSession.User != null) && Common.IsFalse(Convert.ToString(xRow.get_Value("Privacy", "0")));
+                        pbCallHistory.Visible = bHistory && UCClientUi.gSession.HasPolicy("OtherHistory") && (UserControlCommon.ExtendedSupport && UCClientUi.gSession.User != null) && Common.IsFalse(Convert.ToString(xRow.get_Value("Privacy", "0")));
                         String classType = Convert.ToString(xRow.get_Value("ClassType", null));
                         // Rows of these classes never get chat or history, but only while a
                         // session exists.

@@ -958,9 +958,13 @@ namespace UCClientUI
         {
             if (m_NoRedraw == true)
                 return;
+            // The items are put in the new groups without a layout in between: Mono's list lays
+            // its items out as each one moves, and fails while others still hold a cleared group.
+            ListView1.BeginUpdate();
             ListView1.Groups.Clear();
             foreach (ListViewItem itmx in ListView1.Items)
                 RedrawItem(itmx);
+            ListView1.EndUpdate();
             ListView1.Invalidate();
         }
 
@@ -1685,7 +1689,9 @@ namespace UCClientUI
             ListView1.BeginUpdate(); // BeginUpdate/EndUpdate Causes refreshes
 
             m_SearchText = sText;
-            foreach (ListViewItem itm in ListView1.Items)
+            // A copy of the items is walked: Mono's enumerator runs over the live list and skips
+            // the item after each one removed.
+            foreach (ListViewItem itm in new System.Collections.ArrayList(ListView1.Items))
             {
                 if (Strings.InStr(itm.Text, sText, CompareMethod.Text) == 0)
                     itm.Remove();

@@ -140,6 +140,8 @@ namespace Phone
 		public CallPanel CallPanel;
 		public CallDual CallDual;
 		public ConfigurationList ConfigurationList;
+		public TextBox ContactsSearch = new TextBox { Dock = DockStyle.Top };
+		private Contact m_Contact;
 		private bool m_Ready;
 
 		public MainForm()
@@ -155,7 +157,7 @@ namespace Phone
 			pnlPhone.Controls.Add(SessionStatus);
 			AddTab("Calls", CallList);
 			AddTab("Presence", PresenceList);
-			AddTab("Contacts", Contacts);
+			AddTab("Contacts", Contacts).Controls.Add(ContactsSearch);
 			AddTab("Messages", MessageHistory);
 			AddTab("Calendar", Calendar);
 			// The calendar hands its back colour to its text box, which takes no transparent one
@@ -163,9 +165,28 @@ namespace Phone
 			Calendar.BackColor = System.Drawing.Color.White;
 			PresenceList.DoAction += DoAction;
 			MessageHistory.DoAction += DoAction;
+			// The presence grid offers chat and, with the OtherHistory policy, a colleague's history.
+			PresenceList.ExtendedSupport = true;
 			// The contacts view clears its grid when it first loads (its tab is first shown), so
-			// its search is made then (or at once if it has loaded).
-			Contacts.Load += (s, e) => { if (m_Ready) Contacts.Initialize(UCClientUi.gDevice, new dbFilter()); };
+			// its search is made then (or at once if it has loaded); Enter in the box above it
+			// searches for the text typed there.
+			Contacts.Load += (s, e) => { if (m_Ready) SearchContacts(); };
+			ContactsSearch.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) SearchContacts(); };
+			// The keys typed in the window go to the call page while its tab is shown (digits start
+			// a call, or send tones on its digits page).
+			KeyPreview = true;
+			KeyPress += (s, e) => { if (Tabs.SelectedTab.Contains(CallPage)) CallPage.KeyPressed(e); };
+		}
+
+		/// <summary>
+		/// The address books searched for the text of the contacts' search box (a blank text is
+		/// left out of the filter, which then lists them all).
+		/// </summary>
+		private void SearchContacts()
+		{
+			dbFilter xFilter = new dbFilter();
+			xFilter.set_Value("Who", null, ContactsSearch.Text);
+			Contacts.Initialize(UCClientUi.gDevice, xFilter);
 		}
 
 		/// <summary>
@@ -208,9 +229,10 @@ namespace Phone
 			DialDevice.Initialize(oDevice);
 			CallPage.Initialize(oDevice);
 			CallList.Initialize(oDevice);
+			UserControlCommon.Presence_HistoryEnabled = UCClientUi.gSession.HasPolicy("OtherHistory");
 			PresenceList.Initialize(oDevice, "LAST");
 			if (Contacts.Created)
-				Contacts.Initialize(UCClientUi.gDevice, new dbFilter());
+				SearchContacts();
 			MessageHistory.Initialize(UCClientUi.gDevice);
 			Calendar.Initialize((IDeviceCalendar)UCClientUi.gDevice, Program.gConfig);
 			if (Common_IsTrue(Program.gConfig.get_Value("Operator", "0")) || Strings.InStr(Environment.CommandLine, "-operator", CompareMethod.Text) > 0)
@@ -247,17 +269,42 @@ namespace Phone
 			pnl.Controls.AddRange(new Control[] { KeyboardEntry, CallDual, CallPanel, Recent });
 			PresenceView.ShowUsers = true;
 			PresenceView.ShowActions = true;
+			CallPanel.ShowActions = true;
 			PresenceView.Initialize(UCClientUi.gDevice, "DEVICE", new dbFilter(), "Operator");
 			KeyboardEntry.Initialize(oDevice, PresenceView);
 			Recent.Initialize(UCClientUi.gDevice);
+			// The recent panel follows the current call, and a click on a call shows that one: its
+			// route, and the tiles of the caller's recent numbers and of the caller's department.
+			CallPanel.ContactChange += (xContact, bConnected) => ShowRecent(CallPanel.ActiveConnection, xContact);
+			CallPanel.ConnectionClick += (sId, xConn) => ShowRecent(xConn, ((CallItem)CallPanel.Controls.Find(sId, true)[0]).Contact);
 			CallPanel.Initialize(oDevice, new dbFilter());
 			CallDual.Initialize(oDevice, true);
 			KeyboardEntry.DoAction += DoAction;
 			PresenceView.DoAction += DoAction;
+			// Once typing pauses, the tiles are narrowed to the text and the first one left is
+			// suggested to the keyboard entry (none for an empty text).
+			KeyboardEntry.TextChangedDelay += (s, e) =>
+			{
+				PresenceView.TextFilter(KeyboardEntry.Text);
+				PresenceView.ListView.SelectedItems.Clear();
+				if (KeyboardEntry.Text.Length > 0 && PresenceView.ListView.Items.Count > 0)
+					PresenceView.ListView.Items[0].Selected = true;
+				KeyboardEntry.SuggestText(PresenceView.GetSuggestionText(KeyboardEntry.Text), PresenceView.GetSuggestionTel(), PresenceView.GetSuggestionPeer());
+			};
 			// The keys typed in the window go to the keyboard entry while its tab is shown (its
 			// keyboard hook catches only the number pad, and only on Windows).
-			KeyPreview = true;
 			KeyPress += (s, e) => { if (Tabs.SelectedTab.Contains(KeyboardEntry)) KeyboardEntry.ProcessKeyPress(s, e); };
+		}
+
+		/// <summary>
+		/// The call's route and its caller's recent numbers in the recent panel (emptied when no
+		/// call is left); the caller's own entry gives the department whose colleagues follow.
+		/// </summary>
+		private void ShowRecent(dbPacket xConn, dbPacket xContact)
+		{
+			if (xConn != null)
+				Recent.ShowRoute(xConn);
+			Recent.Search(xContact, xContact, PresenceView);
 		}
 
 		/// <summary>
@@ -266,8 +313,12 @@ namespace Phone
 		public void AddAdministratorViews()
 		{
 			ConfigurationList = new ConfigurationList();
-			AddTab("Administration", ConfigurationList);
-			ConfigurationList.Initialize("USER", new dbFilter());
+			// The list shown is chosen above it.
+			ComboBox cboType = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+			cboType.Items.AddRange(new object[] { "USER", "DEVICE", "CALL", "SESSION" });
+			cboType.SelectedIndexChanged += (s, e) => ConfigurationList.Initialize(Convert.ToString(cboType.SelectedItem), new dbFilter());
+			AddTab("Administration", ConfigurationList).Controls.Add(cboType);
+			cboType.SelectedIndex = 0;
 		}
 
 		/// <summary>
@@ -293,10 +344,18 @@ namespace Phone
 						Convert.ToString(xValues.get_Value("DestinationName", null)));
 					break;
 				case "SHOWCONTACT":
-					Contact oContact = new Contact();
-					ShowView(oContact, UCClientUi.Translate("Contact"));
-					oContact.Initialize(UCClientUi.gDevice, "CONTACT");
-					oContact.ShowContact(xValues);
+					// One contact window, shown again for each card.
+					if (m_Contact == null || m_Contact.IsDisposed)
+					{
+						m_Contact = new Contact();
+						ShowView(m_Contact, UCClientUi.Translate("Contact"));
+						m_Contact.Initialize(UCClientUi.gDevice, "CONTACT");
+					}
+					m_Contact.ShowContact(xValues);
+					m_Contact.FindForm().Activate();
+					break;
+				case "HOLDPRESSED":
+					CallPanel.HoldPressed();
 					break;
 				case "CONFIGURE":
 					Program.Configure();

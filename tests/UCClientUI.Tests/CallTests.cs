@@ -108,7 +108,8 @@ namespace UCClientUI.Tests
 
 				Assert.True(Pump(() => page.calActionDigits.Visible));
 				page.calActionDigits.PerformClick();
-				Click(page.calActionsDigit1);
+				// A key typed in the window on the phone tab is sent as a tone, as a key of the pad.
+				Type(page, "1");
 				Click(Find<Label>(page, "calActionsDigitH"));
 				Assert.Equal("1#", Convert.ToString(Dev.GetConnectionValue(ConnId("CONNECTED"), "SentDigits")));
 
@@ -238,12 +239,12 @@ namespace UCClientUI.Tests
 				m_Start.Main.AddOperatorViews();
 		}
 
-		/// <summary>Keys typed in the main window with the operator tab shown.</summary>
-		private void Type(KeyboardEntry oEntry, string sKeys)
+		/// <summary>Keys typed in the main window with the tab of the view (the operator's keyboard entry, the call page) shown.</summary>
+		private void Type(Control oView, string sKeys)
 		{
 			TabControl oTabs = m_Start.Main.Tabs;
 			int iTab = oTabs.SelectedIndex;
-			oTabs.SelectedTab = oTabs.TabPages.Cast<TabPage>().First(p => p.Contains(oEntry));
+			oTabs.SelectedTab = oTabs.TabPages.Cast<TabPage>().First(p => p.Contains(oView));
 			foreach (char c in sKeys)
 				typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Start.Main, new object[] { new KeyPressEventArgs(c) });
 			oTabs.SelectedIndex = iTab;
@@ -264,8 +265,10 @@ namespace UCClientUI.Tests
 				Assert.True(StandInServer.Answer("202"));
 				Assert.True(Pump(() => Convert.ToString(oEntry.Button1.Tag).StartsWith("Hangup(")));
 
-				// During the call a typed number is consulted, and Enter then completes the transfer.
-				Type(oEntry, "203");
+				// During the call a typed name is looked up in the tiles and consulted, and Enter then
+				// completes the transfer.
+				Type(oEntry, "caro");
+				Assert.True(Pump(() => oEntry.Tel == "203"), "no tile suggested for CARO: " + oEntry.Tel);
 				Assert.StartsWith("Consult(", Convert.ToString(oEntry.Button3.Tag));
 				Type(oEntry, "\r");
 				Assert.Equal("HELDXFER", StandInServer.PartyState("201"));
@@ -411,6 +414,12 @@ namespace UCClientUI.Tests
 			}
 		}
 
+		/// <summary>Whether the operator's recent panel shows the number's tile.</summary>
+		private bool Recent(string sTel)
+		{
+			return m_Start.Main.Recent.PresenceView.ListView.Items.Cast<ListViewItem>().Any(i => Convert.ToString(((dbPacket)i.Tag).get_Value("CurrentTel")) == sTel);
+		}
+
 		[Fact]
 		public void OperatorCallPanelAndDualViewShowTheCallsAndActOnThem()
 		{
@@ -428,6 +437,9 @@ namespace UCClientUI.Tests
 				Assert.Equal("Bob Baker", fItem(sId).lblName.Text);
 				Assert.Equal("RINGING", fItem(sId).State);
 				Assert.False(oDual.Activated);
+				// The row offers the call's actions, and the recent panel the caller's recent number.
+				Assert.Contains("Answer", fItem(sId).pnlActions.Controls.Cast<Control>().Select(c => c.Text));
+				Assert.True(Pump(() => Recent("202")), "the recent panel shows no recent call with 202");
 
 				// Answered at the keyboard entry: the dual view takes the call.
 				Type(oEntry, "\r");
@@ -439,9 +451,16 @@ namespace UCClientUI.Tests
 				Assert.Equal("HELD", StandInServer.PartyState("201"));
 				Assert.True(Pump(() => fItem(sId).State == "HELD" && !oDual.Activated));
 
-				// Two presses of Hold on the panel pick the first call; two seconds later it is taken off hold.
-				oPanel.HoldPressed();
-				oPanel.HoldPressed();
+				// The recent panel follows Carol's call (her department, with her), and a click on
+				// Bob's call shows his again.
+				StandInServer.PlaceCall("203", "201");
+				Assert.True(Pump(() => Recent("203")), "the recent panel does not follow Carol's call");
+				Click(fItem(sId).lblName);
+				Assert.True(Pump(() => Recent("202") && !Recent("203")), "a click on Bob's call did not show his recent calls");
+				StandInServer.Hangup("203");
+
+				// Two presses of + (Hold) pick the first call on the panel; two seconds later it is taken off hold.
+				Type(oEntry, "++");
 				Assert.True(Pump(() => StandInServer.PartyState("201") == "CONNECTED", 4000));
 				Assert.True(Pump(() => oDual.Activated));
 

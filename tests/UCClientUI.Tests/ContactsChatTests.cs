@@ -106,6 +106,13 @@ namespace UCClientUI.Tests
 				.Select(r => Convert.ToString(r.Cells[2].Value)).ToList();
 		}
 
+		/// <summary>The text typed into the contacts' search box, and Enter.</summary>
+		private void Search(string sText)
+		{
+			m_Start.Main.ContactsSearch.Text = sText;
+			Raise(m_Start.Main.ContactsSearch, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+		}
+
 		private static int RowOf(DataGridView g, string sName)
 		{
 			return g.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[2].Value) == sName).Index;
@@ -157,11 +164,18 @@ namespace UCClientUI.Tests
 			DataGridView g = ShowContacts();
 			dbPacket xNancy = AddressBook().First(c => c.Id == "CT1");
 			int iCards = Views<Contact>().Count;
-			Call(m_Start.Main.Contacts, "grdResults_CellDoubleClick", g, new DataGridViewCellEventArgs(2, RowOf(g, "Nancy Davolio")));
-			Assert.True(Pump(() => Views<Contact>().Count > iCards), "no contact card was shown");
-			Contact oCard = Views<Contact>().Last();
+			Contact oCard = null;
 			try
 			{
+				// The search box: Enter lists what the address book finds for its text.
+				Search("Davolio");
+				Assert.True(Pump(() => ContactNames(g).SequenceEqual(new[] { "Nancy Davolio" })), "the search found: " + string.Join(", ", ContactNames(g)));
+				// A double-click (and the click before it) shows the card in one window.
+				Call(m_Start.Main.Contacts, "grdResults_CellContentClick", g, new DataGridViewCellEventArgs(2, RowOf(g, "Nancy Davolio")));
+				Call(m_Start.Main.Contacts, "grdResults_CellDoubleClick", g, new DataGridViewCellEventArgs(2, RowOf(g, "Nancy Davolio")));
+				Assert.True(Pump(() => Views<Contact>().Count > iCards), "no contact card was shown");
+				Assert.Equal(iCards + 1, Views<Contact>().Count);
+				oCard = Views<Contact>().Last();
 				Assert.Equal(xNancy.get_Value("DisplayName"), oCard.calContactName.Text);
 				Assert.Equal(xNancy.get_Value("Telephone\\Phone"), oCard.calContactTel.Text);
 				Assert.Equal("Notes: " + xNancy.get_Value("Notes"), oCard.calNotes.Text);
@@ -190,7 +204,9 @@ namespace UCClientUI.Tests
 			}
 			finally
 			{
-				CloseWindowOf(oCard);
+				if (oCard != null)
+					CloseWindowOf(oCard);
+				Search("");
 			}
 		}
 
@@ -202,15 +218,15 @@ namespace UCClientUI.Tests
 			const string sCaller = "01632960599";
 			string sNewId = null;
 			StandInServer.PlaceCall(sCaller, "201");
-			List<Contact> lOpened = new List<Contact>();
+			Contact oCard = null;
 			try
 			{
-				Assert.True(Pump(() => Dev.GetConnectionId("RINGING").Length > 0));
-				dbPacket xCaller = Dev.GetConnection(Dev.GetConnectionId("RINGING")).get_SubPacket("Call\\CallerContact");
-				m_Start.Main.DoAction("ShowContact", xCaller.Clone());
-				Assert.True(Pump(() => Views<Contact>().Any(c => c.calContactTel.Text == sCaller)));
-				Contact oCard = Views<Contact>().Last(c => c.calContactTel.Text == sCaller);
-				lOpened.Add(oCard);
+				// The caller's name on the call page opens the caller's card.
+				CallPage page = m_Start.Main.CallPage;
+				Assert.True(Pump(() => page.calContactTel.Text == sCaller));
+				Click(page.calContactName);
+				Assert.True(Pump(() => Views<Contact>().Any(c => c.calContactTel.Text == sCaller)), "the caller's name opened no card");
+				oCard = Views<Contact>().Last(c => c.calContactTel.Text == sCaller);
 				Assert.True(oCard.pnlCreate.Visible);
 				Assert.Equal("The number '" + sCaller + "' was not found.", oCard.conLblCreate.Text);
 
@@ -221,30 +237,30 @@ namespace UCClientUI.Tests
 				Assert.NotEmpty(lSimilar);
 				Assert.True(Pump(() => oCard.conResults.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).SequenceEqual(lSimilar)));
 
-				// Show on a similar contact asks its address book, which has the host show its card.
-				int iCards = Views<Contact>().Count;
-				DataGridViewRow oNancy = oCard.conResults.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Tag) == "CT1");
-				oCard.conResults.ClearSelection();
-				oNancy.Selected = true;
-				Assert.True(oCard.conBtnShow.Enabled);
-				oCard.conBtnShow.PerformClick();
-				Assert.True(Pump(() => Views<Contact>().Count > iCards));
-				lOpened.Add(Views<Contact>().Last());
-				Assert.Equal("Nancy Davolio", lOpened[1].calContactName.Text);
-
 				// Create asks the address book to add the caller's number.
 				oCard.conBtnCreate.PerformClick();
 				dbPacket xNew = Dev.Search("Contact", new dbFilter("Telephone", sCaller)).Entities.Cast<dbPacket>().FirstOrDefault();
 				Assert.NotNull(xNew);
 				sNewId = xNew.Id;
 				Assert.Equal(sCaller, xNew.get_Value("Telephone\\Phone"));
+
+				// Show on a similar contact asks its address book, which has the host show its card
+				// (in the same window).
+				int iCards = Views<Contact>().Count;
+				DataGridViewRow oNancy = oCard.conResults.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Tag) == "CT1");
+				oCard.conResults.ClearSelection();
+				oNancy.Selected = true;
+				Assert.True(oCard.conBtnShow.Enabled);
+				oCard.conBtnShow.PerformClick();
+				Assert.True(Pump(() => oCard.calContactName.Text == "Nancy Davolio"));
+				Assert.Equal(iCards, Views<Contact>().Count);
 			}
 			finally
 			{
 				if (sNewId != null)
 					UCClientUi.gSession.dbDelete("CONTACT", new dbFilter("Id", sNewId));
-				foreach (Contact c in lOpened)
-					CloseWindowOf(c);
+				if (oCard != null)
+					CloseWindowOf(oCard);
 				while (StandInServer.Hangup(sCaller)) { }
 			}
 		}
@@ -548,20 +564,21 @@ namespace UCClientUI.Tests
 			if (bAdded)
 				oMain.AddAdministratorViews();
 			ConfigurationList oList = oMain.ConfigurationList;
+			ComboBox cboType = oList.Parent.Controls.OfType<ComboBox>().Single();
 			Session oDave = new Session();
 			string sExtra = null;
 			Func<string, DataGridViewRow> fRow = s => oList.Grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Tag) == s);
 			Action<string> fSelect = s => { oList.Grid.ClearSelection(); fRow(s).Selected = true; };
 			try
 			{
-				// Users, as the start shows them.
-				oList.Initialize("USER", new dbFilter());
+				// Users, as the start shows them; the list above chooses the others.
+				Assert.Equal("USER", cboType.SelectedItem);
 				foreach (dbPacket u in UCClientUi.gSession.dbGet("USER", null).Entities)
 					Assert.Equal(u.get_Value("Name"), fRow(u.Id).Cells["colName"].Value);
 
 				// Devices: Reset clears the extension's features at the server.
 				StandInServer.SetDnd("202", true);
-				oList.Initialize("DEVICE", new dbFilter());
+				cboType.SelectedItem = "DEVICE";
 				Assert.Equal(UCClientUi.gSession.dbGet("DEVICE", null).Entities.Count, oList.Grid.Rows.Count);
 				fSelect("D202");
 				oList.tsTask1.PerformClick();
@@ -579,12 +596,12 @@ namespace UCClientUI.Tests
 
 				// Calls at the server.
 				StandInServer.PlaceCall("202", "203");
-				oList.Initialize("CALL", new dbFilter());
+				cboType.SelectedItem = "CALL";
 				Assert.Equal(UCClientUi.gSession.dbGet("CALL", null).Entities.Cast<dbPacket>().Select(c => c.Id).OrderBy(s => s), oList.Grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Tag)).OrderBy(s => s));
 
 				// Sessions: Reset ends another user's session.
 				Assert.True(oDave.AutoConnect("localhost", "Phone", "dave", "dave204", "").Success);
-				oList.Initialize("SESSION", new dbFilter());
+				cboType.SelectedItem = "SESSION";
 				Assert.Equal("Dave Doyle", fRow(oDave.Id).Cells["colName"].Value);
 				Assert.Equal("Alice Archer", fRow(UCClientUi.gSession.Id).Cells["colName"].Value);
 				string sDave = oDave.Id;
@@ -613,7 +630,7 @@ namespace UCClientUI.Tests
 					oMain.ConfigurationList = null;
 				}
 				else
-					oList.Initialize("USER", new dbFilter());
+					cboType.SelectedItem = "USER";
 			}
 		}
 

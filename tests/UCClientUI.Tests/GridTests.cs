@@ -118,6 +118,10 @@ namespace UCClientUI.Tests
 					Assert.Equal(g.GetCellDisplayRectangle(0, iBob, false), oEdit.Bounds);
 					Assert.Equal("Bob Baker", oEdit.Controls.Find("lblName", true).Single().Text);
 					Assert.Equal("202", oEdit.Controls.Find("lblNumber", true).Single().Text);
+					// A colleague's row offers a chat and the colleague's call history: buttons of the
+					// panel that slides in while the pointer rests there (their own flag, Mono's is_visible).
+					foreach (string s in new[] { "pbMessage", "pbCallHistory" })
+						Assert.True((bool)Field(oEdit.Controls.Find(s, true).Single(), "is_visible"), s + " is hidden on Bob's row");
 
 					// The pointer moving onto the row's control has not left the row.
 					Cursor.Position = oEdit.PointToScreen(new Point(oEdit.Width / 2, oEdit.Height / 2));
