@@ -1,7 +1,8 @@
 // Part of the stand-in for the missing core library (namespace UCClient).
 // Stands in for the library's account management: the devices (accounts) loaded in this client,
-// listed by the interface they serve. With the stand-in server the only account is the common
-// device, which serves every device interface (contacts, calendar, telephony, ...).
+// listed by the interface they serve. With the stand-in server the common device serves every
+// device interface (contacts, calendar, telephony, ...); the other telephones of its Devices
+// configuration (the mobile, say) are telephony accounts, that the common device dials from.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +21,8 @@ namespace UCClient
 		public AccountManagement(string sInterface = "")
 		{
 			m_Devices = new List<IDevice> { Device.GetInstance() }
-				.Where(d => string.IsNullOrEmpty(sInterface) || d.GetType().GetInterfaces().Any(i => string.Equals(i.Name, sInterface, StringComparison.OrdinalIgnoreCase))).ToList();
+				.Where(d => string.IsNullOrEmpty(sInterface) || d.GetType().GetInterfaces().Any(i => string.Equals(i.Name, sInterface, StringComparison.OrdinalIgnoreCase)))
+				.Concat(string.Equals(sInterface, "IDeviceTelephony", StringComparison.OrdinalIgnoreCase) ? Device.GetInstance().Telephones : new IDevice[0]).ToList();
 		}
 
 		public int Count { get { return m_Devices.Count; } }

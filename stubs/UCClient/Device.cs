@@ -24,6 +24,18 @@ namespace UCClient
 				return m_Instance ?? (m_Instance = new Device());
 		}
 
+		/// <summary>The entry of the Devices configuration this account stands for (see Telephones); null for the common device.</summary>
+		private readonly dbPacket m_Telephone;
+
+		private Device(dbPacket xTelephone = null) { m_Telephone = xTelephone; }
+
+		/// <summary>The other telephones of the Devices configuration (the mobile, say), as accounts whose
+		/// Id the common device takes as its DialDeviceId to dial from them (see DialFrom).</summary>
+		internal IEnumerable<IDevice> Telephones
+		{
+			get { return m_Config.SubPackets.Where(c => c.Name != "MainDevice" && c.HasValue("Id") && c.HasValue("Device")).Select(c => new Device(c)).ToList(); }
+		}
+
 		public event IDevice.DeviceEventEventHandler DeviceEvent;
 		public event IDevice.PendingEventEventHandler PendingEvent;
 		public event IDevicePeers.PeerEventEventHandler PeerEvent;
@@ -35,7 +47,7 @@ namespace UCClient
 		private bool m_Loaded;
 
 		public bool gShortDdi { get; set; }
-		public string Id { get { return "CommonDevice"; } }
+		public string Id { get { return m_Telephone == null ? "CommonDevice" : m_Telephone.Id; } }
 		public string State { get { return m_Loaded ? Convert.ToString(Read(d => StandInServer.V(d, "State"))) : "INITIALIZING"; } }
 
 		private Session Sess { get { return m_Session ?? Session.Current; } }
@@ -78,9 +90,9 @@ namespace UCClient
 				case "SHORTNAME": return "UCClient.CommonDevice";
 				case "NAME": return "Common device";
 				case "CACHED": return "0";
-				case "DIALDEVICEID": return m_DialDeviceId;
+				case "DIALDEVICEID": return m_DialDeviceId.Length > 0 ? m_DialDeviceId : Id;
 				case "ABNAME": return StandInServer.Run(() => StandInServer.V(StandInServer.Rows("ADDRESSBOOK").FirstOrDefault(), "Name"));
-				case "DISPLAYNAME": return Read(d => (StandInServer.V(d, "ShortName") + " " + StandInServer.V(d, "Name")).Trim());
+				case "DISPLAYNAME": return m_Telephone != null ? m_Telephone.get_Value("Device") : Read(d => (StandInServer.V(d, "ShortName") + " " + StandInServer.V(d, "Name")).Trim());
 				case "DATA": return Read(d => d == null ? null : StandInServer.Out(d));
 				case "USER": return StandInServer.Run(() => Me == null ? null : StandInServer.Out(Me));
 				case "AVAILABILITY": case "ABSENCETEXT": case "AVAILABILITYUNTIL": return StandInServer.Run(() => StandInServer.V(Me, sName));
@@ -202,6 +214,10 @@ namespace UCClient
 		{
 			int iMax = Convert.ToInt32(xFilter == null ? 0 : Convert.ToDouble(xFilter.get_Value("MaxRows", "0")));
 			string sBook = Convert.ToString(GetProperty("AbName"));
+			// A search text (Who, Search, Text) shorter than the MinSearchLength property finds nothing.
+			int iMin = Convert.ToInt32(GetProperty("MinSearchLength"));
+			if (xFilter != null && xFilter.SubPackets.Any(c => new[] { "WHO", "SEARCH", "TEXT" }.Contains(c.Name.ToUpperInvariant()) && c.InnerText.Replace("%", "").Trim().Length < iMin))
+				return StandInServer.Result(new dbPacket[0]);
 			return StandInServer.Run(() =>
 			{
 				IEnumerable<dbPacket> rows = StandInServer.Rows("CONTACT").Concat(StandInServer.Rows("COMPANY")).Select(StandInServer.Out).Where(r => StandInServer.Matches(r, xFilter)).ToList();

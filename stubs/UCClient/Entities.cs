@@ -23,15 +23,18 @@ namespace UCClient
 		public event EntityRemovedEventHandler Removed;
 
 		private readonly string m_Table = "";
-		private readonly dbPacket m_Filter;
+		private readonly dbPacket m_Filter, m_Fields;
 
 		/// <summary>An empty list that follows nothing.</summary>
 		public Entities() : base(new dbPacket("Entities")) { }
 
-		internal Entities(string sTable, dbPacket xFilter, bool bKeepUpdated) : this()
+		/// <summary>The rows of the table that match the filter; kept updated, a change is reported
+		/// with the changed fields that were asked for (all with "All" or no fields), if any.</summary>
+		internal Entities(string sTable, dbPacket xFilter, dbPacket xFields, bool bKeepUpdated) : this()
 		{
 			m_Table = sTable;
 			m_Filter = xFilter;
+			m_Fields = xFields == null || xFields.HasSubPacket("All") ? null : xFields;
 			StandInServer.Run(() =>
 			{
 				foreach (dbPacket r in StandInServer.Query(sTable, xFilter, null, null).Entities)
@@ -60,11 +63,15 @@ namespace UCClient
 				return;
 			string sId = xRow.Id;
 			bool bKeep = sKind != "REMOVE" && StandInServer.Matches(xRow, m_Filter);
+			if (m_Fields != null)
+				sChanges = string.Join(",", sChanges.Split(',').Where(s => m_Fields.HasSubPacket(s)));
 			Entity xOld;
 			lock (m_Packet)
 			{
 				xOld = this[sId];
 				if (!bKeep && xOld == null)
+					return;
+				if (bKeep && xOld != null && sChanges.Length == 0)
 					return;
 				if (!bKeep)
 					xOld.RemoveFromParent();
@@ -129,20 +136,23 @@ namespace UCClient
 	}
 
 	/// <summary>An extension (DEVICE) or user (USER) of the directory, by id (also as a peer id,
-	/// "device:table:id") or short name.</summary>
-	public class Peer : dbPacket, IWatcher
+	/// "device:table:id") or short name. Its Id stays the id it was given; its events carry it.
+	/// Disposed, it stops following the row.</summary>
+	public class Peer : dbPacket, IWatcher, IDisposable
 	{
 		public event PeerUpdatedEventHandler Updated;
 		public event EntityRemovedEventHandler Removed;
 
 		private readonly bool m_Found;
-		private string m_Table = "";
+		private readonly string m_Id;
+		private string m_Table = "", m_RowId = "";
 
 		public Peer(string sId, bool bMonitor) : this(null, sId, bMonitor) { }
 
 		public Peer(IDevicePeers xDevice, string sId, bool bMonitor) : base("Peer")
 		{
-			sId = (sId ?? "").Substring((sId ?? "").LastIndexOf(':') + 1);
+			m_Id = sId ?? "";
+			sId = m_Id.Substring(m_Id.LastIndexOf(':') + 1);
 			StandInServer.Run(() =>
 			{
 				foreach (string sTable in new[] { "DEVICE", "USER" })
@@ -152,6 +162,7 @@ namespace UCClient
 					if (x == null) continue;
 					Load(StandInServer.Out(x));
 					m_Table = sTable;
+					m_RowId = StandInServer.V(x, "Id");
 					return;
 				}
 			});
@@ -176,16 +187,22 @@ namespace UCClient
 		{
 			m_Element.InnerXml = xRow.InnerXml;
 			set_Attribute("Type", null, "PEER");
+			set_Value("Id", null, m_Id);
+		}
+
+		public void Dispose()
+		{
+			StandInServer.Watch(this, false);
 		}
 
 		void IWatcher.Notify(string sTable, dbPacket xRow, string sKind, string sChanges)
 		{
-			if (!string.Equals(sTable, m_Table, StringComparison.OrdinalIgnoreCase) || xRow.Id != Id)
+			if (!string.Equals(sTable, m_Table, StringComparison.OrdinalIgnoreCase) || xRow.Id != m_RowId)
 				return;
 			if (sKind == "REMOVE")
 			{
 				StandInServer.Watch(this, false);
-				Removed?.Invoke(xRow.Id);
+				Removed?.Invoke(Id);
 				return;
 			}
 			Load(xRow);

@@ -130,13 +130,16 @@ namespace UCClient
 		public Entities dbGetEntities(string sEntity, dbFilter xFilter, dbFields xFields, bool bKeepUpdated)
 		{
 			if (m_Id.Length == 0) return null;
-			return new Entities(sEntity, xFilter == null ? null : xFilter.Clone(), bKeepUpdated);
+			return new Entities(sEntity, xFilter == null ? null : xFilter.Clone(), xFields == null ? null : xFields.Clone(), bKeepUpdated);
 		}
 
 		public Entity dbGetEntity(string sEntity, string sId, dbFields xFields, bool bKeepUpdated)
 		{
 			if (m_Id.Length == 0) return null;
-			Entities x = new Entities(sEntity, new dbFilter("Id", sId), false);
+			// A PEER (a row of a peer list, by its row id) is the extension or else the user with the id.
+			if (string.Equals(sEntity, "PEER", StringComparison.OrdinalIgnoreCase))
+				sEntity = StandInServer.Run(() => StandInServer.Rows("DEVICE").Any(r => StandInServer.V(r, "Id") == sId)) ? "DEVICE" : "USER";
+			Entities x = new Entities(sEntity, new dbFilter("Id", sId), null, false);
 			return x.Count == 0 ? null : new Entity(x[0], bKeepUpdated ? sEntity : null);
 		}
 

@@ -542,6 +542,8 @@ namespace UCClient
 				x.Append(y);
 			};
 			if (l.State == "RINGING" && l.Dir == "I") { add("Answer", "Answer", "Answer(" + c + ")"); add("Deflect", "Deflect", "MakeCall(Deflect," + c + ")"); }
+			// Hangup comes before a consultation's Transfer (Complete), which the call list shows in Hangup's place.
+			if (l.State != "HELDXFER") add("Hangup", "Hangup", "Hangup(" + c + ")");
 			if (l.HeldId.Length > 0 && l.State != "RINGING")
 			{
 				add("Transfer", "Complete", "Complete(" + h + ")");
@@ -556,7 +558,6 @@ namespace UCClient
 			}
 			if (l.State == "HELD") add("Unhold", "Unhold", "Unhold(" + c + ")");
 			if (l.State == "CONNECTED" || l.State == "CONFERENCED") add("Send digits", "SendDigits", "SendDigits(" + c + ")");
-			if (l.State != "HELDXFER") add("Hangup", "Hangup", "Hangup(" + c + ")");
 			return x;
 		}
 
@@ -586,6 +587,9 @@ namespace UCClient
 			Put(xCall, "State", c.Legs.Any(l => l.State == "RINGING") ? "RINGING" : c.Legs.Select(l => l.State).FirstOrDefault() ?? "");
 			Put(xCall, "External", bExternal ? "1" : "0");
 			Put(xCall, "Devices", string.Join(",", c.Legs.Select(l => l.Party)));
+			// Like any row, a call has a short name (its caller's number) and a name (its parties).
+			Put(xCall, "ShortName", a == null ? "" : a.Party);
+			Put(xCall, "Name", string.Join(", ", c.Legs.Select(l => new[] { Convert.ToString(Contact(l).get_Value("DisplayName")), l.Party }.First(s => s.Length > 0))));
 			if (a != null) PutPacket(xCall, "CallerContact", Contact(a));
 			if (a != null && Other(a) != null) PutPacket(xCall, "CalledContact", Contact(Other(a)));
 			foreach (XmlElement d in c.Legs.Select(l => l.Dev).Where(d => d != null).Distinct())
@@ -704,7 +708,12 @@ namespace UCClient
 					if (hc.Legs.Count < 2) { Drop(hc.Legs[0]); return ""; }
 					Publish(hc);
 					return "";
-				case "SENDDTMF": if (l.State != "CONNECTED" && l.State != "CONFERENCED") return "WRONGSTATE"; l.Digits += sArg; break;
+				case "SENDDTMF":
+					// Digits change no state of the connection: they are noted on it without an update.
+					if (l.State != "CONNECTED" && l.State != "CONFERENCED") return "WRONGSTATE";
+					l.Digits += sArg;
+					new dbPacket(Row("CONNECTION", l.Id)).set_Value("SentDigits", null, l.Digits);
+					return "";
 				default: return "NOTAVAILABLE";
 			}
 			Publish(l.Call);

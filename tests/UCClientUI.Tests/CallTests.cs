@@ -111,6 +111,8 @@ namespace UCClientUI.Tests
 				Click(page.calActionsDigit1);
 				Click(Find<Label>(page, "calActionsDigitH"));
 				Assert.Equal("1#", Convert.ToString(Dev.GetConnectionValue(ConnId("CONNECTED"), "SentDigits")));
+				Pump(() => false, 200);
+				Assert.True(page.calDigitsPanel.Visible, "the digit pad closed after a digit");
 
 				Click(Find<Control>(page, "calActionActions"));
 				Assert.True(ClickPageAction("Hangup"));
@@ -403,6 +405,20 @@ namespace UCClientUI.Tests
 				Assert.True(Pump(() => oList.tsHangup.Enabled));
 				oList.tsHangup.PerformClick();
 				Assert.Equal("", StandInServer.PartyState("202"));
+				Assert.True(Pump(() => oList.Grid.Rows.Count == 1 && oList.Grid.Rows[0].Tag == null));
+
+				// A consultation call to Carol: Hangup's place completes the transfer.
+				StandInServer.PlaceCall("202", "201");
+				Assert.True(StandInServer.Answer("201"));
+				Dev.SetupTransfer("*", "203");
+				Assert.True(StandInServer.Answer("203"));
+				Assert.True(Pump(() => ListRow(oList, ConnId("CONNECTED")) != null));
+				oList.Grid.ClearSelection();
+				ListRow(oList, ConnId("CONNECTED")).Selected = true;
+				Assert.Equal("Complete", oList.tsHangup.Text);
+				oList.tsHangup.PerformClick();
+				Assert.Equal("CONNECTED", StandInServer.PartyState("202"));
+				Assert.Equal("CONNECTED", StandInServer.PartyState("203"));
 				Assert.True(Pump(() => oList.Grid.Rows.Count == 1 && oList.Grid.Rows[0].Tag == null));
 			}
 			finally
@@ -836,8 +852,9 @@ namespace UCClientUI.Tests
 				Assert.Equal("Alice Archer", res.Entities[0].get_Value("Call\\CallerContact\\DisplayName"));
 				HangupAll();
 
-				// The dial device list: the device chosen there dials (the desk extension).
+				// The dial device list offers the desk and the mobile: the one chosen there dials (the desk extension).
 				DialDevice oList = m_Start.Main.DialDevice;
+				Assert.Equal(new[] { "201 Alice Archer", "07700900201" }, oList.Items.Cast<object>().Select(o => o.ToString()));
 				oList.SelectedIndex = -1;
 				oList.SelectedIndex = 0;
 				Assert.Equal(((dbPacket)oList.SelectedItem).Id, Dev.GetProperty("DialDeviceId"));

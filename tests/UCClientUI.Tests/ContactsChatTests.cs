@@ -152,6 +152,24 @@ namespace UCClientUI.Tests
 		}
 
 		[Fact]
+		public void ContactSearchTextNeedsTheMinimumLength()
+		{
+			DataGridView g = ShowContacts();
+			try
+			{
+				// The setting's minimum is 5: "nor" finds nothing, "north" Northwind's entries.
+				m_Start.Main.Contacts.Initialize(UCClientUi.gDevice, new dbFilter("Who", "nor"));
+				Assert.True(Pump(() => g.Rows.Cast<DataGridViewRow>().Any(r => Convert.ToString(r.Cells[2].Value) == "(None found)")), "nor: " + string.Join(", ", ContactNames(g)));
+				m_Start.Main.Contacts.Initialize(UCClientUi.gDevice, new dbFilter("Who", "north"));
+				Assert.True(Pump(() => ContactNames(g).Count == 3), "north: " + string.Join(", ", ContactNames(g)));
+			}
+			finally
+			{
+				m_Start.Main.Contacts.Initialize(UCClientUi.gDevice, new dbFilter());
+			}
+		}
+
+		[Fact]
 		public void DoubleClickOnAContactShowsItsCardFromTheAddressBook()
 		{
 			DataGridView g = ShowContacts();
@@ -532,8 +550,18 @@ namespace UCClientUI.Tests
 			Assert.Equal("carol", xPick.get_Value("ShortName"));
 			Assert.Equal("Carol Clark", xPick.get_Value("Name"));
 
-			WhileShown("frmSelectEntity", f => { Post(f, () => ((frmSelectEntity)f).Cancel.PerformClick()); return true; });
-			dbResult r2 = UCClientUi.SelectEntity("DEVICE", "", null);
+			// Kept updated: a call from 202 to 203 shows in the states.
+			string sRinging = null;
+			WhileShown("frmSelectEntity", f =>
+			{
+				try { StandInServer.PlaceCall("202", "203"); sRinging = string.Join(",", ((frmSelectEntity)f).Grid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["State"].Value) == "Ringing").Select(r => r.Cells["ShortName"].Value)); }
+				catch (Exception x) { sRinging = x.Message; }
+				Post(f, () => ((frmSelectEntity)f).Cancel.PerformClick());
+				return true;
+			});
+			dbResult r2 = UCClientUi.SelectEntity("DEVICE", "", null, null, false, true);
+			StandInServer.Hangup("202");
+			Assert.Equal("203", sRinging);
 			Assert.False(r2.Success);
 			Assert.Equal("ABORTED", r2.ErrorCode);
 		}
@@ -581,6 +609,7 @@ namespace UCClientUI.Tests
 				StandInServer.PlaceCall("202", "203");
 				oList.Initialize("CALL", new dbFilter());
 				Assert.Equal(UCClientUi.gSession.dbGet("CALL", null).Entities.Cast<dbPacket>().Select(c => c.Id).OrderBy(s => s), oList.Grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Tag)).OrderBy(s => s));
+				Assert.Contains("202: Bob Baker, Carol Clark", oList.Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colShortName"].Value + ": " + r.Cells["colName"].Value));
 
 				// Sessions: Reset ends another user's session.
 				Assert.True(oDave.AutoConnect("localhost", "Phone", "dave", "dave204", "").Success);

@@ -551,16 +551,33 @@ namespace UCClientUI.Tests
 				Assert.Contains("D202,", sIds);
 				Assert.Contains("D210,", sIds);
 
-				// Taken off the list again.
+				// A row's detail button opens its card.
+				using (PresenceUserControlEdit ctl = new PresenceUserControlEdit { UCGridRef = pl.Grid })
+				{
+					ctl.RowIndex = pl.Grid.Rows.Cast<DataGridViewRow>().First(r => Value((dbPacket)r.Tag, "CurrentTel") == "210").Index;
+					Raise((Control)Field(ctl, "pbShowDetail"), "OnClick", EventArgs.Empty);
+					frmPresenceItem frm = Application.OpenForms.OfType<frmPresenceItem>().Last();
+					Assert.Equal("Extension: Reception", frm.Text);
+					frm.Close();
+				}
+
+				// Bob taken off the list again: the list saved is Reception's id.
 				foreach (DataGridViewRow row in pl.Grid.Rows)
-					if (new[] { "202", "210" }.Contains(Value((dbPacket)row.Tag, "CurrentTel")))
+					if (Value((dbPacket)row.Tag, "CurrentTel") == "202")
 						row.Cells["colSelected"].Value = "1";
 				pl.tsRemove.PerformClick();
 				Assert.Null(GridRow(pl, "202"));
-				Assert.DoesNotContain("D202,", Value(ServerRow("EXTRADATA", "EntityId=U201,EntityType=US,Type=CUSTOMPRESENCE"), "Ids"));
+				Assert.Equal(GridRow(pl, "210").Id + ",", Value(ServerRow("EXTRADATA", "EntityId=U201,EntityType=US,Type=CUSTOMPRESENCE"), "Ids"));
+
+				// Another view does not follow Reception's row any more.
+				pl.mnuView_Click(pl.mnuViewUsers, null);
+				StandInServer.SetDnd("210", true);
+				Assert.Null(GridRow(pl, "210"));
 			}
 			finally
 			{
+				StandInServer.SetDnd("210", false);
+				UCClientUi.gSession.dbSet("EXTRADATA", new dbFilter("EntityId=U201,EntityType=US,Type=CUSTOMPRESENCE"), new dbValues("Ids="));
 				pl.mnuView_Click(ViewMenu(pl, sView), null);
 			}
 		}
