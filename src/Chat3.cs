@@ -1189,6 +1189,10 @@ namespace UCClientUI
 
         private void SetView(ChatView aView)
         {
+            // The three views share one place, and the view shown takes that of the one shown until
+            // now: Mono does not lay out a hidden view, so it keeps the size it had when hidden.
+            Panel pnlShown = pnlParticipantView.Visible ? pnlParticipantView : pnlMediaView.Visible ? pnlMediaView : pnlChatView;
+            pnlChatView.Bounds = pnlParticipantView.Bounds = pnlMediaView.Bounds = pnlShown.Bounds;
             switch (aView)
             {
                 case ChatView.Chat:

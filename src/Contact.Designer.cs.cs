@@ -695,7 +695,9 @@ namespace UCClientUI
 
             conBtnAddTel.Width = conBtnShow.Width;
             conBtnCreate.Width = conBtnShow.Width;
-            conResults.Height = this.Height - (14 + 10 + 200);
+            // The list ends above the buttons at the bottom of its panel (Mono does not lay out the
+            // panel while it is hidden, so its height does not follow the card's there).
+            conResults.Height = conBtnCreate.Top - 6 - conResults.Top;
         }
         public void OpenWeb(string sUrl)
         {

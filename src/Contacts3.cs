@@ -987,7 +987,7 @@ namespace UCClientUI
                                         // Results" row is removed.
                                         if (bShowMore == false)
                                         {
-                                            grdResults.Rows.RemoveAt(e.RowIndex);
+                                            MonoWinForms.RemoveClickedRow(grdResults, e.RowIndex);
                                         }
                                     }
                                     return;

@@ -25,6 +25,15 @@ namespace UCClientUI
         public static readonly bool TextBoxCellKeepsEditingControl = !IsMono;
 
         /// <summary>
+        /// Whether a LinkLabel's link stays enabled where the code disables it. .NET's LinkLabel
+        /// takes the focus itself when none of its links can; Mono's hands it on to the next control
+        /// of its parent, and when the label is the only control there that can take the focus,
+        /// round to itself again without end (a stack overflow that ends the program, when the form
+        /// it is on is shown or the label is clicked). So on Mono the link stays enabled.
+        /// </summary>
+        public static readonly bool LinkStaysEnabled = IsMono;
+
+        /// <summary>
         /// Whether the value parsed from the cell's editing control may replace the cell's value.
         /// .NET's grid commits an edit only when it made the current cell dirty; Mono's EndEdit
         /// commits every edit, which would put the editing control's empty text in place of the
@@ -87,6 +96,40 @@ namespace UCClientUI
                                  cellBounds.Y + borders.Y + cellStyle.Padding.Top,
                                  cellBounds.Width - borders.X - borders.Width - cellStyle.Padding.Horizontal,
                                  cellBounds.Height - borders.Y - borders.Height - cellStyle.Padding.Vertical);
+        }
+
+        /// <summary>
+        /// DataGridViewRowCollection.RemoveAt of the clicked row, from inside a CellMouseClick
+        /// handler. .NET's grid raises CellMouseClick last; Mono's goes on to the clicked cell
+        /// afterwards (for CellContentClick), which fails when its row is gone, so there the row is
+        /// removed once the click has been handled.
+        /// </summary>
+        public static void RemoveClickedRow(DataGridView grid, int index)
+        {
+            if (!IsMono)
+            {
+                grid.Rows.RemoveAt(index);
+                return;
+            }
+
+            DataGridViewRow row = grid.Rows[index];
+            grid.BeginInvoke((Action)(() => { if (row.DataGridView == grid) grid.Rows.Remove(row); }));
+        }
+
+        /// <summary>
+        /// RichTextBox.Rtf = rtf, a whole document. .NET's takes the document's last paragraph mark
+        /// (\par) for the end of the text it always has; Mono's reads that mark as a line break
+        /// too, so there the text gets a "\n" the document does not have ("\n" for an empty one,
+        /// "hi\n" for "hi"), which is taken away again.
+        /// </summary>
+        public static void SetRtf(RichTextBox box, string rtf)
+        {
+            box.Rtf = rtf;
+            if (IsMono && box.Text.EndsWith("\n"))
+            {
+                box.Select(box.TextLength - 1, 1);
+                box.SelectedText = "";
+            }
         }
 
         /// <summary>

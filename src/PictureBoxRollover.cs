@@ -53,8 +53,10 @@ namespace UCClientUI
 			{ 
 				_RolloverImage = value;
 				// If the pointer is already over the control when the rollover image is assigned,
-				// it is shown at once instead of waiting for the next mouse enter.
-				if (this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)))
+				// it is shown at once instead of waiting for the next mouse enter. A control not yet
+				// created can't be under the pointer; PointToClient would create its window, which
+				// Mono leaves in its hidden holding window when the parent's window comes later.
+				if (this.IsHandleCreated && this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)))
 				{
 					base.Image = _RolloverImage;
 					this.Invalidate();

@@ -250,8 +250,8 @@ namespace UCClientUI
                 return;
             }
             calMon.BoldedDates = ds;
-            // Each CRLF becomes an RTF \par paragraph break.
-            InfoBody.Rtf = "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0\\fnil\\fcharset0 Segoe UI;}} \\viewkind4\\uc1\\pard\\lang2057\\f0\\fs18 \\par " + Strings.Replace(sText, "\r\n", "\\par ") + " }";
+            // Each line break (AppendLine's, Environment.NewLine) becomes an RTF \par paragraph break.
+            InfoBody.Rtf = "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0\\fnil\\fcharset0 Segoe UI;}} \\viewkind4\\uc1\\pard\\lang2057\\f0\\fs18 \\par " + Strings.Replace(sText, Environment.NewLine, "\\par ") + " }";
         }
 
         private void ctlCalendar_Paint(object sender, PaintEventArgs e)

@@ -719,7 +719,7 @@ namespace UCClientUI
         {
             calLocation.Tag = "";
             calLocation.LinkBehavior = LinkBehavior.NeverUnderline;
-            calLocation.Links[0].Enabled = false;
+            calLocation.Links[0].Enabled = MonoWinForms.LinkStaysEnabled;
         }
         else
         {

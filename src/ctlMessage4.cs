@@ -101,7 +101,7 @@ namespace UCClientUI
                     sRtf = Strings.Replace(sRtf, fontItalicOn, @"\i ", 1, -1, CompareMethod.Text);
                     sRtf = Strings.Replace(sRtf, fontItalicOff, @"\i0 ", 1, -1, CompareMethod.Text);
                 }
-                rtb.Rtf = sRtf;
+                MonoWinForms.SetRtf(rtb, sRtf);
             }
         }
 
@@ -109,8 +109,9 @@ namespace UCClientUI
         {
             get
             {
-                using (RichTextBox tmp = new RichTextBox { Rtf = Rtf })
+                using (RichTextBox tmp = new RichTextBox())
                 {
+                    MonoWinForms.SetRtf(tmp, Rtf);
                     return tmp.Text;
                 }
             }
@@ -127,7 +128,7 @@ namespace UCClientUI
                     sRtf = Strings.Replace(sRtf, fontItalicOn, @"\i ", 1, -1, CompareMethod.Text);
                     sRtf = Strings.Replace(sRtf, fontItalicOff, @"\i0 ", 1, -1, CompareMethod.Text);
                 }
-                rtb.Rtf = sRtf;
+                MonoWinForms.SetRtf(rtb, sRtf);
             }
         }
 
@@ -161,6 +162,8 @@ namespace UCClientUI
                 var handler = EnterPressed;
                 if (handler != null)
                     handler(sender, e);
+                // Enter sends: its line break would stay behind in the box the send cleared.
+                e.Handled = true;
             }
             else if (e.KeyChar == (char)27)
             {

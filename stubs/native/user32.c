@@ -34,6 +34,7 @@
 #define ERROR_HOTKEY_NOT_REGISTERED 1419
 #define MOD_NOREPEAT 0x4000
 #define SW_HIDE 0
+#define SW_SHOWNOACTIVATE 4
 #define HWND_TOPMOST (-1)
 #define HWND_NOTOPMOST (-2)
 #define GWL_STYLE (-16)
@@ -212,7 +213,7 @@ static struct {
 
 static struct {
     void *get_handle_from_window, *send_message, *set_topmost, *get_active, *activate, *get_focus;
-    void *from_handle, *get_visible, *set_visible, *get_text, *vscroll;
+    void *from_handle, *get_visible, *set_visible, *set_visible_core, *get_text, *vscroll;
     void *text_box_base;
 } F;
 
@@ -267,11 +268,12 @@ static int swf_ready_locked(void)
     F.from_handle = M.get_method(control, "FromHandle", 1);
     F.get_visible = M.get_method(control, "get_Visible", 0);
     F.set_visible = M.get_method(control, "set_Visible", 1);
+    F.set_visible_core = M.get_method(control, "SetVisibleCore", 1);
     F.get_text = M.get_method(control, "get_Text", 0);
     F.vscroll = field_from_name(F.text_box_base, "vscroll");
     void *send = M.get_method(xplat, "SendMessage", 4);
     if (!F.get_handle_from_window || !F.set_topmost || !F.get_active || !F.activate || !F.get_focus ||
-        !F.from_handle || !F.get_visible || !F.set_visible || !F.get_text || !send)
+        !F.from_handle || !F.get_visible || !F.set_visible || !F.set_visible_core || !F.get_text || !send)
         return 0;
     F.send_message = send;
     return 1;
@@ -350,7 +352,10 @@ EXPORT intptr_t SendMessageW(intptr_t hWnd, unsigned msg, intptr_t wParam, intpt
 }
 
 /* Shows or hides one of the program's windows as Windows Forms does it (Visible); returns
- * whether it was visible before. */
+ * whether it was visible before. SW_SHOWNOACTIVATE shows it as Windows does, leaving the active
+ * window and the keyboard focus where they are: through Control's own SetVisibleCore, without a
+ * form's override of it, which gives the form's first control the focus (on Windows a form only
+ * hears of the shown window, by WM_SHOWWINDOW, as Mono's does here). */
 EXPORT int ShowWindow(intptr_t hWnd, int nCmdShow)
 {
     intptr_t h = swf_handle(hwnd_of(hWnd));
@@ -361,7 +366,7 @@ EXPORT int ShowWindow(intptr_t hWnd, int nCmdShow)
     uint8_t show = nCmdShow != SW_HIDE;
     if (show != was) {
         void *args[] = { &show };
-        invoke(M.virtual_method(control, F.set_visible), control, args);
+        invoke(nCmdShow == SW_SHOWNOACTIVATE ? F.set_visible_core : M.virtual_method(control, F.set_visible), control, args);
     }
     return was;
 }

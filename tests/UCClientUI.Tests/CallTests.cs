@@ -306,9 +306,24 @@ namespace UCClientUI.Tests
 				string[] aActions = oCard.btnActions.Where(b => b != null && b.Visible).Select(b => Convert.ToString(b.Tag)).ToArray();
 				Assert.Equal(new[] { "Answer(ConnectionId=" + sId + ")", "MakeCall(Deflect,ConnectionId=" + sId + ")", "Hangup(ConnectionId=" + sId + ")" }, aActions);
 
-				Click(oCard.btnActions.First(b => b != null && Convert.ToString(b.Tag).StartsWith("Answer(")));
+				// A click on the Answer button lands on it (the card's window holds the button's).
+				PictureBoxRollover oAnswer = oCard.btnActions.First(b => b != null && Convert.ToString(b.Tag).StartsWith("Answer("));
+				Assert.Equal(oAnswer.Handle, Win32.WindowFromPoint(oAnswer.PointToScreen(new System.Drawing.Point(oAnswer.Width / 2, oAnswer.Height / 2))));
+				Click(oAnswer);
 				Assert.True(Pump(() => StandInServer.PartyState("201") == "CONNECTED"));
 				Assert.Equal("CONNECTED", StandInServer.PartyState("202"));
+
+				// Hidden, the window shows again for Carol's call, with Bob's card in it, and leaves the
+				// keyboard focus where the user types.
+				UCClientUi.gTrayMenu3.PreviewWindow.Hide();
+				StandInServer.PlaceCall("203", "201");
+				Assert.True(Pump(() => UCClientUi.gTrayMenu3.PreviewWindow.Visible && PreviewItems.Controls.Count == 2), PreviewText());
+				Assert.False(UCClientUi.gTrayMenu3.PreviewWindow.ContainsFocus);
+				// A click on the card gives it the focus, which its location (no map link for an
+				// internal call) takes.
+				oCard.Focus();
+				Assert.True(oCard.ContainsFocus);
+				StandInServer.Hangup("203");
 
 				// Bob hangs up: the card goes and the window hides.
 				StandInServer.Hangup("202");

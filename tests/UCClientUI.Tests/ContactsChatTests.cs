@@ -149,6 +149,27 @@ namespace UCClientUI.Tests
 				g.EndEdit();
 				while (StandInServer.Hangup("201")) { }
 			}
+
+			// Past five entries the rest of the book waits behind "More Results": a click on it (through
+			// the grid's own mouse click) shows them, and the row goes once none is left.
+			dbPacket xExtra = new dbPacket();
+			xExtra.set_Value("DisplayName", null, "Zed Extra");
+			xExtra.set_Value("Tel", null, "01632960777");
+			string sExtra = Dev.DoAction("CreateContact", "", xExtra).FirstEntity.Id;
+			try
+			{
+				oContacts.Initialize(UCClientUi.gDevice, new dbFilter());
+				Func<DataGridViewRow> fMore = () => g.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells[2].Value) == "More Results");
+				Assert.True(Pump(() => fMore() != null && ContactNames(g).Contains("Zed Extra") && !g.Rows[RowOf(g, "Zed Extra")].Visible));
+				Rectangle rMore = g.GetCellDisplayRectangle(2, fMore().Index, true);
+				Raise(g, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, rMore.X + 5, rMore.Y + 5, 0));
+				Assert.True(Pump(() => fMore() == null && g.Rows[RowOf(g, "Zed Extra")].Visible));
+			}
+			finally
+			{
+				UCClientUi.gSession.dbDelete("CONTACT", new dbFilter("Id", sExtra));
+				oContacts.Initialize(UCClientUi.gDevice, new dbFilter());
+			}
 		}
 
 		[Fact]
@@ -212,6 +233,7 @@ namespace UCClientUI.Tests
 				Contact oCard = Views<Contact>().Last(c => c.calContactTel.Text == sCaller);
 				lOpened.Add(oCard);
 				Assert.True(oCard.pnlCreate.Visible);
+				Assert.True(oCard.conResults.Bottom <= oCard.conBtnCreate.Top, "the list covers the buttons");
 				Assert.Equal("The number '" + sCaller + "' was not found.", oCard.conLblCreate.Text);
 
 				// Similar numbers: the address book searched for the number less its last two digits.
@@ -269,7 +291,7 @@ namespace UCClientUI.Tests
 		private static List<string> ThreadBodies(string sThreadId)
 		{
 			return Dev.GetMessages3(sThreadId, DateTime.Now.AddDays(100), 100).Entities.Cast<dbPacket>().Reverse()
-				.Where(m => Convert.ToString(m.get_Value("ClassType")) == "MM").Select(m => Convert.ToString(m.get_Value("Body")).Trim()).ToList();
+				.Where(m => Convert.ToString(m.get_Value("ClassType")) == "MM").Select(m => Convert.ToString(m.get_Value("Body"))).ToList();
 		}
 
 		private static Chat3 OpenThread(MessageHistory3 oHistory, string sThreadId)
@@ -300,10 +322,16 @@ namespace UCClientUI.Tests
 				sThread = (string)Field(oChat, "m_ThreadId");
 				Assert.Equal("Carol Clark", oChat.lTitle.Text);
 
+				// Enter in the empty box sends nothing; after a text it sends the text as it is, and the
+				// box is left empty.
+				RichTextBox rtb = oChat.msgCreate.RichTextBox;
+				Action fEnter = () => Call(rtb, "WndProc", Message.Create(rtb.Handle, 0x102 /* WM_CHAR */, (IntPtr)'\r', IntPtr.Zero));
+				fEnter();
+				Assert.Empty(ThreadBodies(sThread));
 				oChat.msgCreate.Text = "Can you cover reception at two?";
-				oChat.SendMessage();
+				fEnter();
 				Assert.Equal(new[] { "Can you cover reception at two?" }, ThreadBodies(sThread));
-				Assert.Equal("", oChat.msgCreate.RichTextBox.Text);
+				Assert.Equal("", rtb.Text);
 				Pump(() => false, 1100); // the server keeps times to the second: Carol answers a second later
 				StandInServer.SendChat("carol", "alice", "Yes, no problem");
 				Assert.True(Pump(() => Bubbles(oChat).SequenceEqual(ThreadBodies(sThread))), string.Join(" / ", Bubbles(oChat)));
@@ -369,6 +397,9 @@ namespace UCClientUI.Tests
 					Post(f, () => ((ToolStripItem)Field(f, "addAsStandardUserToolStripMenuItem")).PerformClick());
 					return true;
 				});
+				Call(oChat, "btnParticipantView_Click", null, EventArgs.Empty);
+				Control pbAdd = (Control)Field(oChat, "pbAddParticipant");
+				Assert.True(oChat.ClientRectangle.Contains(oChat.RectangleToClient(pbAdd.RectangleToScreen(pbAdd.ClientRectangle))), "the add button lies outside the chat");
 				Call(oChat, "tsAdd_Click", null, EventArgs.Empty);
 				dbPacket xThread = Dev.GetThread3(sThread).Packet;
 				Assert.Equal(new[] { "Alice Archer:MC", "Carol Clark:MD" }, xThread.get_SubPacket("Participants").SubPackets.Select(p => p.get_Value("Name") + ":" + p.get_Value("ClassType")).ToArray());
@@ -482,7 +513,7 @@ namespace UCClientUI.Tests
 				&& Convert.ToDateTime(a.get_Value("DateStart")).Month == dDay.Month).Select(a => Convert.ToString(a.get_Value("Title"))).ToList();
 			Assert.True(Pump(() => oCalendar.InfoBody.Text.Contains(Convert.ToString(xFirst.get_Value("Title")))), oCalendar.InfoBody.Text);
 			foreach (string s in lWeek)
-				Assert.Contains(s, oCalendar.InfoBody.Text);
+				Assert.Contains(s, oCalendar.InfoBody.Lines);
 			foreach (dbPacket a in lAll.Where(a => Convert.ToDateTime(a.get_Value("DateStart")).Date < dDay))
 				Assert.DoesNotContain(Convert.ToString(a.get_Value("Title")), oCalendar.InfoBody.Text);
 			Assert.Contains(dDay, oCalendar.calMon.BoldedDates);
