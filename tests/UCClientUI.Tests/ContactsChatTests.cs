@@ -402,7 +402,8 @@ namespace UCClientUI.Tests
 			try
 			{
 				int iChats = Views<Chat3>().Count;
-				Assert.True(oHistory.Toolbar.Visible);
+				m_Start.Main.Tabs.SelectedTab = Tab("Messages");
+				Assert.True(Pump(() => oHistory.Toolbar.Visible));
 				oHistory.tsNew.PerformClick();
 				Assert.True(Pump(() => Views<Chat3>().Count > iChats));
 				oChat = Views<Chat3>().Last();
