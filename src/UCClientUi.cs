@@ -2209,12 +2209,13 @@ namespace UCClientUI
 					}
 					// The call events: Ringing once when the connection starts ringing, Connected once
 					// when it is answered (kept on the connection as _LocalStart, for the durations).
-					if (Strings.UCase(((object)Packet.get_Value("State", null)).ToString()) == "RINGING" && !Packet.HasValue("_LocalRinging"))
+					string sConnState = Strings.UCase(((object)Packet.get_Value("State", null)).ToString());
+					if (sConnState == "RINGING" && !Packet.HasValue("_LocalRinging"))
 					{
 						((UCClient.Device)gDevice).SetConnectionValue(Packet.Id, "_LocalRinging", "1");
 						DoCallEvent("Ringing", Packet);
 					}
-					if (Strings.UCase(((object)Packet.get_Value("State", null)).ToString()) == "CONNECTED" && !Packet.HasValue("_LocalStart"))
+					if (sConnState == "CONNECTED" && !Packet.HasValue("_LocalStart"))
 					{
 						((UCClient.Device)gDevice).SetConnectionValue(Packet.Id, "_LocalStart", DateAndTime.Now);
 						DoCallEvent("Connected", Packet);
