@@ -2203,13 +2203,13 @@ namespace UCClientUI
 					catch(Exception ex)
 					{
 					}
-					if (Strings.UCase(((object)Packet.get_Value("State", null)).ToString()) == "CONNECTED" && (modDialing.gMuteRecordingApp | modDialing.gMuteRecordingWeb) && modDialing.gMuteRecConnId != Packet.Id)
+					string sConnState = Strings.UCase(((object)Packet.get_Value("State", null)).ToString());
+					if (sConnState == "CONNECTED" && (modDialing.gMuteRecordingApp | modDialing.gMuteRecordingWeb) && modDialing.gMuteRecConnId != Packet.Id)
 					{
 						modDialing.RecordingChange();
 					}
 					// The call events: Ringing once when the connection starts ringing, Connected once
 					// when it is answered (kept on the connection as _LocalStart, for the durations).
-					string sConnState = Strings.UCase(((object)Packet.get_Value("State", null)).ToString());
 					if (sConnState == "RINGING" && !Packet.HasValue("_LocalRinging"))
 					{
 						((UCClient.Device)gDevice).SetConnectionValue(Packet.Id, "_LocalRinging", "1");
