@@ -512,7 +512,7 @@ namespace UCClientUI
                                 if (Conversions.ToString(Row.Cells[col].Tag) != sIcon)
                                 {
                                     Row.Cells[col].Tag = sIcon;
-                                    Row.Cells[col].Value = m_Device.GetPicture("Icon", sIcon);
+                                    Row.Cells[col].Value = m_Device?.GetPicture("Icon", sIcon);
                                 }
                             }
                             else
@@ -1596,9 +1596,14 @@ namespace UCClientUI
 
         private void tsDigits_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13 | e.KeyChar == 27)
+            if (e.KeyChar == 13)
             {
                 tsAction_Click(tsMakeCalls, null);
+                Grid.Focus();
+            }
+            else if (e.KeyChar == 27)
+            {
+                tsDigits.Text = "";
                 Grid.Focus();
             }
         }
