@@ -691,7 +691,7 @@ namespace UCClientUI
 
             // Add any custom actions.
 
-            if (xActions.Valid())
+            if (xActions.Valid() && nAction <= Information.UBound(calActions, 1))
             {
                 foreach (dbPacket xApp in Common.xCombinedSettings.get_SubPacket(@"User\Events\Applications", false).SubPackets)
                 {
