@@ -590,13 +590,13 @@ namespace UCClientUI
             if (Strings.Right((string)Convert.ToString(Packet.get_Value("THREADCHATID")), 36) != Strings.Right((string)m_ThreadId, 36))
                 return;
 
-            // Only CHATUPDATE events go further. MessageReceived is raised before the UI-thread
-            // check, so it runs on whichever thread delivered the packet.
+            // Only CHATUPDATE events go further. MessageReceived is raised only once the method
+            // runs on the UI thread.
             switch (Strings.UCase(Packet.get_Value("Event").ToString()))
             {
                 case "CHATUPDATE":
                     {
-                        if (MessageReceived is object)
+                        if (MessageReceived is object && !ParentForm.InvokeRequired)
                         {
                             MessageReceived(Packet.Id, Packet);
                         }
@@ -899,7 +899,7 @@ namespace UCClientUI
                         var sParticipantName = Convert.ToString(Participant.get_Value("Name"));
                         // The placeholder text counts as no filter. Matching is a case-insensitive
                         // substring test on Name.
-                        if (tbSearch.Text != "(Enter search text)" && !sParticipantName.ToLower().Contains(tbSearch.Text.ToLower()))
+                        if (!tbSearch.Font.Italic && !sParticipantName.ToLower().Contains(tbSearch.Text.ToLower()))
                         {
                             continue;
                         }
@@ -927,8 +927,9 @@ namespace UCClientUI
                                 }
                         }
 
-                        // The scan stops once both headers are known to be needed.
-                        if (bNeedAdmin && bNeedMember)
+                        // The scan stops once both headers are known to be needed and the current
+                        // user is known to be an admin.
+                        if (bNeedAdmin && bNeedMember && IsAdmin)
                             break;
                     }
 
@@ -947,7 +948,7 @@ namespace UCClientUI
                     foreach (dbRow Participant in xRows)
                     {
                         string sParticipantName = Convert.ToString(Participant.get_Value("Name"));
-                        if (tbSearch.Text != "(Enter search text)" && !sParticipantName.ToLower().Contains(tbSearch.Text.ToLower()))
+                        if (!tbSearch.Font.Italic && !sParticipantName.ToLower().Contains(tbSearch.Text.ToLower()))
                         {
                             continue;
                         }
@@ -1394,6 +1395,8 @@ namespace UCClientUI
         /// </summary>
         private void SetNewSubject()
         {
+            if (ParentForm != null)
+                ParentForm.Deactivate -= Chat3_Deactivate;
             edChatSubject.SendToBack();
             edChatSubject.Visible = false;
             lTitle.Text = edChatSubject.Text;
@@ -1451,13 +1454,13 @@ namespace UCClientUI
                 var xControl = pnlMessages.Controls[iCount];
                 if (xControl is ctlMessage3TM)
                 {
+                    ((ctlMessage3TM)xControl).SizeToFit();
+
                     // The last control has no successor to move.
                     if (iCount != pnlMessages.Controls.Count - 1)
                     {
                         pnlMessages.Controls[iCount + 1].Top = xControl.Top + xControl.Height + C_MESSAGE_GAP;
                     }
-
-                    ((ctlMessage3TM)xControl).SizeToFit();
                 }
             }
         }
