@@ -71,17 +71,23 @@ namespace UCClientUI
             // The module name is rebuilt as "description @ source.module" before it is logged.
             sModule = oErr.Description + " @ " + oErr.Source + "." + sModule;
             DiagnosticsOutput(sModule, "", "", "");
-            if (!EventLog.SourceExists("Telephony"))
+            try
             {
-                EventLog.CreateEventSource("Telephony", "Telephony");
+                if (!EventLog.SourceExists("Telephony"))
+                {
+                    EventLog.CreateEventSource("Telephony", "Telephony");
+                }
+                if (gErrors == 100)
+                {
+                    EventLog.WriteEntry("Telephony", "Max number of warnings: 100", EventLogEntryType.Error);
+                }
+                else if (gErrors <= 100)
+                {
+                    EventLog.WriteEntry("Telephony", sModule, EventLogEntryType.Warning, oErr.Number);
+                }
             }
-            if (gErrors == 100)
+            catch (Exception)
             {
-                EventLog.WriteEntry("Telephony", "Max number of warnings: 100", EventLogEntryType.Error);
-            }
-            else if (gErrors <= 100)
-            {
-                EventLog.WriteEntry("Telephony", sModule, EventLogEntryType.Warning, oErr.Number);
             }
         }
 
@@ -457,7 +463,7 @@ namespace UCClientUI
             // switch is absent, so Mid gives "" and the default path is used. 0x11 is 17, the
             // length of "-machinesettings=".
             gMachineFile = Strings.Trim(Strings.Mid(str, Strings.InStr(str + "-machinesettings=", "-machinesettings=", CompareMethod.Text) + 0x11));
-            gMachineFile = Convert.ToString(My.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\UC", "MachineSettings", gMachineFile)) ?? "";
+            gMachineFile = Convert.ToString(My.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\UC", "MachineSettings", gMachineFile) ?? gMachineFile) ?? "";
             gMachineFile = Environment.ExpandEnvironmentVariables(gMachineFile);
             if (Strings.Len(gMachineFile) > 0)
             {
@@ -490,7 +496,7 @@ namespace UCClientUI
             }
             // 14 is the length of "-usersettings=".
             gUserFile = Strings.Trim(Strings.Mid(str, Strings.InStr(str + "-usersettings=", "-usersettings=", CompareMethod.Text) + 14));
-            gUserFile = Convert.ToString(My.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\UC", "UserSettings", gUserFile)) ?? "";
+            gUserFile = Convert.ToString(My.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\UC", "UserSettings", gUserFile) ?? gUserFile) ?? "";
             gUserFile = Environment.ExpandEnvironmentVariables(gUserFile);
             if (Strings.Len(gUserFile) > 0)
             {
