@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -241,7 +242,7 @@ namespace UCClientUI
 
                     default:
                         {
-                            this.setCallLocation(Convert.ToString((object)this.m_CurrContact.get_Value("Location\\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble((object)this.m_CurrContact.get_Value("Location\\Area\\Latitude", (object)0)), Convert.ToDouble((object)this.m_CurrContact.get_Value("Location\\Area\\Longitude", (object)0)));
+                            this.setCallLocation(Convert.ToString((object)this.m_CurrContact.get_Value("Location\\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble((object)this.m_CurrContact.get_Value("Location\\Area\\Latitude", (object)0), CultureInfo.InvariantCulture), Convert.ToDouble((object)this.m_CurrContact.get_Value("Location\\Area\\Longitude", (object)0), CultureInfo.InvariantCulture));
                             break;
                         }
                 }
@@ -410,10 +411,10 @@ namespace UCClientUI
                 foreach (UCClient.dbPacket xField in xData.SubPackets)
                 {
                     // hide meta fields (DisplayName, ClassType)
-                    if (Strings.UCase(xField.Name) != "DISPLAYNAME" && Strings.UCase(xField.Name) != "CLASSTYPE" && Conversion.Val((object)xField.get_Value("Count" , (object)-1)) != 0)
+                    if (Strings.UCase(xField.Name) != "DISPLAYNAME" && Strings.UCase(xField.Name) != "CLASSTYPE" && Conversion.Val((object)xField.get_Value("Count" , (object)-1)) != 0 && i < m_ctlData.Length)
                     {
-                        // At most 8 fields can be shown, one per ctlDataItem. A ninth visible
-                        // field would index past m_ctlData and throw. Each field is stamped with
+                        // At most 8 fields can be shown, one per ctlDataItem. Further visible
+                        // fields are not shown. Each field is stamped with
                         // the parent ClassType before Initialize.
                         m_ctlData[i].Visible = true;
                         xField.set_Value("ClassType" , (object)null ,xData.get_Value("ClassType" , (object)null));
@@ -447,7 +448,7 @@ namespace UCClientUI
             else
             {
                 this.calLocation.ForeColor = System.Drawing.Color.FromArgb(0, 0, 50);
-                this.calLocation.Tag = nLatitude + "," + nLongitude;
+                this.calLocation.Tag = nLatitude.ToString(CultureInfo.InvariantCulture) + "," + nLongitude.ToString(CultureInfo.InvariantCulture);
                 this.calLocation.Cursor = Cursors.Hand;
             }
         }
@@ -619,6 +620,7 @@ namespace UCClientUI
             // shown, and the add button is visible only if the row has an AddTel action.
             this.conBtnShow.Enabled = Strings.Len(this.conResults.SelectedRows[0].Tag) > 0;
             this.conBtnAddTel.Visible = Strings.Len(this.conResults.SelectedRows[0].Cells[2].Tag) > 0;
+            this.conBtnAddTel.Enabled = Strings.Len(this.conResults.SelectedRows[0].Cells[2].Tag) > 0;
         }
         private void conBtnCreate_Click(object sender, EventArgs e)
         {
