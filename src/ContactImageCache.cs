@@ -178,9 +178,15 @@ namespace UCClientUI
             System.Drawing.Bitmap bmp = null;
             Console.WriteLine("Contact Download thread started");
             // The worker exits as soon as the queue is empty; a later Refresh starts a new thread.
-            while (this.lRefreshList.Count > 0)
+            while (true)
             {
-                CacheRef cRef = this.lRefreshList.Dequeue();
+                CacheRef cRef;
+                lock (this.lRefreshList)
+                {
+                    if (this.lRefreshList.Count == 0)
+                        break;
+                    cRef = this.lRefreshList.Dequeue();
+                }
                 try
                 {
                     
@@ -343,8 +349,11 @@ namespace UCClientUI
                     r.UpdatedImageCallback = UpdatedImageCallback;
                     // CacheRef does not override Equals, so this is a reference check. It keeps
                     // one entry from being queued twice while it waits.
-                    if (!lRefreshList.Contains(r))
-                        lRefreshList.Enqueue(r);
+                    lock (lRefreshList)
+                    {
+                        if (!lRefreshList.Contains(r))
+                            lRefreshList.Enqueue(r);
+                    }
 
 
                 }
