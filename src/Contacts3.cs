@@ -29,6 +29,7 @@ namespace UCClientUI
         private UCClient.Interfaces.IDeviceContacts m_Device;
         private UCClient.Interfaces.IDeviceTelephony m_DeviceT;
         private UCClient.dbFilter m_Filter;
+        private readonly object m_FilterLock = new object();
         private int m_Mode;
         private int m_Page = 1;
         private bool m_Reset = true;
@@ -141,7 +142,7 @@ namespace UCClientUI
 
             Toolbar.Width = tsNew.Width + 4;
             m_Mode = ModeDevice;
-            m_Device = (UCClient.Interfaces.IDeviceContacts)Device;
+            m_Device = Device as UCClient.Interfaces.IDeviceContacts;
             m_DeviceT = Device as UCClient.Interfaces.IDeviceTelephony;
 
             LoadCustom();
@@ -310,34 +311,37 @@ namespace UCClientUI
             else if (xDevice != null)
             {
                 sDevice = xDevice.Id;
-                if (m_Filter == null)
+                lock (m_FilterLock)
                 {
-                    m_Filter = new UCClient.dbFilter();
-                }
+                    if (m_Filter == null)
+                    {
+                        m_Filter = new UCClient.dbFilter();
+                    }
 
-                // Add limits
-                m_Filter.set_Value("MaxRows", null, m_Page * PageRows);
-                m_Filter.set_Value("Origin", null, "AB");
+                    // Add limits
+                    m_Filter.set_Value("MaxRows", null, m_Page * PageRows);
+                    m_Filter.set_Value("Origin", null, "AB");
 
-                // Add location if international access is not used
-                if ((System.Convert.ToString(m_Filter.get_Value("InternationalAccess", "x")) ?? "") == "x" && m_Location != null)
-                {
-                    m_Filter.set_Value("CountryCallingCode", null, m_Location.get_Value("Country\\Code", null));
-                    m_Filter.set_Value("CountryCode", null, m_Location.get_Value("Country\\CountryCode", null));
-                    m_Filter.set_Value("LanguageCode", null, m_Location.get_Value("Country\\LanguageCode", null));
-                    m_Filter.set_Value("InternationalAccess", null, m_Location.get_Value("Country\\InternationalAccess", null));
-                    m_Filter.set_Value("StdAccess", null, m_Location.get_Value("Country\\StdAccess", null));
+                    // Add location if international access is not used
+                    if ((System.Convert.ToString(m_Filter.get_Value("InternationalAccess", "x")) ?? "") == "x" && m_Location != null)
+                    {
+                        m_Filter.set_Value("CountryCallingCode", null, m_Location.get_Value("Country\\Code", null));
+                        m_Filter.set_Value("CountryCode", null, m_Location.get_Value("Country\\CountryCode", null));
+                        m_Filter.set_Value("LanguageCode", null, m_Location.get_Value("Country\\LanguageCode", null));
+                        m_Filter.set_Value("InternationalAccess", null, m_Location.get_Value("Country\\InternationalAccess", null));
+                        m_Filter.set_Value("StdAccess", null, m_Location.get_Value("Country\\StdAccess", null));
+                    }
                 }
 
                 // Perform search
                 if (Common.IsTrue(System.Convert.ToString(xDevice.GetProperty("Cached"))))
                 {
                     // Each search gets its own clone of the filter.
-                    xResults = ((UCClient.Device)UCClientUi.gDevice).SearchCache(xDevice.Id, "Contact", m_Filter.Clone(""));
+                    xResults = ((UCClient.Device)UCClientUi.gDevice).SearchCache(xDevice.Id, "Contact", FilterLocked(() => m_Filter.Clone("")));
                 }
                 else
                 {
-                    xResults = xDevice.Search("Contact", m_Filter.Clone(""));
+                    xResults = xDevice.Search("Contact", FilterLocked(() => m_Filter.Clone("")));
                 }
 
                 // Trap null
@@ -393,6 +397,14 @@ namespace UCClientUI
             }
             catch
             {
+            }
+        }
+
+        private T FilterLocked<T>(Func<T> fn)
+        {
+            lock (m_FilterLock)
+            {
+                return fn();
             }
         }
 
@@ -749,7 +761,7 @@ namespace UCClientUI
             }
 
             UCClient.Interfaces.IDeviceContacts xDevice = null;
-            if (sDevice == m_Device.Id)
+            if (m_Device != null && sDevice == m_Device.Id)
             {
                 xDevice = m_Device;
             }
