@@ -83,6 +83,15 @@ namespace UCClientUI
             SelectedIndexChanged += DialDevice_SelectedIndexChanged;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                m_Device = null;
+            }
+            base.Dispose(disposing);
+        }
+
         private void DialDevice_SelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedItem is null while the list is cleared or when nothing is selected; then the
