@@ -302,13 +302,20 @@ namespace UCClientUI
 			this.BackgroundGradient();
 			// The bitmap matches the designer client area of 376x39. The bottom line is drawn at
 			// y=38 and the top line at y=0.
-			this.backgroundImage = new Bitmap(this.ClientSize.Width,this.ClientRectangle.Height,this.CreateGraphics());
-			Graphics g = System.Drawing.Graphics.FromImage(this.backgroundImage);
-			Point p = new Point(0,this.ClientRectangle.Height - 1);
-			
-			g.DrawLine(new Pen(StyleProvider.GroupRowBottomBorderColor,1.0f),p,new Point(this.ClientRectangle.Width,this.ClientRectangle.Height - 1));
-			p.Y = 0;
-			g.DrawLine(new Pen(StyleProvider.RowTopBorderColor,1.0f),p,new Point(this.ClientRectangle.Width,0));
+			using (Graphics cg = this.CreateGraphics())
+			{
+				this.backgroundImage = new Bitmap(this.ClientSize.Width,this.ClientRectangle.Height,cg);
+			}
+			using (Graphics g = System.Drawing.Graphics.FromImage(this.backgroundImage))
+			using (Pen bottomPen = new Pen(StyleProvider.GroupRowBottomBorderColor,1.0f))
+			using (Pen topPen = new Pen(StyleProvider.RowTopBorderColor,1.0f))
+			{
+				Point p = new Point(0,this.ClientRectangle.Height - 1);
+				
+				g.DrawLine(bottomPen,p,new Point(this.ClientRectangle.Width,this.ClientRectangle.Height - 1));
+				p.Y = 0;
+				g.DrawLine(topPen,p,new Point(this.ClientRectangle.Width,0));
+			}
       			// Stretch keeps the one-pixel border lines spanning the full width when the
       			// control is resized.
       			this.BackgroundImageLayout =  ImageLayout.Stretch ;
