@@ -451,7 +451,14 @@ namespace UCClientUI
             System.Threading.Thread.Sleep(TimerDelay);
             // BeginInvoke marshals back to the UI thread, because this runs on a thread-pool
             // thread that must not touch controls.
-            BeginInvoke(new Delegate_TextChangedTimer2(TextChangedTimer2), iNo);
+            // A control that is disposed, or has no handle yet, has no UI thread to run the check.
+            try
+            {
+                BeginInvoke(new Delegate_TextChangedTimer2(TextChangedTimer2), iNo);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         public void TextChangedTimer2(int iNo)
