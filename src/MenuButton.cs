@@ -228,14 +228,14 @@ namespace UCClientUI
             }
 
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            if (_Title.Length > 0)
+            if (!string.IsNullOrEmpty(_Title))
             {
                 SizeF sz = e.Graphics.MeasureString(_Title, StyleProvider.TrayMenuFont);
                 e.Graphics.DrawString(_Title, StyleProvider.TrayMenuFont, new SolidBrush(titleSelectedColor), new Rectangle(textLeft + leftBuffer, descTop, Width - textLeft - leftBuffer - rightBuffer, 20), sf);
             }
 
             // Make sure we have description and use it for the subtitle
-            if (_Description.Length > 0)
+            if (!string.IsNullOrEmpty(_Description))
             {
                 int descRightBuffer = 15;
                 Rectangle descRect = new Rectangle(textLeft + 1 + leftBuffer, 20 + descTop, Width - textLeft - leftBuffer - rightBuffer - descRightBuffer, Height - (20 + descTop));
