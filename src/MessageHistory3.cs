@@ -110,6 +110,8 @@ namespace UCClientUI
 
 		public void Initialize(IDevice Device)
 		{
+		    if (m_Device != null)
+		        m_Device.DeviceEvent -= Device_DeviceEvent;
 		    m_Device = (IDeviceChat) Device;
 
             Toolbar.Visible = Common.IsTrue(libBranding.GetBrandingText("GroupMessaging", "0"));
