@@ -152,6 +152,7 @@ namespace UCClientUI
         {
             panelRollOver.Visible = false;
             rollOverVisible = false;
+            timerAnimDelay.Enabled = false;
             AnimationCancelled = true;
             panelRollOver.Left = Width;
         }
@@ -491,7 +492,7 @@ namespace UCClientUI
                     {
                         MessageBox.Show("Failed to leave group chat.");
                     }
-                    if (_RowIndex != -1)
+                    else if (_RowIndex != -1)
                     {
                         UCGridRef.Rows.RemoveAt(_RowIndex);
                     }
