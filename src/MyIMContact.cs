@@ -219,7 +219,7 @@ namespace UCClientUI
                         }
                     case ContactInformationType.ucPresenceTimeZone:               // Represents a time zone display name for a user's location.
                         {
-                            return TimeZone.CurrentTimeZone;
+                            return TimeZoneInfo.Utc.DisplayName;
                         }
 
                     case ContactInformationType.ucPresenceMeetingSubject:         // Represents the subject of a meeting in which the individual is participating
