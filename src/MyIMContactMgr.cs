@@ -75,13 +75,13 @@ namespace UCClientUI
             // A null lookup string throws here on the pool thread, not in Lookup, so the caller
             // never sees the exception.
             string lookupString = args[0].ToString();
-            // The callback is cast without a null check; the default null argument makes OnLookup
-            // throw on the pool thread.
+            // The callback may be null when the default argument was used; OnLookup is then skipped.
             Microsoft.Office.Uc._IContactsAndGroupsCallback _contactsAndGroupsCallback = (Microsoft.Office.Uc._IContactsAndGroupsCallback)args[1];
             MyAsynchronousOperation oper = (MyAsynchronousOperation)args[2];
 
             var contact = new MyIMContact(lookupString);
-            _contactsAndGroupsCallback.OnLookup(this, contact.Uri, oper);
+            if (_contactsAndGroupsCallback != null)
+                _contactsAndGroupsCallback.OnLookup(this, contact.Uri, oper);
         }
              
         /// <summary>
