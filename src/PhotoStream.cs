@@ -11,6 +11,7 @@ namespace UCClientUI
     class PhotoStream : IStream
     {
         private Image m_Image;
+        private int m_Position;
 
         public PhotoStream(Image _Image)
         {
@@ -39,14 +40,15 @@ namespace UCClientUI
 
         public void Read(byte[] pv, int cb, IntPtr pcbRead)
         {
-            // Each Read re-encodes the whole image and copies all of it from offset zero, whatever
-            // cb asks for, so pv must be at least the full encoded size.
+            // Each Read re-encodes the whole image and copies at most cb bytes from the current
+            // position onward.
             ImageConverter converter = new ImageConverter();
             byte[] imageByte = (byte[])converter.ConvertTo(m_Image, typeof(byte[]));
-            Array.Copy(imageByte, pv, imageByte.Length);
-            // Reports the full byte count as read, so a caller reading in a loop gets the same
-            // bytes again each time.
-            System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, imageByte.Length);
+            int count = Math.Max(0, Math.Min(cb, imageByte.Length - m_Position));
+            Array.Copy(imageByte, m_Position, pv, 0, count);
+            m_Position += count;
+            // Reports the bytes copied by this call, so a caller reading in a loop reaches the end.
+            System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, count);
             return;
         }
 
