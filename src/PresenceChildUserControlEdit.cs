@@ -103,9 +103,9 @@ namespace UCClientUI
                 if (m.WParam.ToInt32() == SingleClick)
                     Dial();
             }
-            if (m.Msg == 515)
+            else if (m.Msg == 515)
                 Dial();
-            if (m.WParam.ToInt32() == SingleClick)
+            else if (m.WParam.ToInt32() == SingleClick)
                 Dial();
             base.WndProc(ref m);
         }
@@ -321,7 +321,8 @@ namespace UCClientUI
 
         private void PresenceUserControlEdit_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            Dial();
+            if (sender != this)
+                Dial();
         }
 
         private void ShowAction(dbPacket xRow)
