@@ -453,6 +453,8 @@ public class PresenceList : UserControl
         mnuTransfer.Click += tsAction_Click;
         mnuGroupDirection.Click += mnuGroup_Click;
         mnuGroupAvailability.Click += mnuGroup_Click;
+        mnuGroupEquipment.Click += mnuGroup_Click;
+        mnuSortEquipment.Click += mnuSort_Click;
         BottomToolStripMenuItem.Click += tsBottom_Click;
         mnuSendEmail.Click += tsAction_Click;
         btnDial.Click += btnDial_Click;
@@ -1420,10 +1422,10 @@ public class PresenceList : UserControl
                         else
                         {
                             // For users, CurrentTel falls back to "Tel". The prefix is added to
-                            // the stored value on every redraw, so the stored value accumulates
-                            // the prefix while the cell adds it once more.
-                            dbPacket.set_Value("CurrentTel", null, text2 + Convert.ToString(dbPacket.get_Value("CurrentTel", dbPacket.get_Value("Tel", null))));
-                            Row.Cells[num].Value = text2 + Convert.ToString(dbPacket.get_Value("CurrentTel", null));
+                            // the stored value only once, and the cell shows the stored value.
+                            string tel = Convert.ToString(dbPacket.get_Value("CurrentTel", dbPacket.get_Value("Tel", null)));
+                            dbPacket.set_Value("CurrentTel", null, tel.StartsWith(text2, StringComparison.Ordinal) ? tel : text2 + tel);
+                            Row.Cells[num].Value = Convert.ToString(dbPacket.get_Value("CurrentTel", null));
                         }
 
                         break;
@@ -1649,7 +1651,7 @@ public class PresenceList : UserControl
                         // comma only when expanding, so the list stays duplicate-free and can be
                         // saved.
                         m_OpenUser = Strings
-                            .Replace(m_OpenUser, "," + Convert.ToString(dbPacket.get_Value("ShortName", null)) + ",", ",", 1, -1, CompareMethod.Binary) +
+                            .Replace((Strings.Len(m_OpenUser) == 0) ? "," : m_OpenUser, "," + Convert.ToString(dbPacket.get_Value("ShortName", null)) + ",", ",", 1, -1, CompareMethod.Binary) +
                             (flag ? (Convert.ToString(dbPacket.get_Value("ShortName", null)) + ",") : "");
                         int num = checked(e.RowIndex + 1);
                         int num2 = checked(Grid.RowCount - 1);
@@ -1881,7 +1883,7 @@ public class PresenceList : UserControl
                 {
                     // A group that already has a header row is removed from the to-create list, so
                     // repeated calls never add a second header for the same group.
-                    text2 = text2.Replace(",,," + text3, "");
+                    text2 = text2.Replace(",,," + text3 + ",,,", ",,,");
                 }
             }
 
@@ -2165,10 +2167,13 @@ public class PresenceList : UserControl
 
             // Runs only when no count of labels fits (the while loop never breaks); every button
             // then becomes icon-only.
-            for (num3 = 1; num3 <= num4; num3++)
+            if (num2 < 0)
             {
-                tsActions.Items[num3].Width = 20;
-                tsActions.Items[num3].DisplayStyle = ToolStripItemDisplayStyle.Image;
+                for (num3 = 1; num3 <= num4; num3++)
+                {
+                    tsActions.Items[num3].Width = 20;
+                    tsActions.Items[num3].DisplayStyle = ToolStripItemDisplayStyle.Image;
+                }
             }
 
             Grid.Top = Toolbar.Bottom;
@@ -2302,7 +2307,7 @@ public class PresenceList : UserControl
 
         checked
         {
-            btnDial.Enabled = (Strings.Len(tsSearch.Text) > 0) && UCClientUi.gSession.HasPolicy("Control");
+            btnDial.Enabled = (Strings.Len(tsSearch.Text) > 0) && (UCClientUi.gSession == null || UCClientUi.gSession.HasPolicy("Control"));
             // The grey colour marks the placeholder prompt, which must not be used as a filter.
             flag = (tsSearch.ForeColor == Color.LightGray) | (Strings.Len(tsSearch.Text) == 0);
             flag2 = true;
@@ -2363,6 +2368,7 @@ public class PresenceList : UserControl
         mnuSortAvailability.Checked = false;
         mnuSortUserState.Checked = false;
         mnuSortAgentState.Checked = false;
+        mnuSortEquipment.Checked = false;
         ((ToolStripMenuItem)sender).Checked = true;
         SaveCustom();
     }
@@ -2397,6 +2403,7 @@ public class PresenceList : UserControl
         mnuGroupUserState.Checked = false;
         mnuGroupAgentState.Checked = false;
         mnuGroupNone.Checked = false;
+        mnuGroupEquipment.Checked = false;
         ((ToolStripMenuItem)sender).Checked = true;
         GroupAndSort("", "");
         SaveCustom();
@@ -2523,8 +2530,8 @@ public class PresenceList : UserControl
             tsMakeCall.Text = UCClientUi.Translate("Pickup");
             tsMakeCall.Tag = "Pickup";
             // Pickup is enabled when the device supports first-party pickup, or when the Pickup
-            // capability and the Pickup policy agree.
-            tsMakeCall.Enabled = (m_FirstParty && Common.IsTrue(Convert.ToString(m_Caps.get_Value("PickupFirst", "0")))) | (Common.IsTrue(Convert.ToString(m_Caps.get_Value("Pickup", "1"))) == UCClientUi.gSession.HasPolicy("Pickup"));
+            // capability and the Pickup policy both allow it.
+            tsMakeCall.Enabled = (m_FirstParty && Common.IsTrue(Convert.ToString(m_Caps.get_Value("PickupFirst", "0")))) | (Common.IsTrue(Convert.ToString(m_Caps.get_Value("Pickup", "1"))) && UCClientUi.gSession.HasPolicy("Pickup"));
             tsTransfer.Enabled = false;
         }
         else if (text == "HELD" && Common.IsTrue(Convert.ToString(m_Caps.get_Value("PickupHold", "0"))))
