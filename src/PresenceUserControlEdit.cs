@@ -147,17 +147,6 @@ namespace UCClientUI
                 }
             }
 
-            if (m.Msg == 0x0203)
-            {
-                Dial();
-            }
-
-
-            if (m.WParam.ToInt32() == modifier)
-            {
-                Dial();
-            }
-
             base.WndProc(ref m);
 
         }
