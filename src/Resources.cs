@@ -187,7 +187,7 @@ namespace UCClientUI
 					case @"\ACCOU":
 						{
 							UCClient.Interfaces.IDevice oDevice = null;
-							// Skips the first ten characters; for "\ACCOUNT\dev\pic" this leaves
+							// Skips the first ten characters; for "\Accounts\dev\pic" this leaves
 							// "dev\pic".
 							sName = Strings.Mid(sName, 11);
 							// The device key is the text up to the next backslash, or the whole
