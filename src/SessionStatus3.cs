@@ -236,6 +236,7 @@ private void pic_Click(object sender, EventArgs e)
 {
 	bool bForward = UCClientUi.gSession.HasPolicy("Forward");
 	dbPacket Capabilities = (dbPacket)m_Device.GetProperty("Capabilities");
+	if (Capabilities == null) Capabilities = new dbPacket();
 	bool bForwardState = Common.IsFalse(Conversions.ToString(Capabilities.get_Value("Forward", "1")));
 	bool bDnd = Common.IsFalse(Conversions.ToString(Capabilities.get_Value("Dnd", "1")));
 	return;
