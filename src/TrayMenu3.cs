@@ -109,8 +109,8 @@ namespace UCClientUI
         public void DisplaySessionOrPowerChanged(object sender, EventArgs e)
         {
             // PreviewWindow is created in the three-argument Initialize. Any power, display or
-            // session event that arrives before that call reaches a null reference here.
-            PreviewWindow.Refresh();
+            // session event that arrives before that call skips the refresh.
+            PreviewWindow?.Refresh();
             if (e is Microsoft.Win32.SessionSwitchEventArgs)
             {
                 string sNewState = "";
@@ -123,10 +123,13 @@ namespace UCClientUI
                 // unlock can tell whether the lock changed anything.
                 if (((Microsoft.Win32.SessionSwitchEventArgs)e).Reason == Microsoft.Win32.SessionSwitchReason.SessionLock)
                 {
+                    sLastState = "";
                     if (current == "AVAILABLE")
                     {
                         sNewState = Strings.UCase(Conversions.ToString(Common.xUserSettings.get_Value("Availability\\LockedState")));
                         sLastState = Conversions.ToString(Strings.Len(sNewState) > 0 ? current : "");
+                        if (sNewState == "DND" && Common.IsTrue(Conversions.ToString(UCClientUi.gDevice.GetProperty("DndState"))))
+                            sLastState = "";
                     }
                 }
                 else if (((Microsoft.Win32.SessionSwitchEventArgs)e).Reason == Microsoft.Win32.SessionSwitchReason.SessionUnlock)
@@ -134,7 +137,7 @@ namespace UCClientUI
                     // On unlock, the previous state comes back only if the current availability
                     // still equals the configured LockedState. If the user changed it while
                     // locked, sNewState is cleared and nothing is reset. DND is handled apart, by
-                    // switching the Dnd feature off.
+                    // switching the Dnd feature off when the lock turned it on.
                     sNewState = Strings.UCase(Conversions.ToString(Common.xUserSettings.get_Value("Availability\\LockedState")));
                     if (sNewState != "DND")
                     {
@@ -142,6 +145,10 @@ namespace UCClientUI
                             sNewState = sLastState;
                         else
                             sNewState = "";
+                    }
+                    else if (Strings.Len(sLastState) == 0)
+                    {
+                        sNewState = "";
                     }
 
                     sPower = "OFF";
