@@ -185,7 +185,7 @@ namespace UCClientUI
                             }
 
                             dLastDate = dDate;
-                            stringBuilder.AppendLine(Convert.ToString(xEntity.get_Value("Title", null)));
+                            stringBuilder.AppendLine(EscapeRtf(Convert.ToString(xEntity.get_Value("Title", null))));
                         }
                     }
                     else
@@ -220,7 +220,7 @@ namespace UCClientUI
                             xEntity = (dbPacket)oTask;
                             dDate = Convert.ToDateTime(xEntity.get_Value("Date", null));
                             dLastDate = dDate.Date;
-                            stringBuilder.AppendLine(Convert.ToString(xEntity.get_Value("Title", null)));
+                            stringBuilder.AppendLine(EscapeRtf(Convert.ToString(xEntity.get_Value("Title", null))));
                         }
                     }
                     else
@@ -252,6 +252,11 @@ namespace UCClientUI
             calMon.BoldedDates = ds;
             // Each line break (AppendLine's, Environment.NewLine) becomes an RTF \par paragraph break.
             InfoBody.Rtf = "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0\\fnil\\fcharset0 Segoe UI;}} \\viewkind4\\uc1\\pard\\lang2057\\f0\\fs18 \\par " + Strings.Replace(sText, Environment.NewLine, "\\par ") + " }";
+        }
+
+        private static string EscapeRtf(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}");
         }
 
         private void ctlCalendar_Paint(object sender, PaintEventArgs e)
