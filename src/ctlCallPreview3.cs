@@ -194,6 +194,12 @@ namespace UCClientUI
             dbPacket xAction = null;
 
             if (xValues == null) return;
+            ShowCRMPanel = false;
+            for (int k = 1; k <= Information.UBound(this.btnCRMActions, 1); k++)
+            {
+                if (btnCRMActions[k] != null)
+                    btnCRMActions[k].Visible = false;
+            }
             CallConnected = (xValues.get_Value("State") + "" == "CONNECTED");
             SetTimer(0);
 
@@ -677,7 +683,7 @@ namespace UCClientUI
 
             // The same buttons are reused for every render, so slots filled by an earlier render
             // are hidden here.
-            for (int j = i; j <= 7; j++)
+            for (int j = i; j <= Information.UBound(this.btnActions, 1); j++)
             {
                 if (btnActions[j] != null)
                     btnActions[j].Visible = false;
