@@ -54,6 +54,7 @@ namespace UCClientUI
 					// The unfocused border is always black and does not use BorderColor.
 					ControlPaint.DrawBorder(g, bounds, System.Drawing.Color.Black, this.BorderStyle);
 				}
+				g.Dispose();
 			}
 		}
 
