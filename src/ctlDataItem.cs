@@ -71,7 +71,7 @@ namespace UCClientUI
 				sField = Strings.Left(sField, Strings.InStr(sField + ",", ",", CompareMethod.Binary) - 1);
 				if (xData.HasSubPacket(sField))
 				{
-
+					ctlCurInput = null;
 					if (Strings.Len(sFieldLabel) == 0)
 					{
 						sFieldLabel = sField;
@@ -191,9 +191,12 @@ namespace UCClientUI
 							break;
 					}
 
-					// ctlCurInput holds the control created in whichever case ran, so every field
+					// ctlCurInput holds the last control created for this field, if any, and that
 					// row forwards its link clicks through OnOpenUrl.
-					ctlCurInput.OpenUrl += OnOpenUrl;
+					if (ctlCurInput != null)
+					{
+						ctlCurInput.OpenUrl += OnOpenUrl;
+					}
 				}
 			}
 			this.ResumeLayout();
