@@ -217,6 +217,8 @@ namespace UCClientUI
                     return;
                 case "LABEL":
                     txtValue.Text = sValue;
+                    txtValue.ReadOnly = true;
+                    txtValue.BackColor = Color.White;
                     return;
                 case "LINKLABEL":
                     lnkValue.Text = sValue;
