@@ -290,16 +290,22 @@ namespace UCClientUI
 				// FontStyle flags are Bold 1, Italic 2 and Underline 4. Only one flag is flipped
 				// and the other two are kept, so bold plus underline becomes 0+0+4, underline
 				// only. Strikeout is not carried over.
-				FontStyle = System.Convert.ToInt32(rtb.SelectionFont.Bold ? 0 : 1) + System.Convert.ToInt32(rtb.SelectionFont.Italic ? 2 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Underline ? 4 : 0);
-				rtb.SelectionFont = new System.Drawing.Font(rtb.SelectionFont, (System.Drawing.FontStyle)FontStyle);
+				if (rtb.SelectionFont != null) {
+					FontStyle = System.Convert.ToInt32(rtb.SelectionFont.Bold ? 0 : 1) + System.Convert.ToInt32(rtb.SelectionFont.Italic ? 2 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Underline ? 4 : 0);
+					rtb.SelectionFont = new System.Drawing.Font(rtb.SelectionFont, (System.Drawing.FontStyle)FontStyle);
+				}
 				e.Handled = true;
 			} else if (e.KeyChar == '\t') {
-				FontStyle = System.Convert.ToInt32(rtb.SelectionFont.Bold ? 1 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Italic ? 0 : 2) + System.Convert.ToInt32(rtb.SelectionFont.Underline ? 4 : 0);
-				rtb.SelectionFont = new System.Drawing.Font(rtb.SelectionFont, (System.Drawing.FontStyle)FontStyle);
+				if (rtb.SelectionFont != null) {
+					FontStyle = System.Convert.ToInt32(rtb.SelectionFont.Bold ? 1 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Italic ? 0 : 2) + System.Convert.ToInt32(rtb.SelectionFont.Underline ? 4 : 0);
+					rtb.SelectionFont = new System.Drawing.Font(rtb.SelectionFont, (System.Drawing.FontStyle)FontStyle);
+				}
 				e.Handled = true;
 			} else if (e.KeyChar == Strings.Chr(21) ) {
-				FontStyle = System.Convert.ToInt32(rtb.SelectionFont.Bold ? 1 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Italic ? 2 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Underline ? 0 : 4);
-				rtb.SelectionFont = new System.Drawing.Font(rtb.SelectionFont, (System.Drawing.FontStyle)FontStyle);
+				if (rtb.SelectionFont != null) {
+					FontStyle = System.Convert.ToInt32(rtb.SelectionFont.Bold ? 1 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Italic ? 2 : 0) + System.Convert.ToInt32(rtb.SelectionFont.Underline ? 0 : 4);
+					rtb.SelectionFont = new System.Drawing.Font(rtb.SelectionFont, (System.Drawing.FontStyle)FontStyle);
+				}
 				e.Handled = true;
 			}
 		}
@@ -409,7 +415,7 @@ namespace UCClientUI
 			Hex = System.BitConverter.ToString(MS.ToArray(), 0).Replace("-", string.Empty);
 			// Embeds the PNG bytes as hex in an RTF picture group. picw and pich carry the image
 			// size in pixels.
-			S = "{\\rtf1\\ansi\\deff0 hi {\\pict\\pngblip\\picw" + png.Width + "\\pich" + png.Height + " \r\n" + Hex + "\r\n} bye }";
+			S = "{\\rtf1\\ansi\\deff0 {\\pict\\pngblip\\picw" + png.Width + "\\pich" + png.Height + " \r\n" + Hex + "\r\n}}";
 			rtb.SelectedRtf = S;
 		}
 		/// <summary>
