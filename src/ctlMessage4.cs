@@ -294,7 +294,7 @@ namespace UCClientUI
             Text = Convert.ToString(xMessage.get_Value("Body", null));
             rtb.SelectionStart = 0;
             rtb.SelectionLength = 0;
-            rtb.SelectedRtf = @"{\rtf1 \b1 " + xMessage.get_Value(@"CreateUser\Name", null) + @" \b0 (" + strPrefix + @"): }";
+            rtb.SelectedRtf = @"{\rtf1 \b1 " + Convert.ToString(xMessage.get_Value(@"CreateUser\Name", null)).Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}") + @" \b0 (" + strPrefix + @"): }";
             Visible = true;
             SizeToFit();
         }
