@@ -503,7 +503,7 @@ namespace UCClientUI
             // The label sits just above the grid and the presence view ends 1 pixel above the
             // label.
             lRoute.Top = Height - l;
-            Grid.Height = l + lRoute.Height + 2;
+            Grid.Height = l - lRoute.Height - 2;
             Grid.Top = Height - l + lRoute.Height + 2;
             PresenceView1.Height = lRoute.Top - 1;
             Grid.Visible = true;
