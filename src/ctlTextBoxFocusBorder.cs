@@ -55,7 +55,8 @@ namespace UCClientUI
 			{
 				// The window DC covers the whole window including the frame, so the rectangle is
 				// drawn from 0,0 over the full Size.
-				using (var g = Graphics.FromHdc(GetWindowDC(Handle)))
+				IntPtr hdc = GetWindowDC(Handle);
+				using (var g = Graphics.FromHdc(hdc))
 				{
 					var borderColor = System.Drawing.Color.White;
 					// White when unfocused, borderColorFocused when focused.
@@ -67,6 +68,7 @@ namespace UCClientUI
 						borderColor, actualBorderWidth, ButtonBorderStyle.Solid,
 						borderColor, actualBorderWidth, ButtonBorderStyle.Solid);
 				}
+				ReleaseDC(Handle, hdc);
 			}
 			else
 				base.WndProc(ref m);
@@ -92,6 +94,9 @@ namespace UCClientUI
 
 		[System.Runtime.InteropServices.DllImport("user32", EntryPoint = "GetWindowDC")]
 		private static extern IntPtr GetWindowDC(IntPtr hwnd);
+
+		[System.Runtime.InteropServices.DllImport("user32", EntryPoint = "ReleaseDC")]
+		private static extern int ReleaseDC(IntPtr hwnd, IntPtr hdc);
 		private bool _Focused;
 
 		protected override void OnGotFocus(EventArgs e)

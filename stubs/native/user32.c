@@ -704,6 +704,12 @@ EXPORT intptr_t GetWindowDC(intptr_t hWnd)
     return (intptr_t)result;
 }
 
+/* The DCs above stay in the per-window cache, which frees them; releasing one keeps it. */
+EXPORT int ReleaseDC(intptr_t hWnd, intptr_t hDC)
+{
+    return 1;
+}
+
 /* ------------------------------------------------------------------------------------------ */
 /* Clipboard                                                                                   */
 /* ------------------------------------------------------------------------------------------ */
