@@ -55,7 +55,7 @@ namespace UCClientUI
 
         public void Initialize(string sMode, int iPerc)
         {
-            m_Value = iPerc;
+            m_Value = Common.ConvertToInt32(iPerc * Range / 100);
             // Only the first three characters are compared, case-insensitively; any other mode
             // keeps the current one.
             if (Strings.UCase(Strings.Mid(sMode, 1, 3)) == "MIC")
@@ -258,6 +258,7 @@ namespace UCClientUI
             Timer5.Enabled = false;
             Timer5.Enabled = true;
             m_Value = (int)PointToClient(Cursor.Position).X - Offset;
+            m_Value = Math.Max(Math.Min(m_Value, Range), 0);
             RedrawLeft();
         }
 
