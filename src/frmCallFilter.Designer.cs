@@ -148,7 +148,13 @@ namespace UCClientUI
                 ff = new UCClient.dbPacket("Time");
                 ff.set_Attribute("Expression", null, "DatePart(hh, CallHistory.Start)");
                 ff.set_Attribute("Operator", null, "GE");
-                dt = new DateTime(DateAndTime.Now.Year, DateAndTime.Now.Month, DateAndTime.Now.Day, Common.ConvertToInt32(this.txtTime1.Text), 0, 0);
+                int iHour1 = Common.ConvertToInt32(this.txtTime1.Text);
+                if (iHour1 < 0 || iHour1 > 23)
+                {
+                    this.txtTime1.Focus();
+                    return;
+                }
+                dt = new DateTime(DateAndTime.Now.Year, DateAndTime.Now.Month, DateAndTime.Now.Day, iHour1, 0, 0);
                 var utcTime = dt.ToUniversalTime();
                 ff.InnerText = Convert.ToString(utcTime.Hour);
                 ff.set_Attribute("id", null, "Time1");
