@@ -304,7 +304,16 @@ namespace UCClientUI
                 xInfo.FileName = Convert.ToString(btnVerUpdate.Tag);
                 xInfo.UseShellExecute = true;
                 xInfo.Verb = "runas";
-                if (Process.Start(xInfo) == null)
+                Process xProcess = null;
+                try
+                {
+                    xProcess = Process.Start(xInfo);
+                }
+                catch (Win32Exception xe)
+                {
+                    Console.WriteLine(xe.ToString());
+                }
+                if (xProcess == null)
                 {
                     Interaction.MsgBox(UCClientUi.QT("Could not upgrade. Please speak to your administrator."), MsgBoxStyle.Exclamation, Common.gAppDisplayName);
                     return;
@@ -327,7 +336,17 @@ namespace UCClientUI
             xUrl = Convert.ToString(state);
             System.Net.WebClient webc = new System.Net.WebClient();
             xTemp = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + "\\" + Common.gAppName + "-" + Strings.Left(Common.GetGuid(true), 8) + ".exe";
-            webc.DownloadFile(xUrl, xTemp);
+            try
+            {
+                webc.DownloadFile(xUrl, xTemp);
+            }
+            catch (Exception xe)
+            {
+                Console.WriteLine(xe.ToString());
+                if (!IsDisposed)
+                    BeginInvoke(new MethodInvoker(() => { btnVerUpdate.Text = UCClientUi.QT("&Download"); btnVerUpdate.Enabled = true; }));
+                return;
+            }
 
             if (IsDisposed)
                 return;
