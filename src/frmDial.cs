@@ -146,7 +146,6 @@ namespace UCClientUI
                 // ----- THIS WAS A COPY C HOTKEY  -----
                 // ----- GET NUMBER FROM CLIPBOARD -----
                 string s = Clipboard.GetText();
-                this.lastHotNum = s;
                 // Only text holding at least one digit is considered. Resetting the zero date
                 // stops the timer from handling the same copy a second time.
                 if (Strings.Len(Common.DigitsOnly(s)) > 0) {
