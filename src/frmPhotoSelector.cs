@@ -117,6 +117,7 @@ namespace UCClientUI
 				pbPreview48.Image=bmpImg;
 				pbPreview32.Image=bmpImg2;
 				pbPreview16.Image=bmpImg3;
+				grfx.Dispose();
 			}
 		}
 
@@ -270,16 +271,19 @@ namespace UCClientUI
 						dbValues v = new dbValues();
 						v.set_Value("Photo", null, r.get_Value("Filename", null));
 
-						UCClientUi.gSession.dbSet( "USER", new dbFilter("Id",UCClientUi.gSession.User.Id), v);
+						r = UCClientUi.gSession.dbSet( "USER", new dbFilter("Id",UCClientUi.gSession.User.Id), v);
 
 					}
+					if(!r.Success)
+						MessageBox.Show(this, r.ErrorText, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
 					// The temporary file is not deleted if the upload or dbSet throws.
 					System.IO.File.Delete(fName);
 
 				}
-				catch(Exception)
+				catch(Exception ex)
 				{
+					MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 			// The dialog closes whether or not the save succeeded.
