@@ -509,7 +509,7 @@ namespace UCClientUI
 				else
 				{
 					// don't search the image column
-					for (iColIndex = 1; iColIndex <= Grid.Columns.Count - 1; iColIndex++)
+					for (iColIndex = (Grid.Columns.Contains("imgState") ? 1 : 0); iColIndex <= Grid.Columns.Count - 1; iColIndex++)
 					{
 						if (Strings.InStr(Grid.Rows[i].Cells[iColIndex].Value.ToString(), sSearchFor, Microsoft.VisualBasic.CompareMethod.Text) > 0)
 						{
