@@ -37,7 +37,8 @@ namespace UCClientUI
             p.get_SubPacket("Condition.Or\\ShortName").set_Attribute("Operator", null, "Like");
             p.set_Value("Condition.Or\\Name", true, txtName.Text);
             p.get_SubPacket("Condition.Or\\Name").set_Attribute("Operator", null, "Like");
-            p.set_Value("PeerType", null, ((dbPacket)cmbType.SelectedItem).get_Value("ShortName"));
+            if (cmbType.SelectedItem != null)
+                p.set_Value("PeerType", null, ((dbPacket)cmbType.SelectedItem).get_Value("ShortName"));
 
 
             var PeerList = Device.GetPeers(p);
@@ -306,7 +307,7 @@ namespace UCClientUI
 
             // When not first-party and the session is disconnected, the dialog is never shown and
             // the caller gets FAILURE/UNDERLYING.
-            if (Common.IsFalse(Convert.ToString(((dbPacket)Device.GetProperty("Capabilities")).get_Value("FirstParty"))) && UCClientUi.gSession != null && UCClientUi.gSession.Connected == false)
+            if (Common.IsFalse(Convert.ToString(((dbPacket)Device.GetProperty("Capabilities") ?? new dbPacket()).get_Value("FirstParty"))) && UCClientUi.gSession != null && UCClientUi.gSession.Connected == false)
             {
                 return new dbResult("FAILURE", "UNDERLYING");
             }
