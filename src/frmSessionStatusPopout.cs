@@ -142,6 +142,7 @@ namespace UCClientUI
                 toolTip1.SetToolTip(pbAway, UCClientUi.QT(libBranding.GetBrandingText("Availability-Away", UCClient.UCDatabase.GetText("Availability", "AWAY"))));
                 pbBusy.Tag = new UCClient.dbPacket("Item", "Action=SetProfile(Busy)");
                 toolTip1.SetToolTip(pbBusy, UCClientUi.QT(libBranding.GetBrandingText("Availability-Busy", UCClient.UCDatabase.GetText("Availability", "BUSY"))));
+                pbNone.Tag = new UCClient.dbPacket("Item", "Action=SetProfile(None)");
             }
             else
             {
@@ -312,6 +313,10 @@ namespace UCClientUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                m_Device = null;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
