@@ -166,6 +166,12 @@ namespace UCClientUI
             if (this.IsDisposed)
                 return;
 
+            if (e.Cancelled || e.Error != null)
+            {
+                this.BeginInvoke(new MethodInvoker(delegate { btnUpdateNow.Enabled = true; }));
+                return;
+            }
+
             this.BeginInvoke(new Delegate_DownloadNewVersionComplete(DownloadNewVersionComplete));
         }
 
