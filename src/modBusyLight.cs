@@ -24,9 +24,9 @@ namespace UCClientUI
                 sState = "OFFHOOK";
             if (bBusyLight || bBlyncLight)
             {
-                // The drivers are loaded only while oBusyLight is null. If that driver fails to
-                // load, both are loaded again on the next call.
-                if (oBusyLight is null)
+                // The drivers are loaded only while both driver objects are null. If neither
+                // loads, both are loaded again on the next call.
+                if (oBusyLight is null && oBlyncLight is null)
                 {
                     oBlyncLight = (UCClient.Interfaces.IBusyLight)Common.CreateNetObjectFrom((UCClientUI.My.Application.Info.DirectoryPath + (("\\" + "BlyncLightDriver") + ".dll")), "BlyncLightDriver.BlyncLight");
                     oBusyLight = (UCClient.Interfaces.IBusyLight)Common.CreateNetObjectFrom((UCClientUI.My.Application.Info.DirectoryPath + (("\\" + "BusyLightDriver") + ".dll")), "BusyLightDriver.BusyLight");
