@@ -398,7 +398,7 @@ namespace UCClientUI
                             }
 
                             // invalidate
-                            if (iActivity == (int)ContactAvailability.DoNotDisturb)
+                            if (iActivity == (int)ContactAvailability.DoNotDisturb && bMyDnd)
                             {
                                 iActivity = (int)ContactAvailability.Free;
                             }
@@ -451,7 +451,7 @@ namespace UCClientUI
 
                     // bMyDnd records that this module, not the user, turned on DND, so only that
                     // DND is undone when the phone goes back on hook.
-                    if (!bMyDnd)
+                    if (!bMyDnd || sLync != "ONHOOK")
                     {
                         iActivity = (int)ContactAvailability.DoNotDisturb;
                     }
