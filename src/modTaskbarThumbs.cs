@@ -74,9 +74,9 @@ namespace UCClientUI
 
 
         /// <summary>
-        /// Created once when the class is first used; every form shares this one taskbar object.
+        /// Created once on the first call that passes the version check; every form shares this one taskbar object.
         /// </summary>
-        private static ITaskbarList3 m_taskbar = (ITaskbarList3)new CLSID_TaskbarList();
+        private static ITaskbarList3 m_taskbar = null;
 
         public static void ShowThumbs(System.Windows.Forms.Form frm)
         {
@@ -85,6 +85,9 @@ namespace UCClientUI
             // version string, e.g. "6.1.7601.0" gives 6.1.
             if (Conversion.Val(Environment.OSVersion.Version.ToString()) < 6.1d)
                 return;
+
+            if (m_taskbar == null)
+                m_taskbar = (ITaskbarList3)new CLSID_TaskbarList();
 
             // Check if Aero is enabled
             if (!Win32.DwmIsCompositionEnabled())
