@@ -456,8 +456,8 @@ namespace UCClientUI
 
 			// Give the fields initial values.
 			txtTitle.Text = Convert.ToString(xConfig.get_Value("Label"));
-			// Pages flagged All keep their title; only the other fields can be edited.
-			txtTitle.Enabled = Common.IsFalse(Convert.ToString(xConfig.get_Value("All")));
+			// Pages flagged All or Users keep their title; only the other fields can be edited.
+			txtTitle.Enabled = Common.IsFalse(Convert.ToString(xConfig.get_Value("All"))) && Common.IsFalse(Convert.ToString(xConfig.get_Value("Users")));
 			txtDDI.Text = Convert.ToString(xConfig.get_Value("DDI"));
 			txtColSize.Text = Convert.ToString(xConfig.get_Value("Columns"));
 			// A column count of 0 is shown blank, meaning automatic sizing.

@@ -629,7 +629,13 @@ namespace UCClientUI
         public void DelayedSort(object state)
         {
             System.Threading.Thread.Sleep(2000);
-            BeginInvoke(new EventHandler(tsPage_Click), tsFirst, null);
+            try
+            {
+                BeginInvoke(new EventHandler(tsPage_Click), tsFirst, null);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         /// <summary>
@@ -1533,7 +1539,7 @@ namespace UCClientUI
 
             // m_CustomIds is a comma-terminated id list. An id already present is skipped, so each
             // peer subscribes to Updated and Removed only once.
-            if (Strings.InStr(m_CustomIds, sId + ",", CompareMethod.Binary) > 0)
+            if (Strings.InStr("," + m_CustomIds, "," + sId + ",", CompareMethod.Binary) > 0)
                 return;
             m_CustomIds = m_CustomIds + sId + ",";
             if (Strings.Len(sId) == 0)
@@ -1734,7 +1740,9 @@ namespace UCClientUI
             ListView1.Items.Clear();
             if (Strings.UCase(m_EntityType) == "CUSTOM")
             {
-                foreach (string s in m_CustomIds.Split(','))
+                string cp = m_CustomIds;
+                m_CustomIds = "";
+                foreach (string s in cp.Split(','))
                 {
                     if (Strings.Len(s) > 0)
                         AddPeer(s);
@@ -2258,7 +2266,7 @@ namespace UCClientUI
                     }
                     else if (tsb == tsUsers)
                     {
-                        xPage.set_Value("All", null, "1");
+                        xPage.set_Value("Users", null, "1");
                         xPage.set_Value("Label", null, UCClientUi.QT("All users"));
                     }
                     xPage = frmEdit.ShowPVPageDialog(xPage);
@@ -2399,7 +2407,7 @@ namespace UCClientUI
             string sIds = Convert.ToString(xPage.get_Value("Devices"));
             foreach (ListViewItem itm in ListView1.SelectedItems)
             {
-                if (Strings.InStr(sIds, ((dbPacket)itm.Tag).Id, CompareMethod.Binary) == 0)
+                if (Strings.InStr("," + sIds + ",", "," + ((dbPacket)itm.Tag).Id + ",", CompareMethod.Binary) == 0)
                     sIds = sIds + ((dbPacket)itm.Tag).Id + ",";
             }
             xPage.set_Value("Devices", null, sIds);
@@ -2414,7 +2422,7 @@ namespace UCClientUI
             foreach (ListViewItem itm in ListView1.SelectedItems)
             {
                 // Every occurrence of "id," is removed from the page list, along with the row.
-                sIds = Strings.Replace(sIds, ((dbPacket)itm.Tag).Id + ",", "", 1, -1, CompareMethod.Binary);
+                sIds = Strings.Mid(Strings.Replace("," + sIds, "," + ((dbPacket)itm.Tag).Id + ",", ",", 1, -1, CompareMethod.Binary), 2);
                 ListView1.Items.Remove(itm);
             }
             xPage.set_Value("Devices", null, sIds);
