@@ -632,7 +632,7 @@ namespace UCClientUI.Tests
 				Assert.True(Pump(() => HistoryRow(oGrid, "CH1") != null));
 				Assert.All(CallRows(oGrid), r => Assert.Equal(eDay, StartOf(r).DayOfWeek));
 				Assert.Contains(HistoryRow(oGrid, "CH2"), CallRows(oGrid));
-				Assert.True(CallRows(oGrid).Length < iAll || CallRows(oGrid).Length == oGrid.Rows.Cast<DataGridViewRow>().Count(r => r.Tag is dbPacket && StartOf(r).DayOfWeek == eDay));
+				Assert.True(CallRows(oGrid).Length < iAll || CallRows(oGrid).Length == aStarts.Count(d => d.DayOfWeek == eDay));
 
 				// The day choice is kept for the next time; Reset clears it, and calls of at least
 				// 100 seconds are asked for.
