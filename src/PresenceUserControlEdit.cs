@@ -977,7 +977,7 @@ namespace UCClientUI
                         bool isPickupFirst = Common.IsTrue(Convert.ToString(UserControlCommon.Caps.get_Value("PickupFirst", "0")));
                         bool isPickup = Common.IsTrue(Convert.ToString(UserControlCommon.Caps.get_Value("Pickup", "1")));
                         bool userPickup = UCClientUi.gSession.HasPolicy("Pickup");
-                        pbPickupCall.Visible = (((!UserControlCommon.FirstPartyOnly & isPickupFirst) | isPickup) == userPickup);
+                        pbPickupCall.Visible = (((!UserControlCommon.FirstPartyOnly & isPickupFirst) | isPickup) && userPickup);
                     }
                     else if (OtherState == "HELD" && Common.IsTrue(Convert.ToString(UserControlCommon.Caps.get_Value("PickupHold", "0"))))
                     {
