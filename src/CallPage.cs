@@ -339,7 +339,7 @@ namespace UCClientUI
 
             else
             {
-                setCallLocation(Conversions.ToString(xCaller.get_Value("Location\\DisplayName", UCClientUi.QT("(Unknown)"))), Conversions.ToDouble(xCaller.get_Value("Location\\Area\\Latitude", 0)), Conversions.ToDouble(xCaller.get_Value("Location\\Area\\Longitude", 0)));
+                setCallLocation(Conversions.ToString(xCaller.get_Value("Location\\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble(xCaller.get_Value("Location\\Area\\Latitude", 0), System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(xCaller.get_Value("Location\\Area\\Longitude", 0), System.Globalization.CultureInfo.InvariantCulture));
             }
 
             calLocal.Text = Strings.Trim(Conversions.ToString(xCalled.get_Value("DisplayTel", xCalled.get_Value("Tel", null))) + "  " + Conversions.ToString(xCalled.get_Value("DisplayName", xCalled.get_Value("Name", UCClientUi.QT("Unknown")))));
@@ -1386,7 +1386,7 @@ namespace UCClientUI
             {
                 calLocation.ForeColor = Color.FromArgb(0, 0, 50);
                 // Stores "latitude,longitude" for the map query opened on click.
-                calLocation.Tag = nLatitude + "," + nLongitude;
+                calLocation.Tag = nLatitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + nLongitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 

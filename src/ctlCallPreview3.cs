@@ -392,7 +392,7 @@ namespace UCClientUI
                     }
                     else
                     {
-                        setCallLocation(Convert.ToString(m_xContact.get_Value(@"Location\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble(m_xContact.get_Value(@"Location\Area\Latitude", 0)), Convert.ToDouble(m_xContact.get_Value(@"Location\Area\Longitude", 0)));
+                        setCallLocation(Convert.ToString(m_xContact.get_Value(@"Location\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble(m_xContact.get_Value(@"Location\Area\Latitude", 0), System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(m_xContact.get_Value(@"Location\Area\Longitude", 0), System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
 
@@ -732,7 +732,7 @@ namespace UCClientUI
             calLocation.ForeColor = Color.FromArgb(0, 0, 50);
             // Tag holds "latitude,longitude", for example "51.5,-0.12", which is appended to the
             // map query.
-            calLocation.Tag = nLatitude + "," + nLongitude;
+            calLocation.Tag = nLatitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + nLongitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
             calLocation.Links[0].Enabled = true;
             calLocation.LinkBehavior = LinkBehavior.HoverUnderline;
         }
