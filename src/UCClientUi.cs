@@ -1809,7 +1809,7 @@ namespace UCClientUI
 			{
 				return;
 			}
-			UCClient.Interfaces.IDeviceContacts deviceContacts = (UCClient.Interfaces.IDeviceContacts)(object)AccountManagementGlobal.GetDevice(GetParam(sAction, "DeviceId"));
+			UCClient.Interfaces.IDeviceContacts deviceContacts = AccountManagementGlobal.GetDevice(GetParam(sAction, "DeviceId")) as UCClient.Interfaces.IDeviceContacts;
 			if (deviceContacts == null)
 			{
 				deviceContacts = (UCClient.Interfaces.IDeviceContacts)gDevice;
