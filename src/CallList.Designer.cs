@@ -1621,7 +1621,13 @@ namespace UCClientUI
         private void tsDigitsClear(object state)
         {
             Thread.Sleep(10);
-            BeginInvoke(new EventHandler(tsDigits_Leave), new object[2]);
+            try
+            {
+                BeginInvoke(new EventHandler(tsDigits_Leave), new object[2]);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         private void tsDigits_TextChanged(object sender, EventArgs e)

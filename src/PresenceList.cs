@@ -983,7 +983,13 @@ public class PresenceList : UserControl
         if (Common.ConvertToInt32(state) == 0)
         {
             Thread.Sleep(1000);
-            BeginInvoke(new Delegate_SetFocus(SetFocus), 1);
+            try
+            {
+                BeginInvoke(new Delegate_SetFocus(SetFocus), 1);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
         else
         {
