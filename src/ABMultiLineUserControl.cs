@@ -407,10 +407,18 @@ public class ABMultiLineUserControlEdit : UserControl
 	/// </summary>
 	private void BackgroundGradient()
 	{
-		Bitmap bitmap = new Bitmap(ClientSize.Width, ClientRectangle.Height, CreateGraphics());
-		Graphics g = Graphics.FromImage(bitmap);
-		g.DrawLine(new Pen(StyleProvider.RowBottomBorderColor, 1f), new Point(0, ClientRectangle.Height - 1), new Point(ClientRectangle.Width, ClientRectangle.Height - 1));
-		g.DrawLine(new Pen(StyleProvider.RowTopBorderColor, 1f), new Point(0, 0), new Point(ClientRectangle.Width, 0));
+		Bitmap bitmap;
+		using (Graphics cg = CreateGraphics())
+		{
+			bitmap = new Bitmap(ClientSize.Width, ClientRectangle.Height, cg);
+		}
+		using (Graphics g = Graphics.FromImage(bitmap))
+		using (Pen bottomPen = new Pen(StyleProvider.RowBottomBorderColor, 1f))
+		using (Pen topPen = new Pen(StyleProvider.RowTopBorderColor, 1f))
+		{
+			g.DrawLine(bottomPen, new Point(0, ClientRectangle.Height - 1), new Point(ClientRectangle.Width, ClientRectangle.Height - 1));
+			g.DrawLine(topPen, new Point(0, 0), new Point(ClientRectangle.Width, 0));
+		}
 		BackgroundImageLayout = ImageLayout.Stretch;
 		BackgroundImage = bitmap;
 	}
