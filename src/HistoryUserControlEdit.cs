@@ -412,6 +412,7 @@ namespace UCClientUI
         {
             panelRollOver.Visible = false;
             rollOverVisible = false;
+            timerAnimDelay.Enabled = false;
             AnimationCancelled = true;
             panelRollOver.Left = Width;
         }

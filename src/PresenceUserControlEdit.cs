@@ -335,6 +335,7 @@ namespace UCClientUI
         {
             panelRollOver.Visible = false;
             rollOverVisible = false;
+            timerAnimDelay.Enabled = false;
             AnimationCancelled = true;
             panelRollOver.Left = Width;
         }
