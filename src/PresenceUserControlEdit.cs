@@ -1419,8 +1419,7 @@ namespace UCClientUI
                 {
                     MessageBox.Show("Failed to remove participant.");
                 }
-
-                if (_RowIndex != -1)
+                else if (_RowIndex != -1)
                 {
                     UCGridRef.Rows.RemoveAt(_RowIndex);
                 }
