@@ -1164,7 +1164,7 @@ public class PresenceList : UserControl
             return;
         }
 
-        if (Strings.InStr(m_CustomIds, sId + ",") > 0)
+        if (Strings.InStr("," + m_CustomIds, "," + sId + ",") > 0)
         {
             return;
         }

@@ -923,10 +923,9 @@ namespace UCClientUI
             }
 
             // m_CustomIds is a comma-terminated list such as "a,b,". It is used to skip
-            // duplicates, and SaveCustom persists it as the custom selection. Because a match is a
-            // substring test on "id,", an id that ends another id in the list also counts as
-            // present.
-            if (Strings.InStr(m_CustomIds, sId + ",", CompareMethod.Binary) > 0)
+            // duplicates, and SaveCustom persists it as the custom selection. A match is a whole
+            // entry of the list.
+            if (Strings.InStr("," + m_CustomIds, "," + sId + ",", CompareMethod.Binary) > 0)
             {
                 return;
             }

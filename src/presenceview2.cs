@@ -1708,7 +1708,7 @@ namespace UCClientUI
         }
 
         /// <summary>
-        /// Page membership is a substring test of the id against the page's id list.
+        /// Page membership is a whole entry of the page's comma-terminated id list.
         /// </summary>
         public void IdFilter(string sIds)
         {
@@ -1720,7 +1720,7 @@ namespace UCClientUI
             RebuildRows();
             foreach (ListViewItem itm in ListView1.Items)
             {
-                if (Strings.InStr(m_PageIds, ((dbPacket)itm.Tag).Id, CompareMethod.Text) == 0)
+                if (Strings.InStr("," + m_PageIds, "," + ((dbPacket)itm.Tag).Id + ",", CompareMethod.Text) == 0)
                     itm.Remove();
             }
             ListView1.EndUpdate();
@@ -1757,7 +1757,7 @@ namespace UCClientUI
                 m_CustomIds = "";
                 foreach (dbPacket p in xPeers.SubPackets)
                 {
-                    if (m_Page <= 1 || Strings.InStr(m_PageIds, p.Id, CompareMethod.Binary) != 0)
+                    if (m_Page <= 1 || Strings.InStr("," + m_PageIds, "," + p.Id + ",", CompareMethod.Binary) != 0)
                         AddPeer(p.Id);
                 }
             }
@@ -1770,7 +1770,7 @@ namespace UCClientUI
                     {
                         // Page 0 and 1 show everything. Higher pages keep only ids found in
                         // m_PageIds, and hidden entities are never added.
-                        if (m_Page <= 1 || Strings.InStr(m_PageIds, p.Id, CompareMethod.Binary) != 0)
+                        if (m_Page <= 1 || Strings.InStr("," + m_PageIds, "," + p.Id + ",", CompareMethod.Binary) != 0)
                         {
                             if (!Common.IsTrue(p.get_Value("Hide")))
                                 Devices_Added(p.Id, p);
@@ -1781,7 +1781,7 @@ namespace UCClientUI
                 {
                     foreach (dbPacket p in m_Users)
                     {
-                        if (m_Page <= 1 || Strings.InStr(m_PageIds, p.Id, CompareMethod.Binary) != 0)
+                        if (m_Page <= 1 || Strings.InStr("," + m_PageIds, "," + p.Id + ",", CompareMethod.Binary) != 0)
                         {
                             if (!Common.IsTrue(p.get_Value("Hide")))
                                 Users_Added(p.Id, p);
