@@ -1207,10 +1207,10 @@ namespace UCClientUI
 						else
 						{
 							// For other types, CurrentTel falls back to Tel. The stored CurrentTel
-							// then includes the intersite prefix, and the shown value adds the
-							// prefix again on top of it.
-							Peer.set_Value("CurrentTel", null, Pre + Peer.get_Value("CurrentTel", Peer.get_Value("Tel")));
-							Row.Cells[iCol].Value = Pre + Peer.get_Value("CurrentTel");
+							// then includes the intersite prefix only once, and the cell shows it.
+							string sTel = Convert.ToString(Peer.get_Value("CurrentTel", Peer.get_Value("Tel")));
+							Peer.set_Value("CurrentTel", null, sTel.StartsWith(Pre, StringComparison.Ordinal) ? sTel : Pre + sTel);
+							Row.Cells[iCol].Value = Peer.get_Value("CurrentTel");
 						}
 						break;
 					case "DIRECTIONSTATE":
@@ -1797,7 +1797,7 @@ namespace UCClientUI
 				sGroupList = Strings.Mid(sGroupList, Strings.InStr(sGroupList + ",,,", ",,,", CompareMethod.Binary) + 3);
 				if (Strings.InStr(sNewList, ",,," + sCurList + ",,,", CompareMethod.Text) > 0)
 				{
-					sNewList = sNewList.Replace(",,," + sCurList, "");
+					sNewList = sNewList.Replace(",,," + sCurList + ",,,", ",,,");
 				}
 			}
 
