@@ -168,7 +168,13 @@ namespace UCClientUI
                 ff = new UCClient.dbPacket("Time");
                 ff.set_Attribute("Expression", null, "DatePart(hh, CallHistory.Start)");
                 ff.set_Attribute("Operator", null, "LE");
-                dt = new DateTime(DateAndTime.Now.Year, DateAndTime.Now.Month, DateAndTime.Now.Day, Common.ConvertToInt32(this.txtTime2.Text), 0, 0);
+                int iHour2 = Common.ConvertToInt32(this.txtTime2.Text);
+                if (iHour2 < 0 || iHour2 > 23)
+                {
+                    this.txtTime2.Focus();
+                    return;
+                }
+                dt = new DateTime(DateAndTime.Now.Year, DateAndTime.Now.Month, DateAndTime.Now.Day, iHour2, 0, 0);
                 var utcTime = dt.ToUniversalTime();
                 ff.InnerText = Convert.ToString(utcTime.Hour);
                 ff.set_Attribute("id", null, "Time2");
