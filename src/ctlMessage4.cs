@@ -177,6 +177,11 @@ namespace UCClientUI
                 if (handler != null)
                     handler(sender, e);
             }
+            else if (rtb.SelectionFont == null && (e.KeyChar == (char)2 || e.KeyChar == (char)9 || e.KeyChar == (char)21))
+            {
+                // A selection of mixed fonts has no SelectionFont to toggle.
+                e.Handled = true;
+            }
             else if (e.KeyChar == (char)2)
             {
                 newstyle += Common.ConvertToInt32(rtb.SelectionFont.Bold ? 0 : 1);
@@ -241,7 +246,7 @@ namespace UCClientUI
             MemoryStream ms = new MemoryStream();
             png.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
             sPng = BitConverter.ToString(ms.ToArray(), 0).Replace("-", string.Empty);
-            sRtf = @"{\rtf1\ansi\deff0 hi {\pict\pngblip\picw" + png.Width + @"\pich" + png.Height + " \r\n" + sPng + "\r\n} bye }";
+            sRtf = @"{\rtf1\ansi\deff0 {\pict\pngblip\picw" + png.Width + @"\pich" + png.Height + " \r\n" + sPng + "\r\n}}";
             rtb.SelectedRtf = sRtf;
         }
 
