@@ -414,7 +414,7 @@ namespace UCClientUI
 
                 case "READY":
                     {
-                        var oCaps = (dbPacket)m_Device.GetProperty("Capabilities");
+                        var oCaps = (dbPacket)m_Device.GetProperty("Capabilities") ?? new dbPacket();
                         SupportDtmf = Common.IsTrue(Conversions.ToString(oCaps.get_Value("Dtmf", "1")));
                         if (libBranding.GetBrandingText("Equipment", "").Contains("equBroadsoft"))
                         {
