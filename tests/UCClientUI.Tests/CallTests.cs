@@ -400,6 +400,12 @@ namespace UCClientUI.Tests
 			CallList oList = m_Start.Main.CallList;
 			try
 			{
+				// Escape in the number box clears it and dials nothing.
+				TextBox oDigits = oList.tsDigits.TextBox;
+				oList.tsDigits.Text = "203";
+				Call(oDigits, "WndProc", Message.Create(oDigits.Handle, 0x102 /* WM_CHAR */, (IntPtr)27, IntPtr.Zero));
+				Assert.Equal("", StandInServer.PartyState("203"));
+
 				StandInServer.PlaceCall("202", "201");
 				string sId = ConnId("RINGING");
 				Assert.True(Pump(() => ListRow(oList, sId) != null));
