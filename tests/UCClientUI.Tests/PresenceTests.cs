@@ -453,6 +453,12 @@ namespace UCClientUI.Tests
 				Session(SessionSwitchReason.SessionUnlock);
 				Assert.Equal("HOLIDAY", MyAvailability());
 
+				// Away by choice at the lock: the unlock keeps it, though an earlier lock began from Available.
+				UCClientUi.gDevice.SetProperty("Availability", "AWAY");
+				Session(SessionSwitchReason.SessionLock);
+				Session(SessionSwitchReason.SessionUnlock);
+				Assert.Equal("AWAY", MyAvailability());
+
 				// DND as the locked state switches the telephone's DND, not the availability.
 				UCClientUi.gDevice.SetProperty("Availability", "AVAILABLE");
 				Common.xUserSettings.set_Value("Availability\\LockedState", true, "DND");
@@ -461,6 +467,13 @@ namespace UCClientUI.Tests
 				Assert.Equal("AVAILABLE", MyAvailability());
 				Session(SessionSwitchReason.SessionUnlock);
 				Assert.Equal("OFF", Value(ServerRow("DEVICE", "ShortName=201"), "DndState"));
+
+				// DND already on at the lock: the unlock leaves it on.
+				((IDeviceTelephony)UCClientUi.gDevice).Feature("DND", "ON");
+				Assert.True(Pump(() => Common.IsTrue(Convert.ToString(UCClientUi.gDevice.GetProperty("DndState")))));
+				Session(SessionSwitchReason.SessionLock);
+				Session(SessionSwitchReason.SessionUnlock);
+				Assert.Equal("ON", Value(ServerRow("DEVICE", "ShortName=201"), "DndState"));
 			}
 			finally
 			{
