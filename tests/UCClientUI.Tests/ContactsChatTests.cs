@@ -570,6 +570,14 @@ namespace UCClientUI.Tests
 				Assert.NotNull(xNew);
 				sNew = xNew.Id;
 				Assert.Equal(dDay, Convert.ToDateTime(xNew.get_Value("DateStart")).Date);
+
+				// A title with RTF's special characters is shown as it is.
+				dbValues xTitle = new dbValues();
+				xTitle.set_Value("Title", null, @"Review {draft} C:\temp");
+				Assert.True(UCClientUi.gSession.dbSet("APPOINTMENT", new dbFilter("Id", sNew), xTitle).Success);
+				oCalendar.calMon.SetDate(dDay.AddDays(1));
+				oCalendar.calMon.SetDate(dDay);
+				Assert.True(Pump(() => oCalendar.InfoBody.Lines.Contains(@"Review {draft} C:\temp")), oCalendar.InfoBody.Text);
 			}
 			finally
 			{
@@ -604,6 +612,19 @@ namespace UCClientUI.Tests
 			Assert.Equal("U203", xPick.Id);
 			Assert.Equal("carol", xPick.get_Value("ShortName"));
 			Assert.Equal("Carol Clark", xPick.get_Value("Name"));
+
+			// Without a State field the name is the first column, and the search finds it there too.
+			WhileShown("frmSelectEntity", f =>
+			{
+				frmSelectEntity frm = (frmSelectEntity)f;
+				Call(frm, "tsSearch_Enter", null, EventArgs.Empty);
+				frm.tsSearch.Text = "carol";
+				Post(frm, () => frm.OK.PerformClick());
+				return true;
+			});
+			dbResult r3 = UCClientUi.SelectEntity("USER", "", null, new dbFields("Id,Name"), false, false);
+			Assert.True(r3.Success, r3.ErrorText);
+			Assert.Equal("U203", r3.Entities.Cast<dbPacket>().Single().Id);
 
 			// Kept updated: a call from 202 to 203 shows in the states.
 			string sRinging = null;
