@@ -164,47 +164,47 @@ namespace UCClientUI
                 // History rows carry the dialled party in DialName/DialTel/DialClassType (filled
                 // by RedrawGrid). Here they are copied into the display keys, so the code below
                 // can treat history entries like live contacts.
-                if (Common.IsTrue(Convert.ToString((object)xCont.get_Value("FromHistory", (object)null))))
+                if (Common.IsTrue(Convert.ToString(xCont.get_Value("FromHistory", null))))
                 {
-                    xCont.set_Value("DisplayName", (object)null, (object)xCont.get_Value("Data\\DisplayName", xCont.get_Value("DialName", (object)null)));
-                    xCont.set_Value("DisplayTel", (object)null, (object)xCont.get_Value("DialTel", (object)null));
-                    xCont.set_Value("Tel", (object)null, (object)xCont.get_Value("DialTel", (object)null));
-                    xCont.set_Value("ClassType", (object)null, (object)xCont.get_Value("DialClassType", (object)null));
-                    string DeviceId = "Device" + ((object)xCont.get_Value("AccountId", (object)null)).ToString();
+                    xCont.set_Value("DisplayName", null, xCont.get_Value("Data\\DisplayName", xCont.get_Value("DialName", null)));
+                    xCont.set_Value("DisplayTel", null, xCont.get_Value("DialTel", null));
+                    xCont.set_Value("Tel", null, xCont.get_Value("DialTel", null));
+                    xCont.set_Value("ClassType", null, xCont.get_Value("DialClassType", null));
+                    string DeviceId = "Device" + xCont.get_Value("AccountId", null).ToString();
                     // A non-empty DialForeignId adds a data entry under "Data\Device<AccountId>"
                     // so the contact can be resolved on that account. For example, AccountId 3
                     // writes Data\Device3\DeviceType and Data\Device3\Id.
-                    if (Strings.Len((object)xCont.get_Value("DialForeignId", (object)null)) > 0)
+                    if (Strings.Len(xCont.get_Value("DialForeignId", null)) > 0)
                     {
-                        xCont.set_Value("Data\\" + DeviceId + @"\DeviceType", (object)null, (object)"devUC.Device");
-                        xCont.set_Value("Data\\" + DeviceId + @"\Id", (object)null, (object)xCont.get_Value("DialForeignId", (object)null));
+                        xCont.set_Value("Data\\" + DeviceId + @"\DeviceType", null, "devUC.Device");
+                        xCont.set_Value("Data\\" + DeviceId + @"\Id", null, xCont.get_Value("DialForeignId", null));
                     }
                     // The first data entry that has a photo wins, and later entries are ignored.
                     foreach (UCClient.dbPacket xOther in xCont.get_SubPacket("Data", false).SubPackets)
                     {
                         if (xOther.HasValue( "Photo"))
                         {
-                            xCont.set_Value("Photo", (object)null, (object)xOther.get_Value("Photo", (object)null));
+                            xCont.set_Value("Photo", null, xOther.get_Value("Photo", null));
                             break;
                         }
                     }
                 }
-                else if (Common.IsTrue(Convert.ToString((object)xCont.get_Value("FromAB", (object)null))))
+                else if (Common.IsTrue(Convert.ToString(xCont.get_Value("FromAB", null))))
                 {
-                    xCont.set_Value("DisplayName", (object)null, (object)xCont.get_Value("Data\\#1\\DisplayName", (object)null));
-                    xCont.set_Value("DisplayTel", (object)null, (object)xCont.get_Value("Data\\#1\\Dial1", (object)null));
-                    xCont.set_Value("Tel", (object)null, (object)xCont.get_Value("Data\\#1\\Dial1", (object)null));
-                    xCont.set_Value("ClassType", (object)null, (object)"CE");
-                    xCont.set_Value("Photo", (object)null, (object)(((object)xCont.get_Value("Data\\#1\\DeviceId", (object)null)).ToString() + ":" + ((object)xCont.get_Value("Data\\#1\\Photo", (object)null)).ToString()));
-                    xCont.set_Value("Data\\#1\\Actions\\ShowAction\\Text" , (object)null ,xCont.get_Value("Data\\#1\\DeviceName" , (object)null));
-                    xCont.set_Value("Data\\#1\\Actions\\ShowAction\\Action" , (object)null ,(
-                    ((("DeviceAction(DeviceId=" + ((object)xCont.get_Value("Data\\#1\\DeviceId" , (object)null)).ToString()) 
+                    xCont.set_Value("DisplayName", null, xCont.get_Value("Data\\#1\\DisplayName", null));
+                    xCont.set_Value("DisplayTel", null, xCont.get_Value("Data\\#1\\Dial1", null));
+                    xCont.set_Value("Tel", null, xCont.get_Value("Data\\#1\\Dial1", null));
+                    xCont.set_Value("ClassType", null, "CE");
+                    xCont.set_Value("Photo", null, xCont.get_Value("Data\\#1\\DeviceId", null).ToString() + ":" + xCont.get_Value("Data\\#1\\Photo", null).ToString());
+                    xCont.set_Value("Data\\#1\\Actions\\ShowAction\\Text" , null ,xCont.get_Value("Data\\#1\\DeviceName" , null));
+                    xCont.set_Value("Data\\#1\\Actions\\ShowAction\\Action" , null ,(
+                    ((("DeviceAction(DeviceId=" + xCont.get_Value("Data\\#1\\DeviceId" , null).ToString()) 
                     + ",Action=ShowContact") 
                     + ",ContactId=") 
-                    + ((object)xCont.get_Value("Data\\#1\\Id" , (object)null)).ToString()) + ")");
-                    xCont.set_Value("Data\\#1\\Icon" , (object)null ,(
+                    + xCont.get_Value("Data\\#1\\Id" , null).ToString()) + ")");
+                    xCont.set_Value("Data\\#1\\Icon" , null ,(
                     (("\\Accounts\\" 
-                    + ((object)xCont.get_Value("Data\\#1\\DeviceId" , (object)null)).ToString())) 
+                    + xCont.get_Value("Data\\#1\\DeviceId" , null).ToString())) 
                     + @"\Icon16"));
                 }
                 // The comparison runs after the FromHistory/FromAB rewrites above, so the same
@@ -226,11 +226,11 @@ namespace UCClientUI
                 m_Timer.Interval = 1000;
                 m_Timer.Enabled = false;
 
-                this.calContactName.Text = Convert.ToString((object)this.m_CurrContact.get_Value("DisplayName", this.m_CurrContact.get_Value("Name", UCClientUi.QT("Unknown"))));
-                this.calContactTel.Text = ((object)this.m_CurrContact.get_Value("DisplayTel", this.m_CurrContact.get_Value("DisplayTel", this.m_CurrContact.get_Value("Tel", "")))).ToString();
+                this.calContactName.Text = Convert.ToString(this.m_CurrContact.get_Value("DisplayName", this.m_CurrContact.get_Value("Name", UCClientUi.QT("Unknown"))));
+                this.calContactTel.Text = this.m_CurrContact.get_Value("DisplayTel", this.m_CurrContact.get_Value("DisplayTel", this.m_CurrContact.get_Value("Tel", ""))).ToString();
 
-                this.calContactPic.Image = UCClientUi.EntityPicture("Contact", Convert.ToString((object)this.m_CurrContact.get_Value("ClassType", (object)"CK")));
-                switch (Strings.UCase(((object)this.m_CurrContact.get_Value("ClassType", (object)null)).ToString()))
+                this.calContactPic.Image = UCClientUi.EntityPicture("Contact", Convert.ToString(this.m_CurrContact.get_Value("ClassType", "CK")));
+                switch (Strings.UCase(this.m_CurrContact.get_Value("ClassType", null).ToString()))
                 {
                     case "CI":
                     case "CU":
@@ -242,13 +242,13 @@ namespace UCClientUI
 
                     default:
                         {
-                            this.setCallLocation(Convert.ToString((object)this.m_CurrContact.get_Value("Location\\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble((object)this.m_CurrContact.get_Value("Location\\Area\\Latitude", (object)0), CultureInfo.InvariantCulture), Convert.ToDouble((object)this.m_CurrContact.get_Value("Location\\Area\\Longitude", (object)0), CultureInfo.InvariantCulture));
+                            this.setCallLocation(Convert.ToString(this.m_CurrContact.get_Value("Location\\DisplayName", UCClientUi.QT("(Unknown)"))), Convert.ToDouble(this.m_CurrContact.get_Value("Location\\Area\\Latitude", 0), CultureInfo.InvariantCulture), Convert.ToDouble(this.m_CurrContact.get_Value("Location\\Area\\Longitude", 0), CultureInfo.InvariantCulture));
                             break;
                         }
                 }
                 if (this.m_CurrContact.HasValue( "Photo"))
                 {
-                    this.calPicture.Image = this.m_Device.GetPicture("Photo", Convert.ToString((object)this.m_CurrContact.get_Value("Photo", (object)null)));
+                    this.calPicture.Image = this.m_Device.GetPicture("Photo", Convert.ToString(this.m_CurrContact.get_Value("Photo", null)));
                     this.pnlPicture.Visible = true;
                     this.calContactName.Width = this.pnlPicture.Left - this.calContactName.Left;
                     this.calContactTel.Width = this.pnlPicture.Left - this.calContactTel.Left;
@@ -265,7 +265,7 @@ namespace UCClientUI
                 // then ticked once at once so the label is filled before the first 1000 ms tick.
                 // Note that m_TimeDiff is only assigned after this, so that first tick uses the
                 // previous contact's difference.
-                if (this.m_CurrContact == null || Common.ConvertToInt32((object)this.m_CurrContact.get_Value("Location\\TimeZone\\Difference", (object)0)) == 0)
+                if (this.m_CurrContact == null || Common.ConvertToInt32(this.m_CurrContact.get_Value("Location\\TimeZone\\Difference", 0)) == 0)
                 {
                     this.calTime.Visible = false;
                     this.calTimeLabel.Visible = false;
@@ -275,16 +275,16 @@ namespace UCClientUI
                     this.calTime.Visible = true;
                     this.calTimeLabel.Visible = true;
                     this.m_Timer.Enabled = true;
-                    this.m_Timer_Tick((object)null, (EventArgs)null);
+                    this.m_Timer_Tick(null, (EventArgs)null);
                 }
-                this.m_TimeDiff = Common.ConvertToInt32((object)this.m_CurrContact.get_Value("Location\\TimeZone\\Difference", (object)0));
+                this.m_TimeDiff = Common.ConvertToInt32(this.m_CurrContact.get_Value("Location\\TimeZone\\Difference", 0));
 
 
                 UCClient.dbPacket xData = this.m_CurrContact.get_SubPacket("Data", false);
 
-                xData.set_Value("ClassType", (object)null, (object)Strings.UCase(((object)this.m_CurrContact.get_Value("ClassType", (object)null)).ToString()));
+                xData.set_Value("ClassType", null, Strings.UCase(this.m_CurrContact.get_Value("ClassType", null).ToString()));
 
-                switch (Strings.UCase(((object)this.m_CurrContact.get_Value("ClassType", (object)"CK")).ToString()))
+                switch (Strings.UCase(this.m_CurrContact.get_Value("ClassType", "CK").ToString()))
                 {
                     case "CE":
                     case "CK":
@@ -303,7 +303,7 @@ namespace UCClientUI
                             {
                                 this.pnlCreate.Visible = true;
                                 this.pnlTabArea.Visible = false;
-                                this.SearchSimilar(Convert.ToString((object)this.m_CurrContact.get_Value("Tel", (object)"")));
+                                this.SearchSimilar(Convert.ToString(this.m_CurrContact.get_Value("Tel", "")));
                             }
                             this.pnlTabs.Visible = true;
                             this.pnlData.Top = this.pnlTabs.Bottom;
@@ -329,8 +329,8 @@ namespace UCClientUI
                 {
                     this.calContactPic.Image = Strings.UCase(Strings.Mid(xCont.Name, 1, 6)) == "CALLER" ? Resources.resDirectionOut : Resources.resDirectionIn;
                 }
-                string sNotes = Convert.ToString((object)xCont.get_Value("Notes" , (object)null));
-                string sGreeting = Convert.ToString((object)xCont.get_Value("Greeting" , (object)null));
+                string sNotes = Convert.ToString(xCont.get_Value("Notes" , null));
+                string sGreeting = Convert.ToString(xCont.get_Value("Greeting" , null));
 
                 // Packet-level Notes and Greeting take precedence. Otherwise the first non-empty
                 // value among the data entries is used, and later entries never override it.
@@ -338,11 +338,11 @@ namespace UCClientUI
                 {
                     if (Strings.Len(sNotes) == 0)
                     {
-                        sNotes = Convert.ToString((object)xOther.get_Value("Notes" , (object)null));
+                        sNotes = Convert.ToString(xOther.get_Value("Notes" , null));
                     }
                     if (Strings.Len(sGreeting) == 0)
                     {
-                        sGreeting = Convert.ToString((object)xOther.get_Value("Greeting" , (object)null));
+                        sGreeting = Convert.ToString(xOther.get_Value("Greeting" , null));
                     }
                 }
 
@@ -411,13 +411,13 @@ namespace UCClientUI
                 foreach (UCClient.dbPacket xField in xData.SubPackets)
                 {
                     // hide meta fields (DisplayName, ClassType)
-                    if (Strings.UCase(xField.Name) != "DISPLAYNAME" && Strings.UCase(xField.Name) != "CLASSTYPE" && Conversion.Val((object)xField.get_Value("Count" , (object)-1)) != 0 && i < m_ctlData.Length)
+                    if (Strings.UCase(xField.Name) != "DISPLAYNAME" && Strings.UCase(xField.Name) != "CLASSTYPE" && Conversion.Val(xField.get_Value("Count" , -1)) != 0 && i < m_ctlData.Length)
                     {
                         // At most 8 fields can be shown, one per ctlDataItem. Further visible
                         // fields are not shown. Each field is stamped with
                         // the parent ClassType before Initialize.
                         m_ctlData[i].Visible = true;
-                        xField.set_Value("ClassType" , (object)null ,xData.get_Value("ClassType" , (object)null));
+                        xField.set_Value("ClassType" , null ,xData.get_Value("ClassType" , null));
                         m_ctlData[i].Visible = false;
                         m_ctlData[i].Initialize(xField);
                         i++;
@@ -460,7 +460,7 @@ namespace UCClientUI
             }
             // The local time is now plus m_TimeDiff hours, followed by the zone code. For example,
             // a difference of -5 at 14:00 shows 09:00:00 and the code.
-            this.calTime.Text = DateAndTime.DateAdd(DateInterval.Hour, (Double)this.m_TimeDiff, DateAndTime.Now).ToLongTimeString() + " " + ((object)this.m_CurrContact.get_Value("Location\\TimeZone\\Code" , (object)null)).ToString();
+            this.calTime.Text = DateAndTime.DateAdd(DateInterval.Hour, (Double)this.m_TimeDiff, DateAndTime.Now).ToLongTimeString() + " " + this.m_CurrContact.get_Value("Location\\TimeZone\\Code" , null).ToString();
 
         }
         public Contact()
@@ -535,11 +535,11 @@ namespace UCClientUI
                 return;
             }
             UCClient.dbPacket xFilter = new UCClient.dbPacket("Filter");
-            xFilter.set_Value("Who" , (object)null ,(object)Strings.Left(sTel , (int)Strings.Len((object)sTel) - 2));
+            xFilter.set_Value("Who" , null ,Strings.Left(sTel , (int)Strings.Len((object)sTel) - 2));
             conResults.Rows.Clear();
             // The search runs on a pool thread. Results come back to the UI thread through
             // BeginInvoke, because the grid may only be touched there.
-            System.Threading.ThreadPool.QueueUserWorkItem(Search_Async , (object)xFilter);
+            System.Threading.ThreadPool.QueueUserWorkItem(Search_Async , xFilter);
         }
         public void Search_Async(System.Object state)
         {
@@ -567,23 +567,23 @@ namespace UCClientUI
                 oRow.CreateCells(conResults);
                 oRow.Tag = xRow.Id;
                 oRow.Cells[0].Value = Resources.GetPicture(
-                    Convert.ToString((object)xRow.get_Value("Icon", (object)"Contact16")));
-                oRow.Cells[1].Value = xRow.get_Value("DisplayName" , (object)null);
+                    Convert.ToString(xRow.get_Value("Icon", "Contact16")));
+                oRow.Cells[1].Value = xRow.get_Value("DisplayName" , null);
                 oRow.Cells[1].Tag = "DeviceAction(Action=ShowContact,ContactId=" + xRow.Id + ",DeviceId="
-                + ((object)xRow.get_Value("DeviceId" , (object)null)).ToString() + ")";
+                + xRow.get_Value("DeviceId" , null).ToString() + ")";
                 // Numbers are joined with a leading CRLF each; Mid from position 3 drops the first
                 // CRLF.
                 oRow.Cells[2].Value = Strings.Mid((string)sTel , 3);
                 // An add-number action is offered only on telephone-system contacts with fewer
                 // than 3 numbers. It carries the current contact's Tel as AddTel.
-                if (Strings.UCase(((object)xRow.get_Value("DeviceName" , (object)null)).ToString()) == "TELEPHONE SYSTEM DEVICE" & i < 3)
+                if (Strings.UCase(xRow.get_Value("DeviceName" , null).ToString()) == "TELEPHONE SYSTEM DEVICE" & i < 3)
                 {
                     oRow.Cells[2].Tag = "DeviceAction(Action=ShowContact,ContactId=" + xRow.Id + ",DeviceId="
-                    + ((object)xRow.get_Value("DeviceId" , (object)null)).ToString() + ",AddTel=" 
-                    + ((object)this.m_CurrContact.get_Value("Tel" , (object)null)).ToString() + ")";
+                    + xRow.get_Value("DeviceId" , null).ToString() + ",AddTel=" 
+                    + this.m_CurrContact.get_Value("Tel" , null).ToString() + ")";
                 }
-                oRow.Cells[3].Value = UCClientUi.QT(Convert.ToString((object)xRow.get_Value("Type" , (object)xRow.get_Value("DeviceName" , (object)null)))).ToString();
-                oRow.Cells[4].Value = xRow.get_Value("Address\\Main\\Town" , xRow.get_Value("Town" , (object)null));
+                oRow.Cells[3].Value = UCClientUi.QT(Convert.ToString(xRow.get_Value("Type" , xRow.get_Value("DeviceName" , null)))).ToString();
+                oRow.Cells[4].Value = xRow.get_Value("Address\\Main\\Town" , xRow.get_Value("Town" , null));
                 // The row grows 20 px per number, with one line minimum for a contact without
                 // numbers.
                 oRow.Height = Math.Max(1, i) * 20;
@@ -606,7 +606,7 @@ namespace UCClientUI
             }
             if (e.ColumnIndex == 1)
             {
-                UCClientUi.DeviceAction(Convert.ToString((object)this.conResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag));
+                UCClientUi.DeviceAction(Convert.ToString(this.conResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag));
                 return;
             }
         }
@@ -627,11 +627,11 @@ namespace UCClientUI
             UCClient.dbPacket xContact = this.m_CurrContact;
             UCClient.dbPacket xLoc = xContact.get_SubPacket("Location" , false);
             UCClient.dbValues xFields = new UCClient.dbValues();
-            if (!(Common.IsTrue(Convert.ToString((object)xLoc.get_Value("Mobile" , (object)null))) | Common.IsTrue(Convert.ToString((object)xLoc.get_Value("NonGeographic" , (object)null)))))
+            if (!(Common.IsTrue(Convert.ToString(xLoc.get_Value("Mobile" , null))) | Common.IsTrue(Convert.ToString(xLoc.get_Value("NonGeographic" , null)))))
             {
-                xFields.set_Value("Town", (object)null, (object)xContact.get_Value("Location\\DisplayName", (object)null));
+                xFields.set_Value("Town", null, xContact.get_Value("Location\\DisplayName", null));
             }
-            xFields.set_Value("Tel" , (object)null , (object)xContact.get_Value("NiceTel" , (object)xContact.get_Value("Tel", (object)null)));
+            xFields.set_Value("Tel" , null , xContact.get_Value("NiceTel" , xContact.get_Value("Tel", null)));
             this.m_Device.DoAction("CreateContact", "", xContact);
         }
         private void conBtnShow_Click(object sender, EventArgs e)
@@ -645,13 +645,13 @@ namespace UCClientUI
             {
                 case "CONBTNADDTEL":
                     {
-                        UCClientUi.DeviceAction(Convert.ToString((object)this.conResults.SelectedRows[0].Cells[2].Tag));
+                        UCClientUi.DeviceAction(Convert.ToString(this.conResults.SelectedRows[0].Cells[2].Tag));
                         break;
                     }
 
                 case "CONBTNSHOW":
                     {
-                        UCClientUi.DeviceAction(Convert.ToString((object)this.conResults.SelectedRows[0].Cells[1].Tag));
+                        UCClientUi.DeviceAction(Convert.ToString(this.conResults.SelectedRows[0].Cells[1].Tag));
                         break;
                     }
             }
@@ -662,7 +662,7 @@ namespace UCClientUI
             // locations.
             if (Strings.Len(calLocation.Tag) > 3)
             {
-                string Url = "http://maps.google.com/maps?z=12&ll=" + Convert.ToString((object)calLocation.Tag);
+                string Url = "http://maps.google.com/maps?z=12&ll=" + Convert.ToString(calLocation.Tag);
                 OpenWeb(Url);
             }
         }
@@ -774,7 +774,7 @@ namespace UCClientUI
             oStyle.SelectionForeColor = System.Drawing.Color.Black;
             oStyle.Alignment = DataGridViewContentAlignment.BottomLeft;
             grdCalls.Rows.Clear();
-            m_TopDate = Convert.ToDateTime((object)Packet.get_Value("#1\\Start", (object)"00:00:00")).ToLocalTime().Date;
+            m_TopDate = Convert.ToDateTime(Packet.get_Value("#1\\Start", "00:00:00")).ToLocalTime().Date;
             if (Packet.Count == 0)
             {
                 return;
@@ -788,7 +788,7 @@ namespace UCClientUI
             // the local date changes, and the call rows follow under it.
             foreach (UCClient.dbPacket xRow in Packet.SubPackets)
             {
-                dThisDate = Convert.ToDateTime((object)xRow.get_Value("Start", (object)"00:00:00")).ToLocalTime();
+                dThisDate = Convert.ToDateTime(xRow.get_Value("Start", "00:00:00")).ToLocalTime();
                 if (dPreviousDate != dThisDate.Date)
                 {
                     sDate = UCClientUi.gTranslate.TranslateDateTime((object)dThisDate, true);
@@ -802,18 +802,18 @@ namespace UCClientUI
                     sPrev = "#";
                 }
 
-                bMissed = Common.IsTrue(Convert.ToString((object)xRow.get_Value("CallHistory\\Missed", (object)null)));
+                bMissed = Common.IsTrue(Convert.ToString(xRow.get_Value("CallHistory\\Missed", null)));
                 sWho = "";
 
                 // bRecordingAvailable is set to false just above this loop, so no row is marked as
                 // recorded here.
-                bRecorded = Common.IsTrue(Convert.ToString((object)xRow.get_Value("CallHistory\\Recorded", (object)null))) & bRecordingAvailable;
+                bRecorded = Common.IsTrue(Convert.ToString(xRow.get_Value("CallHistory\\Recorded", null))) & bRecordingAvailable;
                 if (bRecorded & !grdCalls.Columns[1].Visible)
                 {
                     grdCalls.Columns[1].Visible = true;
                 }
 
-                switch (Strings.UCase(Strings.Mid(Convert.ToString((object)xRow.get_Value("Direction", (object)null)), 1, 1)))
+                switch (Strings.UCase(Strings.Mid(Convert.ToString(xRow.get_Value("Direction", null)), 1, 1)))
                 {
                     case "I":
                         {
@@ -840,9 +840,9 @@ namespace UCClientUI
                 sDirection = UCClientUi.gTranslate.Translate(sDir);
 
                 // store some info for quick dial, etc
-                xRow.set_Value("DialTel", (object)null, (object)xRow.get_Value("CallHistory\\" + sWho + "Tel", (object)null));
-                xRow.set_Value("DialName", (object)null, (object)xRow.get_Value(sWho + "Contact\\Name", (object)null));
-                xRow.set_Value("DialClassType", (object)null, (object)xRow.get_Value(sWho + "Contact\\ClassType", (object)"CK"));
+                xRow.set_Value("DialTel", null, xRow.get_Value("CallHistory\\" + sWho + "Tel", null));
+                xRow.set_Value("DialName", null, xRow.get_Value(sWho + "Contact\\Name", null));
+                xRow.set_Value("DialClassType", null, xRow.get_Value(sWho + "Contact\\ClassType", "CK"));
 
                 bm = (System.Drawing.Bitmap)Properties.Resources.ResourceManager.GetObject("CallHistory_Direction" + Strings.Replace(sDir, " " , "" , 1 , -1 , CompareMethod.Binary));
                 if (bm == null)
@@ -851,22 +851,22 @@ namespace UCClientUI
                 }
                 // Several result rows with the same CallHistoryId are one call. Their contact
                 // numbers are appended to the row already drawn, instead of adding a new one.
-                if (sPrev == ((object)xRow.get_Value("CallHistoryId", (object)null)).ToString())
+                if (sPrev == xRow.get_Value("CallHistoryId", null).ToString())
                 {
-                    _with1.Rows[nRowCount].Cells[3].Value = _with1.Rows[nRowCount].Cells[3].Value.ToString() + ", " + ((object)xRow.get_Value("ContactTel", (object)null)).ToString();
+                    _with1.Rows[nRowCount].Cells[3].Value = _with1.Rows[nRowCount].Cells[3].Value.ToString() + ", " + xRow.get_Value("ContactTel", null).ToString();
                 }
                 else
                 {
-                    nRow = _with1.Rows.Add(new object[] { bm, bRecorded ? Properties.Resources.Recording16 : Properties.Resources.Blank1, Common.NiceDateTime((object)dThisDate.TimeOfDay, false), xRow.get_Value("ContactTel", (object)null), ((object)xRow.get_Value("CallHistory\\CallerTel", (object)null)).ToString() + "  " + ((object)xRow.get_Value("CallerContact\\Name", (object)null)).ToString(), ((object)xRow.get_Value("CallHistory\\CalledTel", (object)null)).ToString() + "  " + ((object)xRow.get_Value("CalledContact\\Name", (object)null)).ToString(), sDirection, UCClientUi.gTranslate.TranslateDuration(Common.ConvertToInt32((object)xRow.get_Value("CallHistory\\DurationTotal", xRow.get_Value("DurationTotal", (object)null))) , 2 , true) });
+                    nRow = _with1.Rows.Add(new object[] { bm, bRecorded ? Properties.Resources.Recording16 : Properties.Resources.Blank1, Common.NiceDateTime((object)dThisDate.TimeOfDay, false), xRow.get_Value("ContactTel", null), xRow.get_Value("CallHistory\\CallerTel", null).ToString() + "  " + xRow.get_Value("CallerContact\\Name", null).ToString(), xRow.get_Value("CallHistory\\CalledTel", null).ToString() + "  " + xRow.get_Value("CalledContact\\Name", null).ToString(), sDirection, UCClientUi.gTranslate.TranslateDuration(Common.ConvertToInt32(xRow.get_Value("CallHistory\\DurationTotal", xRow.get_Value("DurationTotal", null))) , 2 , true) });
                 }
-                sPrev = Convert.ToString((object)xRow.get_Value("CallHistoryId", (object)null));
+                sPrev = Convert.ToString(xRow.get_Value("CallHistoryId", null));
                 // nRow stays 0 for merged rows, so only newly added call rows are tagged. Index 0
                 // is always a date header, never a call row.
                 if (nRow != 0)
                 {
                     nRowCount = nRow;
-                    xRow.set_Value("CallId", (object)null, (object)xRow.get_Value("CallHistoryId", (object)null));
-                    xRow.set_Value("ContactId", (object)null, (object)xRow.get_Value(sWho + "Contact\\Id", (object)null));
+                    xRow.set_Value("CallId", null, xRow.get_Value("CallHistoryId", null));
+                    xRow.set_Value("ContactId", null, xRow.get_Value(sWho + "Contact\\Id", null));
                     _with1.Rows[nRow].Height = RowHeightChild;
                     _with1.Rows[nRow].Tag = xRow;
                 }

@@ -224,7 +224,7 @@ namespace UCClientUI
                         // Other books are skipped only when they report neither Live nor Cache.
                         // Missing values default to Live, and a book with no capabilities packet
                         // is always shown.
-                        if (xCaps != null && Common.IsTrue((object)xCaps.get_Value("Live", "1")) == false && Common.IsTrue((object)xCaps.get_Value("Cache", "0")) == false)
+                        if (xCaps != null && Common.IsTrue(xCaps.get_Value("Live", "1")) == false && Common.IsTrue(xCaps.get_Value("Cache", "0")) == false)
                         {
                             continue;
                         }

@@ -1072,7 +1072,7 @@ namespace UCClientUI
 			{
 				xConfig.set_Value("FirstParty", null, "1");
 			}
-			else if (m_Resource != ((object)xConfig.get_Value(deviceMode + "\\Mode", (object)(m_Resource))).ToString())
+			else if (m_Resource != xConfig.get_Value(deviceMode + "\\Mode", m_Resource).ToString())
 			{
 				flag = true;
 			}
@@ -1131,7 +1131,7 @@ namespace UCClientUI
 
 			OfficeIntegration.RegisterForPresence(gOfficePresence);
 
-			if (UCServer != ((object)packet.get_Value("Machine\\Server", "127.0.0.1")).ToString() && gSession != null && gSession.Connected)
+			if (UCServer != packet.get_Value("Machine\\Server", "127.0.0.1").ToString() && gSession != null && gSession.Connected)
 			{
 				if (gDevice != null)
 				{
@@ -1170,11 +1170,11 @@ namespace UCClientUI
 				{
 					if (Strings.UCase(libBranding.GetBrandingText("Device", "devUC")) == "DEVNFON")
 					{
-						sUsername = "$" + ((object)packet.get_Value(gDeviceMode + "\\Devices\\MainDevice\\Customer", null)).ToString() + "\\" + ((object)packet.get_Value(gDeviceMode + "\\Devices\\MainDevice\\Device", null)).ToString();
+						sUsername = "$" + packet.get_Value(gDeviceMode + "\\Devices\\MainDevice\\Customer", null).ToString() + "\\" + packet.get_Value(gDeviceMode + "\\Devices\\MainDevice\\Device", null).ToString();
 					}
 					else
 					{
-						sUsername = "$" + ((object)packet.get_Value(gDeviceMode + "\\Devices\\MainDevice\\Device", null)).ToString();
+						sUsername = "$" + packet.get_Value(gDeviceMode + "\\Devices\\MainDevice\\Device", null).ToString();
 					}
 				}
 				if (Strings.UCase(gUserMode) == "SIMPLE")
@@ -1235,7 +1235,7 @@ namespace UCClientUI
 					packet.set_Value("Machine\\Devices\\MainDevice\\ShortName", null, "DEVEQUIPMENT.DEVICE");
 				}
 
-				if (Strings.InStr(Environment.CommandLine, "-demo", CompareMethod.Text) > 0 && Strings.UCase(((object)packet.get_Value("Machine\\Devices\\MainDevice\\ShortName", null)).ToString()) == "DEVEQUIPMENT.DEVICE")
+				if (Strings.InStr(Environment.CommandLine, "-demo", CompareMethod.Text) > 0 && Strings.UCase(packet.get_Value("Machine\\Devices\\MainDevice\\ShortName", null).ToString()) == "DEVEQUIPMENT.DEVICE")
 				{
 					packet.set_Value("Machine\\Devices\\MainDevice\\Equipment", null, "equDemo");
 					packet.set_Value("Machine\\Devices\\MainDevice\\Device", null, packet.get_Value("Machine\\Devices\\MainDevice\\User", packet.get_Value("Machine\\Devices\\MainDevice\\Device", null)));
@@ -1377,9 +1377,9 @@ namespace UCClientUI
 				{
 					string text;
 					
-					if (Strings.UCase(((object)dbResult.Packet.get_Value("Profile", gProfile)).ToString()) != gProfile & static_CalendarTimer_sLastProfile != Strings.UCase(((object)dbResult.Packet.get_Value("Profile", gProfile)).ToString()))
+					if (Strings.UCase(dbResult.Packet.get_Value("Profile", gProfile).ToString()) != gProfile & static_CalendarTimer_sLastProfile != Strings.UCase(dbResult.Packet.get_Value("Profile", gProfile).ToString()))
 					{
-						switch (Strings.UCase(((object)dbResult.Packet.get_Value("Profile", null)).ToString()))
+						switch (Strings.UCase(dbResult.Packet.get_Value("Profile", null).ToString()))
 						{
 							case "AWAY":
 							case "OUT OF OFFICE":
@@ -1400,11 +1400,11 @@ namespace UCClientUI
 						DateTime dateTime = Convert.ToDateTime(dbResult.Packet.get_Value("Until", Convert.ToDateTime("0:0:0")));
 						if (Strings.Len(dbResult.Packet.get_Value("AbsenceText", null)) == 0 | Strings.Len(dbResult.Packet.get_Value("Until", null)) == 0)
 						{
-							gTrayMenu3.TrayIcon.ShowBalloonTip(BalloonTimeOut, Common.gAppDisplayName, QT("Profile changed automatically:") + " " + text + "\r\n" + ((object)dbResult.Packet.get_Value("AbsenceText", null)).ToString(), ToolTipIcon.Info);
+							gTrayMenu3.TrayIcon.ShowBalloonTip(BalloonTimeOut, Common.gAppDisplayName, QT("Profile changed automatically:") + " " + text + "\r\n" + dbResult.Packet.get_Value("AbsenceText", null).ToString(), ToolTipIcon.Info);
 						}
 						else
 						{
-							gTrayMenu3.TrayIcon.ShowBalloonTip(BalloonTimeOut, Common.gAppDisplayName, QT("Profile changed automatically until <1>", false, Common.NiceDateTime(dateTime, false), "") + "\r\n" + text + ": " + ((object)dbResult.Packet.get_Value("AbsenceText", null)).ToString(), ToolTipIcon.Info);
+							gTrayMenu3.TrayIcon.ShowBalloonTip(BalloonTimeOut, Common.gAppDisplayName, QT("Profile changed automatically until <1>", false, Common.NiceDateTime(dateTime, false), "") + "\r\n" + text + ": " + dbResult.Packet.get_Value("AbsenceText", null).ToString(), ToolTipIcon.Info);
 						}
 						text = Convert.ToString(dbResult.Packet.get_Value("AbsenceText", null));
 						if (Common.IsFalse(Convert.ToString(Common.GetSetting("User\\Availability\\CalendarSubject", "0"))))
@@ -1420,7 +1420,7 @@ namespace UCClientUI
 							SetAvailability(gProfile, text, dateTime);
 						}
 					}
-					static_CalendarTimer_sLastProfile = Strings.UCase(((object)dbResult.Packet.get_Value("Profile", gProfile)).ToString());
+					static_CalendarTimer_sLastProfile = Strings.UCase(dbResult.Packet.get_Value("Profile", gProfile).ToString());
 				}
 				if (bUseCalendarTimer)
 				{
@@ -1884,11 +1884,11 @@ namespace UCClientUI
 							{
 								text,
 								"\r\n",
-								((object)dbPacket.get_Value("Name", null)).ToString(),
+								dbPacket.get_Value("Name", null).ToString(),
 								" ",
-								((object)dbPacket.get_Value("Version", null)).ToString(),
+								dbPacket.get_Value("Version", null).ToString(),
 								" (",
-								((object)dbPacket.get_Value("Size", null)).ToString(),
+								dbPacket.get_Value("Size", null).ToString(),
 								")"
 							});
 						}
@@ -2042,9 +2042,9 @@ namespace UCClientUI
 					DecompressFiles(text2, dbPacket);
 					text3 = "SourcePath=" + Strings.Left(text2, Strings.Len(text2) - 4) + ";";
 					text3 = text3 + "DestinationPath=" + UCClientUI.My.Application.Info.DirectoryPath + ";";
-					text3 = text3 + "Run=" + ((object)dbPacket.get_Value("Run", UCClientUI.My.Application.Info.AssemblyName + ".exe")).ToString() + ";";
-					text3 = text3 + "Sleep=" + ((object)dbPacket.get_Value("Sleep", 4000)).ToString() + ";";
-					text3 = text3 + "RenameFiles=" + ((object)dbPacket.get_Value("Rename", "1")).ToString() + ";";
+					text3 = text3 + "Run=" + dbPacket.get_Value("Run", UCClientUI.My.Application.Info.AssemblyName + ".exe").ToString() + ";";
+					text3 = text3 + "Sleep=" + dbPacket.get_Value("Sleep", 4000).ToString() + ";";
+					text3 = text3 + "RenameFiles=" + dbPacket.get_Value("Rename", "1").ToString() + ";";
 					text2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + Common.gAppName + "\\Packages\\" + Strings.Replace(text, ".pkg", "", 1, -1, CompareMethod.Text) + "\\Update.txt";
 					UCClientUI.My.Computer.FileSystem.WriteAllText(text2, text3, false, Encoding.ASCII);
 					dbValues.set_Value("InstalledDate", null, DateAndTime.Now);
@@ -2179,7 +2179,7 @@ namespace UCClientUI
 
 		private static void gDevice_DeviceEvent(dbPacket Packet)
 		{
-			string text = Strings.UCase(((object)Packet.get_Value("Event", null)).ToString());
+			string text = Strings.UCase(Packet.get_Value("Event", null).ToString());
 			switch (text)
 			{
 				case "READY":
@@ -2203,7 +2203,7 @@ namespace UCClientUI
 					catch(Exception ex)
 					{
 					}
-					string sConnState = Strings.UCase(((object)Packet.get_Value("State", null)).ToString());
+					string sConnState = Strings.UCase(Packet.get_Value("State", null).ToString());
 					if (sConnState == "CONNECTED" && (modDialing.gMuteRecordingApp | modDialing.gMuteRecordingWeb) && modDialing.gMuteRecConnId != Packet.Id)
 					{
 						modDialing.RecordingChange();
@@ -2403,7 +2403,7 @@ namespace UCClientUI
 				}
 				else if (Strings.Len(text4) > 0)
 				{
-					text3 += ((object)xConn.get_Value(text4, null)).ToString();
+					text3 += xConn.get_Value(text4, null).ToString();
 				}
 				sParams = Strings.Mid(sParams, Strings.InStr(sParams + "%", "%", CompareMethod.Binary) + 1);
 			}
@@ -2416,7 +2416,7 @@ namespace UCClientUI
 			for (int i = iStartRow; i <= grd.RowCount - 1; i++)
 			{
 				dbPacket = (dbPacket)grd.Rows[i].Tag;
-				if (dbPacket != null && ((object)dbPacket.get_Value("Open", "@@@")).ToString() != "@@@")
+				if (dbPacket != null && dbPacket.get_Value("Open", "@@@").ToString() != "@@@")
 				{
 					return;
 				}
@@ -2424,7 +2424,7 @@ namespace UCClientUI
 				{
 					if (Convert.ToString(dbPacket != null ? dbPacket.get_Value("ViewType", null) : null) == "COMBINED")
 					{
-						if (Convert.ToString(dbPacket != null ? dbPacket.get_Attribute("Type", null) : null) == "DEVICE" && Convert.ToInt16((object)dbPacket.get_Value("OpenUser", "3")) != 3)
+						if (Convert.ToString(dbPacket != null ? dbPacket.get_Attribute("Type", null) : null) == "DEVICE" && Convert.ToInt16(dbPacket.get_Value("OpenUser", "3")) != 3)
 						{
 							continue;
 						}
@@ -2439,7 +2439,7 @@ namespace UCClientUI
 			for (int i = iRowIndex + 1; i <= Grid.RowCount - 1; i++)
 			{
 				dbPacket dbPacket = (dbPacket)Grid.Rows[i].Tag;
-				if (Conversion.Val((object)dbPacket.get_Value("OpenUser", "0")) < 2.0)
+				if (Conversion.Val(dbPacket.get_Value("OpenUser", "0")) < 2.0)
 				{
 					break;
 				}
@@ -2488,7 +2488,7 @@ namespace UCClientUI
 			}
 			DirectorySearcher directorySearcher = new DirectorySearcher(new DirectoryEntry());
 			directorySearcher.SearchScope = SearchScope.Subtree;
-			directorySearcher.Filter = "(&(objectClass=User)((sAMAccountName=" + ((object)gADUser.get_Value("ShortName", gADUser.get_Value("Username", null))).ToString() + ")))";
+			directorySearcher.Filter = "(&(objectClass=User)((sAMAccountName=" + gADUser.get_Value("ShortName", gADUser.get_Value("Username", null)).ToString() + ")))";
 			SearchResult searchResult = null;
 			try
 			{

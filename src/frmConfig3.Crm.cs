@@ -299,7 +299,7 @@ namespace UCClientUI
                     // save changes immediatley
                     if (SetCrmConfig())
                     {
-                        SetApp((dbPacket)(object)setAppType.SelectedItem, Convert.ToString(pnlCRM.Tag));
+                        SetApp((dbPacket)setAppType.SelectedItem, Convert.ToString(pnlCRM.Tag));
                     }
                     else
                     {
@@ -362,8 +362,8 @@ namespace UCClientUI
             xDevice.SetProperty("Translation", UCClientUi.gTranslate);
             xDevice.SetProperty("Branding", libBranding.Branding);
 
-            ConfigurationControls = (dbPacket)(object)xDevice.GetProperty("ConfigurationControls");
-            Capability = (dbPacket)(object)xDevice.GetProperty("Capabilities");
+            ConfigurationControls = (dbPacket)xDevice.GetProperty("ConfigurationControls");
+            Capability = (dbPacket)xDevice.GetProperty("Capabilities");
 
             foreach (dbPacket Entry in ConfigurationControls.SubPackets)
             {
