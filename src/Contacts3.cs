@@ -311,6 +311,7 @@ namespace UCClientUI
             else if (xDevice != null)
             {
                 sDevice = xDevice.Id;
+                UCClient.dbPacket xFilter;
                 lock (m_FilterLock)
                 {
                     if (m_Filter == null)
@@ -331,17 +332,19 @@ namespace UCClientUI
                         m_Filter.set_Value("InternationalAccess", null, m_Location.get_Value("Country\\InternationalAccess", null));
                         m_Filter.set_Value("StdAccess", null, m_Location.get_Value("Country\\StdAccess", null));
                     }
+
+                    // Each search gets its own clone of the filter.
+                    xFilter = m_Filter.Clone("");
                 }
 
                 // Perform search
                 if (Common.IsTrue(System.Convert.ToString(xDevice.GetProperty("Cached"))))
                 {
-                    // Each search gets its own clone of the filter.
-                    xResults = ((UCClient.Device)UCClientUi.gDevice).SearchCache(xDevice.Id, "Contact", FilterLocked(() => m_Filter.Clone("")));
+                    xResults = ((UCClient.Device)UCClientUi.gDevice).SearchCache(xDevice.Id, "Contact", xFilter);
                 }
                 else
                 {
-                    xResults = xDevice.Search("Contact", FilterLocked(() => m_Filter.Clone("")));
+                    xResults = xDevice.Search("Contact", xFilter);
                 }
 
                 // Trap null
@@ -397,14 +400,6 @@ namespace UCClientUI
             }
             catch
             {
-            }
-        }
-
-        private T FilterLocked<T>(Func<T> fn)
-        {
-            lock (m_FilterLock)
-            {
-                return fn();
             }
         }
 
