@@ -353,10 +353,14 @@ namespace UCClientUI
                     CBDI.Text = CBDI.Date.ToShortDateString();
                     this.cbDate.Items.Add(CBDI);
                 }
-                // Setting the index raises cbDate_SelectedIndexChanged, which already rebuilds the
-                // times and pushes AvailabilityUntil to the device during construction.
+                // The handlers are off while the first choices are set, so opening the pop-out
+                // does not push AvailabilityUntil to the device over its current end time.
+                cbDate.SelectedIndexChanged -= cbDate_SelectedIndexChanged;
+                cbTime.SelectedIndexChanged -= cbTime_SelectedIndexChanged;
                 cbDate.SelectedIndex = 0;
                 PopulateTimeCombo(true);
+                cbDate.SelectedIndexChanged += cbDate_SelectedIndexChanged;
+                cbTime.SelectedIndexChanged += cbTime_SelectedIndexChanged;
             }
         }
 
@@ -638,14 +642,17 @@ namespace UCClientUI
             this.SetAvailabilityUntil();
         }
 
+        /// <summary>
+        /// A choice from the list was sent when it was made, so leaving sends only typed text.
+        /// </summary>
         private void cbDate_Leave(object sender, EventArgs e)
         {
-            this.SetAvailabilityUntil();
+            if (cbDate.SelectedIndex == -1) this.SetAvailabilityUntil();
         }
 
         private void cbTime_Leave(object sender, EventArgs e)
         {
-            this.SetAvailabilityUntil();
+            if (cbTime.SelectedIndex == -1) this.SetAvailabilityUntil();
         }
 
         /// <summary>

@@ -365,6 +365,13 @@ namespace UCClientUI.Tests
 				Assert.Equal("204", txtForward.Text);
 				Assert.True((bool)Field(pop, "DND"));
 				pop.Visible = false;
+
+				// A new pop-out, as the tray menu opens, and leaving its date box unchanged keep the end time.
+				using (frmSessionStatusPopout pop2 = new frmSessionStatusPopout((IDeviceTelephony)UCClientUi.gDevice, false))
+				{
+					Raise((Control)Field(pop2, "cbDate"), "OnLeave", EventArgs.Empty);
+					Assert.Equal(dUntil, DateTime.Parse(Value(ServerRow("USER", "Id=U201"), "AvailabilityUntil"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal));
+				}
 			}
 			finally
 			{
