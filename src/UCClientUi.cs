@@ -1180,7 +1180,7 @@ namespace UCClientUI
 				if (Strings.UCase(gUserMode) == "SIMPLE")
 				{
 					sUsername = Convert.ToString(packet.get_Value("User\\Username", null));
-					sPassword = Convert.ToString(packet.get_Value("User\\Password", null));
+					sPassword = Common.DecodeText(Convert.ToString(packet.get_Value("User\\Password", null)));
 				}
 
 				if (Strings.UCase(gUserMode) == "NONE")

@@ -121,7 +121,7 @@ namespace UCClientUI
             }
 
             setUserName.Text = System.Convert.ToString(m_Config.get_Value("User\\Username", null));
-            setUserPassword.Text = System.Convert.ToString(m_Config.get_Value("User\\Password", null));
+            setUserPassword.Text = Common.DecodeText(System.Convert.ToString(m_Config.get_Value("User\\Password", null)));
             setSysStartup.Checked = Common.IsTrue(System.Convert.ToString(m_Config.get_Value("User\\AutoStart", "1")));
             Common.SetComboId(cmbLanguage, System.Convert.ToString(m_Config.get_Value("User\\Language", null)));
             if (cmbMode.Enabled == true && cmbMode.Items.Count > 0)

@@ -103,7 +103,7 @@ namespace UCClientUI
                 bool IsV2 = UCClientUi.gSession.Connected;
                 UCClientUi.SaveUserEmailDdi(setForename.Text, setSurname.Text, setEmail.Text, setDdi.Text, IsV2);
                 m_Config.set_Value("User\\Username", null, setUserName.Text);
-                m_Config.set_Value("User\\Password", null, setUserPassword.Text);
+                m_Config.set_Value("User\\Password", null, Common.EncodeText(setUserPassword.Text));
 
                 if (Operators.ConditionalCompareObjectEqual(setUserMode3.Checked, true, false))
                     m_Config.set_Value("Machine\\UserMode", null, "NONE");

@@ -160,12 +160,16 @@ namespace UCClientUI.Tests
 			ShowPage(frm, "Dialing options");
 			frm.setDialClipboard.Checked = true;
 			frm.setDialValidMin.Text = "7";
+			// The user password is shown as it is, and saved encoded as the device passwords are.
+			Assert.Equal("alice201", frm.setUserPassword.Text);
 			frm.btnSave.PerformClick();
 			Assert.True(frm.IsDisposed);
 
 			dbPacket xSaved = UCDatabase.StringToPacket(File.ReadAllText(Program.SettingsFile(false)));
 			Assert.Equal("1", Convert.ToString(xSaved.get_Value("Dialing\\ClipboardOn")));
 			Assert.Equal("7", Convert.ToString(xSaved.get_Value("Dialing\\ValidMin")));
+			Assert.DoesNotContain("alice201", File.ReadAllText(Program.SettingsFile(false)));
+			Assert.Equal("alice201", Common.DecodeText(Convert.ToString(xSaved.get_Value("Password"))));
 			Assert.True(modDialing.ClipDialing);
 			Assert.Equal(new[] { "1234567" }, modDialing.TestTelephoneNumbers("room 123456, call 1234567"));
 		}
