@@ -89,10 +89,10 @@ namespace UCClientUI
                     {
                         continue;
                     }
-                    a = Assembly.LoadFile(file);
                     sTypes = null;
                     try
                     {
+                        a = Assembly.LoadFile(file);
                         sTypes = a.GetExportedTypes();
                     }
                     catch (System.TypeLoadException)

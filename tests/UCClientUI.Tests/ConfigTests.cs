@@ -145,7 +145,20 @@ namespace UCClientUI.Tests
 		[Fact]
 		public void EveryPageOpensAndASavedChangeIsWrittenAndApplied()
 		{
+			// The add-in scan lists a damaged add-in file as not installed and goes on.
+			string sBroken = Path.Combine(My.MyProject.Application.Info.DirectoryPath, "addinBroken.dll");
+			File.WriteAllText(sBroken, "not an assembly");
+			UCClientUi.gxAddins = null;
 			frmConfig3 frm = OpenConfig();
+			try
+			{
+				Assert.True(StartFixture.Pump(() => UCClientUi.gxAddins != null, 15000), "the add-ins were not scanned");
+			}
+			finally
+			{
+				File.Delete(sBroken);
+			}
+			Assert.Equal("Broken - not installed", Convert.ToString(UCClientUi.gxAddins.SubPackets["Name", "Broken"].get_Value("Description")));
 			Label lblHeader = (Label)frm.Controls.Find("lblheader", true)[0];
 			var lPanels = new List<Control>();
 			foreach (ctlItem3 item in Items(frm).Where(i => i.Visible))
