@@ -324,9 +324,9 @@ namespace UCClientUI
 
             PresenceView1.ListView.Items.Clear();
 
-            // A call id that is empty means no call is selected, so the list stays empty even
-            // though the history query returned rows.
-            if (Strings.Len(m_LastCallId) == 0)
+            // A searched number that is empty means Clear ran since the search, so the list stays
+            // empty even though the history query returned rows.
+            if (Strings.Len(m_Last) == 0)
             {
                 return;
             }

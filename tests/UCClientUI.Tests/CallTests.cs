@@ -504,6 +504,11 @@ namespace UCClientUI.Tests
 				Click(oDual.calAction1);
 				Assert.Equal("", StandInServer.PartyState("202"));
 				Assert.True(Pump(() => fItem(sId) == null && !oDual.Activated));
+
+				// With no call's route shown, a search still lists the contact's recent calls.
+				m_Start.Main.Recent.Clear();
+				m_Start.Main.Recent.Search(new dbPacket("Contact", "Tel=202"), null, m_Start.Main.PresenceView);
+				Assert.True(Pump(() => Recent("202")), "a search without a route showed no recent calls");
 			}
 			finally
 			{
