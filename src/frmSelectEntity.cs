@@ -414,7 +414,8 @@ namespace UCClientUI
 
 		private void frmSelectEntity_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			// When the form closes, release the entity list
+			// When the form closes, stop the blinking and release the entity list
+			UCClientUi.RingTimer.DetachEvent(RingTimer_Tick);
 			m_Entities.Dispose();
 		}
 

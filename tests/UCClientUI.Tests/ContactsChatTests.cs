@@ -628,8 +628,10 @@ namespace UCClientUI.Tests
 
 			// Kept updated: a call from 202 to 203 shows in the states.
 			string sRinging = null;
+			frmSelectEntity frmRinging = null;
 			WhileShown("frmSelectEntity", f =>
 			{
+				frmRinging = (frmSelectEntity)f;
 				try { StandInServer.PlaceCall("202", "203"); sRinging = string.Join(",", ((frmSelectEntity)f).Grid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["State"].Value) == "Ringing").Select(r => r.Cells["ShortName"].Value)); }
 				catch (Exception x) { sRinging = x.Message; }
 				Post(f, () => ((frmSelectEntity)f).Cancel.PerformClick());
@@ -640,6 +642,12 @@ namespace UCClientUI.Tests
 			Assert.Equal("203", sRinging);
 			Assert.False(r2.Success);
 			Assert.Equal("ABORTED", r2.ErrorCode);
+
+			// Once closed, the form's ringing icon no longer blinks.
+			DataGridViewRow rRinging = frmRinging.Grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["State"].Value) == "Ringing");
+			var lIcons = new HashSet<object>();
+			Pump(() => { lIcons.Add(rRinging.Cells[0].Value ?? ""); return false; }, 800);
+			Assert.Single(lIcons);
 		}
 
 		// ---- AD administration lists ----
