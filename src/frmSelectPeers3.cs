@@ -192,11 +192,10 @@ namespace UCClientUI
                     string rowId = Convert.ToString(((dbPacket)Row.Tag).get_Value("DeviceId"));
                     if (rowId != "")
                     {
-                        // rowId is checked for non-empty first, because an empty string is
-                        // contained in every id and would make every row match. A containing match
-                        // is also accepted, so a row whose DeviceId is "12" is updated for any
-                        // entity id containing "12".
-                        if (rowId == sEntityId || sEntityId.Contains(rowId))
+                        // rowId is checked for non-empty first, and a row is updated only for
+                        // the entity whose id is its DeviceId, so a row whose DeviceId is "12" is
+                        // not updated for "123".
+                        if (rowId == sEntityId)
                         {
                             Row.Cells[7].Value = Convert.ToString(EntityOrPeer.get_Value("State"));
                             Row.Cells[7].Tag = Convert.ToString(EntityOrPeer.get_Value("State"));
