@@ -142,10 +142,10 @@ namespace UCClientUI
 
 			picIcon.Image = Resources.GetPicture("Chat_Icon");
 
-			xValues.get_SubPacket("Actions", true).Clone("");
 			if ((xValues == null)) {
 				return;
 			}
+			xValues.get_SubPacket("Actions", true).Clone("");
 
 			SetTimer(0);
 
