@@ -618,8 +618,8 @@ namespace UCClientUI
             AnimationThread.Start();
         }
 
-        bool AnimationCancelled;
-        Thread AnimationThread;
+        volatile bool AnimationCancelled;
+        volatile Thread AnimationThread;
         /// <summary>
         /// The worker thread only sleeps and posts. Every change to a control happens on the UI
         /// thread through AnimatePanel. At 4 px per 3 ms tick, a 120 px panel on a 322 px row
@@ -627,7 +627,7 @@ namespace UCClientUI
         /// </summary>
         private void AnimatePanelThread()
         {
-            while (AnimationCancelled == false)
+            while (AnimationCancelled == false && AnimationThread == Thread.CurrentThread)
             {
                 Thread.Sleep(3);
                 AnimatePanel();
@@ -639,7 +639,14 @@ namespace UCClientUI
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegate_AnimatePanel(AnimatePanel));
+                try
+                {
+                    this.BeginInvoke(new Delegate_AnimatePanel(AnimatePanel));
+                }
+                catch (InvalidOperationException)
+                {
+                    AnimationCancelled = true;
+                }
                 return;
             }
             // The panel ends right-aligned. With a width that is not a multiple of 4, one step

@@ -253,8 +253,8 @@ namespace UCClientUI
         }
 
         /// <summary>
-        /// A new thread is started for each slide. It runs until AnimatePanel reaches the end or
-        /// HideRollover cancels.
+        /// A new thread is started for each slide. It runs until AnimatePanel reaches the end,
+        /// HideRollover cancels or a newer slide starts.
         /// </summary>
         private void AnimateRollOver()
         {
@@ -279,7 +279,7 @@ namespace UCClientUI
         /// </summary>
         private void AnimatePanelThread()
         {
-            while(!AnimationCancelled)
+            while(!AnimationCancelled && AnimationThread == System.Threading.Thread.CurrentThread)
             {
                 System.Threading.Thread.Sleep(3); // in milliseconds
                 AnimatePanel();
@@ -294,7 +294,14 @@ namespace UCClientUI
             // Later calls only clamp Left to its end position.
             if(InvokeRequired)
             {
-                BeginInvoke(new Delegate_AnimatePanel(AnimatePanel));
+                try
+                {
+                    BeginInvoke(new Delegate_AnimatePanel(AnimatePanel));
+                }
+                catch (InvalidOperationException)
+                {
+                    AnimationCancelled = true;
+                }
             }
             else
             {
@@ -459,8 +466,8 @@ namespace UCClientUI
 
         private int _RowIndex;
         private bool rollOverVisible;
-        private bool AnimationCancelled;
-        private System.Threading.Thread AnimationThread;
+        private volatile bool AnimationCancelled;
+        private volatile System.Threading.Thread AnimationThread;
 
         private System.ComponentModel.IContainer components;
         private PictureBox pictureBoxContact;

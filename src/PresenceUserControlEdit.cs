@@ -28,8 +28,8 @@ namespace UCClientUI
         private string _AvailableState;
         private string _AgentState;
         private bool rollOverVisible;
-        private bool AnimationCancelled;
-        private Thread AnimationThread;
+        private volatile bool AnimationCancelled;
+        private volatile Thread AnimationThread;
         private string LastOtherState;
         private string LastLocalState;
         /// <summary>
@@ -809,8 +809,8 @@ namespace UCClientUI
 
         /// <summary>
         /// The panel width comes from the buttons currently visible in rollOverFlowLayout, so
-        /// SetRolloverState must have run first. Each call starts a new thread, and only the shared
-        /// AnimationCancelled flag stops it.
+        /// SetRolloverState must have run first. Each call starts a new thread, which the shared
+        /// AnimationCancelled flag or the next call's thread stops.
         /// </summary>
         private void AnimateRollOver()
         {
@@ -833,12 +833,13 @@ namespace UCClientUI
 
         /// <summary>
         /// Worker loop that calls AnimatePanel about every 3 ms until AnimationCancelled is set,
-        /// either by AnimatePanel reaching its end or by HideRollover. Each call only queues work
-        /// on the UI thread through BeginInvoke, so several steps may be pending at once.
+        /// either by AnimatePanel reaching its end or by HideRollover, or a newer slide starts.
+        /// Each call only queues work on the UI thread through BeginInvoke, so several steps may
+        /// be pending at once.
         /// </summary>
         private void AnimatePanelThread()
         {
-            while (!AnimationCancelled)
+            while (!AnimationCancelled && AnimationThread == Thread.CurrentThread)
             {
                 Thread.Sleep(3);
                 AnimatePanel();
@@ -854,7 +855,14 @@ namespace UCClientUI
         {
             if (InvokeRequired)
             {
-                this.BeginInvoke(new Delegate_AnimatePanel(AnimatePanel));
+                try
+                {
+                    this.BeginInvoke(new Delegate_AnimatePanel(AnimatePanel));
+                }
+                catch (InvalidOperationException)
+                {
+                    AnimationCancelled = true;
+                }
                 return;
             }
 
