@@ -686,9 +686,10 @@ namespace UCClientUI
                     My.Computer.FileSystem.WriteAllText(gMachineFile, xMachineSettings.OuterXml, false, System.Text.Encoding.Default);
                     try
                     {
-                        // The returned ACL object is changed but never passed to SetAccessControl,
-                        // so the file's permissions on disk stay the same.
-                        File.GetAccessControl(gMachineFile).AddAccessRule(new FileSystemAccessRule("Users", FileSystemRights.FullControl, AccessControlType.Allow));
+                        // Users get full control of the machine settings file.
+                        FileSecurity oSecurity = File.GetAccessControl(gMachineFile);
+                        oSecurity.AddAccessRule(new FileSystemAccessRule("Users", FileSystemRights.FullControl, AccessControlType.Allow));
+                        File.SetAccessControl(gMachineFile, oSecurity);
                     }
                     catch (Exception exception2)
                     {
