@@ -193,6 +193,9 @@ namespace UCClientUI
 
 		private static bool static_Initialize_Async_bHasConnected = false;
 
+		// The settings of the newest attempt to connect; an older attempt's retry loop ends.
+		private static object static_Initialize_Async_State = null;
+
 		private static bool bUseCalendarTimer = false;
 
 		private static string static_CalendarTimer_sLastProfile = "";
@@ -1053,6 +1056,7 @@ namespace UCClientUI
 				LoadDialing(xConfig.get_SubPacket("User\\Dialing", false));
 				gfrmDial.RegisterHotkeys(xConfig.get_SubPacket("User\\Hotkey", false));
 				LoadRecording(xConfig.get_SubPacket("User\\Recording", false));
+				static_Initialize_Async_State = xConfig;
 				if (bWait)
 				{
 					Initialize_Async(xConfig);
@@ -1085,6 +1089,7 @@ namespace UCClientUI
 			LoadDialing(xConfig.get_SubPacket("User\\Dialing", false));
 			gfrmDial.RegisterHotkeys(xConfig.get_SubPacket("User\\Hotkey", false));
 			LoadRecording(xConfig.get_SubPacket("User\\Recording", false));
+			static_Initialize_Async_State = xConfig;
 			System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(Initialize_Async), xConfig);
 		}
 
@@ -1101,6 +1106,9 @@ namespace UCClientUI
 
 				System.Threading.Thread.Sleep(1000);
 			}
+
+			if (!ReferenceEquals(state, static_Initialize_Async_State))
+				return;
 
 			dbResult result = new dbResult("SUCCESS");
 			dbPacket packet = (dbPacket) state;
@@ -1854,6 +1862,7 @@ namespace UCClientUI
 					if (Strings.Len(m_ProductName) > 0 & !m_NoRetry)
 					{
 						Common.LoadSettings(m_ProductName);
+						static_Initialize_Async_State = Common.xCombinedSettings;
 						System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(Initialize_Async), Common.xCombinedSettings);
 					}
 					break;

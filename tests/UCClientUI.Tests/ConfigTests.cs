@@ -185,6 +185,16 @@ namespace UCClientUI.Tests
 			Assert.Equal("alice201", Common.DecodeText(Convert.ToString(xSaved.get_Value("Password"))));
 			Assert.True(modDialing.ClipDialing);
 			Assert.Equal(new[] { "1234567" }, modDialing.TestTelephoneNumbers("room 123456, call 1234567"));
+
+			// A server that can't be reached, then the right one again: the first attempt's retries
+			// stop and the connection stays up.
+			dbPacket xRight = Program.gConfig, xWrong = xRight.Clone("");
+			xWrong.set_Value("Machine\\Server", null, "nowhere");
+			UCClientUi.Reinitialize(xWrong);
+			Assert.True(StartFixture.Pump(() => !UCClientUi.gSession.Connected && UCClientUi.UCServer == "nowhere", 15000), "no attempt on the wrong server");
+			UCClientUi.Reinitialize(xRight);
+			Assert.True(StartFixture.Pump(() => UCClientUi.gSession.Connected, 15000), "no connection to the right server");
+			Assert.False(StartFixture.Pump(() => !UCClientUi.gSession.Connected, 16000), "the first attempt's retries dropped the connection");
 		}
 
 		[Fact]
